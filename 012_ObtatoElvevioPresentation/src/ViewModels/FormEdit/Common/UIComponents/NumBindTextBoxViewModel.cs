@@ -1,0 +1,68 @@
+using Obtato.Elvevio.Domain.Helpers;
+using Obtato.Elvevio.Domain.Model;
+using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
+
+namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
+{
+
+	/// <summary>
+	/// 数値バインドテキストボックス ViewModel。
+	/// </summary>
+	public class NumBindTextBoxViewModel : NumInputItemBaseViewModel, IBindingData, IData
+	{
+
+		#region メソッド
+
+		/// <summary>
+		/// インスタンスの内容を保存する。
+		/// </summary>
+		public override void Save()
+		{
+			if (Model == null)
+			{
+				// Create the model first so base.Save, which returns early on a null model, writes
+				// the number format.
+				_model = new TextBox();
+			}
+
+			base.Save();
+
+			var m = Model as TextBox;
+			if (m == null)
+			{
+				return;
+			}
+
+			// The control type is stored as its enum name; Load parses it back with EnumHelper.
+			m.Data.Data = LayoutControlType.ToString();
+			m.Data.DataType = BoxDataType.TextFixed;
+		}
+
+		/// <summary>
+		/// インスタンスの内容を読み込む。
+		/// </summary>
+		protected override void Load()
+		{
+			base.Load();
+
+			var m = Model as TextBox;
+			if (m == null)
+			{
+				return;
+			}
+
+			// Restores the control type before the format fields that depend on it.
+			LayoutControlType = EnumHelper.Parse<LayoutControlType>(m.Data.Data);
+			DataType = LayoutControlTypeHelper.ToDisplayString(LayoutControlType);
+			IsDisplayComma = m.Data.NumberDisplayComma;
+			IsDisplayZero = m.Data.NumberDisplayZero;
+			NumberPrefix = m.Data.NumberPrefix;
+			NumberSuffix = m.Data.NumberSuffix;
+			NumberNegate = m.Data.NumberNegate;
+		}
+
+		#endregion
+
+	}
+
+}

@@ -1,0 +1,39 @@
+using System.IO;
+using Obtato.Elvevio.Domain.Properties;
+
+namespace Obtato.Elvevio.Domain
+{
+	/// <summary>
+	/// Production implementation. Images live under the user's temp folder, so their location
+	/// depends on the TEMP setting of the running account.
+	/// </summary>
+	public class EnvironmentImpl : IEnvironmentImpl
+	{
+		public string Image
+		{
+			get
+			{
+				string templateFolder = Path.Combine(Path.GetTempPath(), Resources.Folder_TempLayoutTemplate);
+				return Path.Combine(templateFolder, Resources.Path_Image);
+			}
+		}
+
+		public string Product
+		{
+			get
+			{
+				return Resources.Product;
+			}
+		}
+
+		public string VersionForReg
+		{
+			get
+			{
+				// The major version fills the placeholder in the format resource. A format without
+				// {0} yields the format text unchanged.
+				return string.Format(Resources.Product_RegVersionFormat, Resources.Product_MajorVersion);
+			}
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace Obtato.Elvevio.Domain.Model
+{
+    /// <summary>
+    /// Product grades; values follow declaration order starting at zero.
+    /// </summary>
+    public enum HanbaiGrade
+    {
+        Standard,
+        Professional,
+        Network
+    }
+}

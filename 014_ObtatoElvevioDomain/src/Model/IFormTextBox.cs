@@ -1,0 +1,12 @@
+using System;
+
+namespace Obtato.Elvevio.Domain.Model
+{
+    /// <summary>
+    /// Marker type for text boxes on forms; adds nothing to ITextBox.
+    /// </summary>
+    [Serializable]
+    public abstract class IFormTextBox : ITextBox, INotifyValueChanged
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Obtato.Elvevio.Domain.Model
+{
+    /// <summary>
+    /// Direction text runs in.
+    /// </summary>
+    public enum StringOrientation
+    {
+        Horizontal,
+        Vertical,
+    }
+}

@@ -1,0 +1,22 @@
+using Obtato.Invoice.Proxy.Util;
+
+namespace Obtato.Invoice.Proxy.Communicate
+{
+    /// <summary>
+    /// インボイス制度対応:仮払消費税等が発生しない納品書書面取得用
+    /// </summary>
+    class UploadDeliveryVoucherWithoutTaxFileData : UploadFileDataBase
+    {
+        /// <summary>
+        /// ServiceURLを取得する
+        /// </summary>
+        protected override string ServiceURL
+        {
+            get
+            {
+                // Sends delivery notes that carry no provisional consumption tax to this URL.
+                return URLManager.DeliveryVoucherWithoutTaxURL;
+            }
+        }
+    }
+}

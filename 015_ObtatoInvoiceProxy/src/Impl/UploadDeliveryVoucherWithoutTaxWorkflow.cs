@@ -1,0 +1,48 @@
+using System.Windows;
+using Obtato.Invoice.Proxy.Communicate;
+using Obtato.Invoice.Proxy.DataDef.Classes;
+using Obtato.Invoice.Proxy.DataDef.Enums;
+using Obtato.Invoice.Proxy.DataDef.Structs;
+using Obtato.Invoice.Proxy.Exceptions;
+using Obtato.Invoice.Proxy.Interface;
+using Obtato.Invoice.Proxy.Log;
+using Obtato.Invoice.Proxy.Util;
+using Obtato.Invoice.Proxy.UI.Manager;
+
+namespace Obtato.Invoice.Proxy.Impl
+{
+    /// <summary>
+    /// 電子送達アップロード処理（税なし証憑データ）の実装クラス
+    /// </summary>
+    internal class UploadDeliveryVoucherWithoutTaxWorkflow : UploadWorkflowBase
+    {
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="userInfoAuthUpload">ユーザ情報の認可確認用</param>
+        public UploadDeliveryVoucherWithoutTaxWorkflow(IUserInfoCheckAuth userInfoAuthUpload) : base(userInfoAuthUpload)
+        {
+        }
+
+        /// <summary>
+        /// アップロード名
+        /// </summary>
+        protected override string UploadName => "電子送達";
+
+        /// <summary>
+        /// アップロードAPI
+        /// </summary>
+        /// <param name="accessToken">アクセストークン</param>
+        /// <param name="fs">保存先ファイルストリーム</param>
+        /// <returns>レスポンスオブジェクト</returns>
+        protected override Obtato.Invoice.Proxy.DataDef.Classes.InvoiceResponse UploadAPI(string accessToken, System.IO.Stream fs)
+        {
+            // This workflow shares its upload name with the other delivery workflow. Only the API
+            // invoker tells the two apart.
+            var apiInvoker = new Communicate.UploadDeliveryVoucherWithoutTaxFileData();
+
+            // The response goes back unchanged to the base class, which interprets it.
+            return apiInvoker.Execute(accessToken, fs);
+        }
+    }
+}

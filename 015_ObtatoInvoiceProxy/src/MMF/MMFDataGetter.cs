@@ -1,0 +1,42 @@
+using Obtato.Invoice.Proxy.DataDef.Classes;
+using Obtato.Invoice.Proxy.Properties;
+
+namespace Obtato.Invoice.Proxy.MMF
+{
+    internal class MMFDataGetter
+    {
+        /// <summary>
+        /// MMFのアクセストークンを取得する
+        /// </summary>
+        /// <returns>アクセストークン、なければnull</returns>
+        public static string GetAccessTokenFromMMF()
+        {
+            using (var mmf = new MMFManager(Resources.MMFName))
+            {
+                string accessToken = null;
+                // Null means the shared memory is absent, while an empty string means it exists
+                // but the status is not Loggedin.
+                if (!mmf.IsExist())
+                {
+                    return null;
+                }
+
+                mmf.Open();
+                // The copied struct is read inside the using block, before the handle is closed.
+                var info = mmf.Read<UniIDAuthInfo>();
+
+                if (info.Status == StatusType.Loggedin)
+                {
+                    accessToken = info.AccessToken;
+                }
+                else
+                {
+                    accessToken = string.Empty; 
+                }
+
+                return accessToken;
+            }
+        }
+
+    }
+}
