@@ -54,6 +54,9 @@ namespace Obtato.Seikyu.BizLogic.Data
 
             RegisterLinqProvider(container);
 
+            container.RegisterType<Slf.ILogger, SeikyuLogger>(new ContainerControlledLifetimeManager());
+            container.RegisterType<IDataAccessErrorMessage, DataAccessErrorMessage>();
+            container.RegisterType<IEnvironmentImpl, EnvironmentImpl>();
             container.RegisterType<IEnvironmentLoader, EnvironmentLoader>();
             container.RegisterType<IEncryptionManager, EncryptionManager>(new ContainerControlledLifetimeManager());
 
@@ -193,6 +196,7 @@ namespace Obtato.Seikyu.BizLogic.Data
 
             container.RegisterType<IHanbaiExportLayoutService, HanbaiExportLayoutService>();
             container.RegisterType<IFileHistoryService, FileHistoryService>();
+            container.RegisterType<IJumpListService, JumpListService>();
 
 
             container.RegisterType<ICsvService, CsvService>();

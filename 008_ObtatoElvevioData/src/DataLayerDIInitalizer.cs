@@ -29,16 +29,13 @@ namespace Obtato.Elvevio.Data
         static readonly Dictionary<Type, Type> _repositoryDic = new Dictionary<Type, Type>()
         {
             { typeof(IFormRepository),               typeof(FormRepository)               },
-            { typeof(IFormHistoryRepository),        typeof(FormHistoryRepository)        },
             { typeof(IFormTemplateRepository),       typeof(FormTemplateRepository)       },
             { typeof(ILayoutTemplateRepository),     typeof(LayoutTemplateRepository)     },
             { typeof(ILayoutTemplateInfoRepository), typeof(LayoutTemplateInfoRepository) },
             { typeof(IRecentlyCreatedFormRepository), typeof(RecentlyCreatedFormRepository) },
             { typeof(IStaticsRepository),            typeof(StaticsRepository)            },
-            { typeof(ICustomerRepository),           typeof(CustomerRepository)           },
             { typeof(IProductRepository),            typeof(ProductRepository)            },
             { typeof(ISalesPersonRepository) ,       typeof(SalesPersonRepository)        },
-            { typeof(IAbstractRepository) ,          typeof(AbstractRepository)           },
             { typeof(IQuoteSubjectRepository) ,      typeof(QuoteSubjectRepository)       },
             {typeof(IQuoteDeliveryDueDateRepository),  typeof(QuoteDeliveryDueDateRepository)  },
             { typeof(IQuoteDealProcesseRepository),  typeof(QuoteDealProcesseRepository)  },
@@ -46,7 +43,6 @@ namespace Obtato.Elvevio.Data
             { typeof(IQuoteExpirationDateRepository),typeof(QuoteExpirationDateRepository)},
             { typeof(ISalesPersonSealRepository),    typeof(SalesPersonSealRepository) },
             { typeof(IImageRepository),              typeof(ImageRepository) },
-            { typeof(IFavoriteRepository),           typeof(FavoriteRepository) },
             { typeof(ISettingRepository),            typeof(SettingRepository) },
             {typeof(IHanbaiSDKManager),              typeof(HanbaiSDKManager) },
             {typeof(IHanbaiLayoutTemplateRepository),     typeof(HanbaiLayoutTemplateRepository)     },
@@ -62,10 +58,10 @@ namespace Obtato.Elvevio.Data
             // Resolving each key creates the singleton on first call; a store whose constructor
             // dependencies are not yet registered throws here.
             List<IElvevioRepository> result = new List<IElvevioRepository>();
+            // The SDK manager and the Hanbai layout stores and services in the map are no
+            // IElvevioRepository, so they are left out here.
             foreach (var tmp in _repositoryDic.Keys)
             {
-                // The cast throws InvalidCastException if an implementation in the map does not
-                // implement IElvevioRepository, so every entry must.
                 result.Add( (IElvevioRepository)container.Resolve(tmp) );
             }
             return result.AsEnumerable<IElvevioRepository>();
@@ -146,7 +142,6 @@ namespace Obtato.Elvevio.Data
             container.RegisterType<IListQueryProviderWrapper<Statics>, ListQueryProviderWrapper<Statics>>();
             container.RegisterType<IListQueryProviderWrapper<Setting>, ListQueryProviderWrapper<Setting>>();
             container.RegisterType<IListQueryProviderWrapper<Favorite>, ListQueryProviderWrapper<Favorite>>();
-            container.RegisterType<IFormHistoryQueryProvider, FormHistoryQueryProvider>();
             container.RegisterType<IFormQueryProvider, FormQueryProvider>();
 
             container.RegisterType<IXmlParser<HanbaiExportLayoutInfo>,              HanbaiExportLayoutInfoParser>();

@@ -35,7 +35,7 @@ namespace Obtato.Seikyu.External27
         /// Backups are unzipped here; Close deletes the database file only when its parent folder
         /// is exactly this path.
         /// </summary>
-        readonly string TEMP_FOLDER_PATH = Path.Combine(Path.GetTempPath(), @"Obtato\Seikyu\External");
+        readonly string TEMP_FOLDER_PATH = Path.Combine(Path.GetTempPath(), "Obtato", "Seikyu", "External");
 
         #region Enumralations
         enum OpenResult
@@ -93,7 +93,7 @@ namespace Obtato.Seikyu.External27
         {
             // Re-opening a backup re-extracts it into a Temp subfolder just to learn the inner
             // file name, deletes that copy, and rebuilds the path the first Open would have
-            // produced, so it can be compared with DataSource.
+            // produced, so it can be compared with the opened file path.
             if (_connection.State == System.Data.ConnectionState.Open)
             {
                 string targetFilePath = filePath;
@@ -103,8 +103,8 @@ namespace Obtato.Seikyu.External27
                     try
                     {
                         var zipService = new DotNetZipService();
-                        extractedFilePath = zipService.Extract(filePath, TEMP_FOLDER_PATH + @"\Temp", false);
-                        File.Delete(Path.Combine(TEMP_FOLDER_PATH + @"\Temp", extractedFilePath.AsEnumerable().FirstOrDefault()));
+                        extractedFilePath = zipService.Extract(filePath, Path.Combine(TEMP_FOLDER_PATH, "Temp"), false);
+                        File.Delete(Path.Combine(TEMP_FOLDER_PATH, "Temp", extractedFilePath.AsEnumerable().FirstOrDefault()));
                     }
                     catch (ZipException)
                     {
@@ -121,7 +121,7 @@ namespace Obtato.Seikyu.External27
                     // TEMP_FOLDER_PATH\a.SD27.
                     targetFilePath = Path.Combine(TEMP_FOLDER_PATH, Path.GetFileNameWithoutExtension(extractedFilePath.FirstOrDefault()) + Path.GetExtension(filePath).ToUpper().Replace("SB", "SD"));
                 }
-                if (_connection.DataSource == targetFilePath)
+                if (OpenedFilePath == targetFilePath)
                 {
                     return (int)OpenResult.AlreadyConnected;
                 }
@@ -190,7 +190,7 @@ namespace Obtato.Seikyu.External27
                     {
                         try
                         {
-                            File.Delete(_connection.Database);
+                            File.Delete(OpenedFilePath);
                         }
                         catch {}
                     }
@@ -504,15 +504,24 @@ namespace Obtato.Seikyu.External27
             _connection.Close();
             // Only extracted backup copies live in TEMP_FOLDER_PATH, so original .SD files are
             // never deleted here.
-            if (Directory.GetParent(_connection.Database).FullName == TEMP_FOLDER_PATH)
+            if (Directory.GetParent(OpenedFilePath).FullName == TEMP_FOLDER_PATH)
             {
                 try
                 {
-                    File.Delete(_connection.Database);
+                    File.Delete(OpenedFilePath);
                 }
                 catch{}
             }
             return (int)CloseResult.Success;
+        }
+
+        /// <summary>
+        /// The file the connection was opened on (DataSource and Database give only its name and
+        /// "main").
+        /// </summary>
+        string OpenedFilePath
+        {
+            get { return new SQLiteConnectionStringBuilder(_connection.ConnectionString).DataSource; }
         }
 
         public int GetLastError()

@@ -1031,6 +1031,16 @@ namespace Obtato.Seikyu.Model
 		}
 		#endregion
 
+		#region メソッド(公開)
+		/// <summary>
+		/// Shallow copy (MemberwiseClone); derived forms may override.
+		/// </summary>
+		public virtual FormBase Copy()
+		{
+			return this.MemberwiseClone() as FormBase;
+		}
+		#endregion
+
 		#region メソッド(保護)
 		/// <summary>
 		/// All setters in this class and its derived classes go through here, and nothing is raised

@@ -4,7 +4,6 @@ namespace Obtato.Seikyu.Model
 
     using Obtato.Seikyu.Model.Helpers;
     using System.Globalization;
-    using Obtato.Seikyu.Model.Forms;
 
     /// <summary>
     /// Extension helpers for price display and search matching.

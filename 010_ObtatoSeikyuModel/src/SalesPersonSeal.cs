@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Obtato.Seikyu.Model.Helpers;
-using Obtato.Seikyu.Model.Record;
 
 namespace Obtato.Seikyu.Model
 {

@@ -1,13 +1,13 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 
 namespace Obtato.YmActivateProxy
 {
     /// <summary>
-    /// Singleton bridge to OperationLogger17 in the manager's YmCommon.dll; delegates stay null
-    /// until Initialize binds them, and Initialize is private and is not called from the shown
-    /// code.
+    /// Singleton bridge to OperationLogger18 in the manager's YmCommon.dll; delegates stay null
+    /// until Initialize binds them.
     /// </summary>
     internal class OpeLogProxyManager17
     {
@@ -60,10 +60,11 @@ namespace Obtato.YmActivateProxy
             return !string.IsNullOrEmpty(module.StartupPath);
         }
 
-        private void Initialize()
+        public void Initialize()
         {
             try
             {
+                m_startupModule = InstalledModule.LoadFromRegistry(HasModuleStartupPath).FirstOrDefault();
                 string ProxyEntryPointPath = GetYmStartupPath("YmCommon.dll");
                 CreateProxyEntryPoint(ProxyEntryPointPath);
             }
@@ -107,7 +108,7 @@ namespace Obtato.YmActivateProxy
             {
                 AssemblyName assemblyName = new AssemblyName();
                 assemblyName.CodeBase = modulePath;
-                Type type = Assembly.Load(assemblyName).GetType("Obtato.YmCommon.OpeLog.OperationLogger17");
+                Type type = Assembly.Load(assemblyName).GetType("Obtato.YmCommon.OpeLog.OperationLogger18");
 
                 object instance = null;
                 try
@@ -133,7 +134,7 @@ namespace Obtato.YmActivateProxy
         }
 
         /// <summary>
-        /// Method names must match OperationLogger17's public instance methods, or CreateDelegate
+        /// Method names must match OperationLogger18's public instance methods, or CreateDelegate
         /// throws and the load is reported as not installed.
         /// </summary>
         private void LoadMethodInfo(

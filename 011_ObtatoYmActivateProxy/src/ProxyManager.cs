@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -99,6 +100,18 @@ namespace Obtato.YmActivateProxy
                 // method, is reported as the manager not being installed.
                 throw new NotInstalledStartupException("ProxyEntryPointが作成できません", e);
             }
+        }
+
+        /// <summary>
+        /// Looks the manager up in the registry, binds its entry point for the product, then the
+        /// web proxy lookup.
+        /// </summary>
+        public void Initialize(string productExePath)
+        {
+            m_productExePath = productExePath;
+            m_startupModule = InstalledModule.LoadFromRegistry(HasModuleStartupPath).FirstOrDefault();
+            CreateProxyEntryPoint(GetYmStartupPath("YmStartupUI.dll"), productExePath);
+            Initialize();
         }
 
         /// <summary>
@@ -325,8 +338,12 @@ namespace Obtato.YmActivateProxy
             IsCenterDownloadExecuting = (Func7)Delegate.CreateDelegate(
                     typeof(Func7), instance, type.GetMethod("IsCenterDownloadExecuting", BindingFlags.Public | BindingFlags.Instance));
 
-            GetLastStatusOnCenterDownload = (Func6)Delegate.CreateDelegate(
-                    typeof(Func6), instance, type.GetMethod("GetLastStatusOnCenterDownload", BindingFlags.Public | BindingFlags.Instance));
+            // The method returns an enum, which does not bind to int() everywhere: bind it in its
+            // own return type and convert.
+            MethodInfo lastStatusMethod = type.GetMethod("GetLastStatusOnCenterDownload", BindingFlags.Public | BindingFlags.Instance);
+            Delegate lastStatus = Delegate.CreateDelegate(
+                    typeof(Func<>).MakeGenericType(lastStatusMethod.ReturnType), instance, lastStatusMethod);
+            GetLastStatusOnCenterDownload = () => Convert.ToInt32(lastStatus.DynamicInvoke());
 
             GetLastErrorUrl = (Func5)Delegate.CreateDelegate(
                     typeof(Func5), instance, type.GetMethod("GetLastErrorUrl", BindingFlags.Public | BindingFlags.Instance));

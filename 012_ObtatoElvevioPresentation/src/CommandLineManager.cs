@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.Properties;
 
 namespace Obtato.Elvevio.Presentation

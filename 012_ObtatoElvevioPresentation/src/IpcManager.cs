@@ -3,7 +3,7 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.Remoting.Lifetime;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.Properties;
 
 namespace Obtato.Elvevio.Presentation

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.ViewModels;
 
 namespace Obtato.Elvevio.Presentation

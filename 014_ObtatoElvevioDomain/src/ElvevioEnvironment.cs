@@ -12,17 +12,20 @@ namespace Obtato.Elvevio.Domain
 		private static IEnvironmentImpl _instance;
 
 		/// <summary>
-		/// Must run before any property below is read. Until then _instance is null, and Image,
-		/// Product and VersionForReg throw NullReferenceException. Calling it again replaces the
-		/// implementation for every caller.
+		/// Must run before any property below is read. Until then _instance is null, and the
+		/// forwarding properties throw NullReferenceException. Calling it again replaces the
+		/// implementation and its loader for every caller.
 		/// </summary>
 		public static void Initialize(IUnityContainer container)
 		{
 			_instance = container.Resolve<IEnvironmentImpl>();
+			// The layouter's start registers no loader; then the root-based paths stay unset.
+			if (container.IsRegistered<IEnvironmentLoader>())
+				_instance.Loader = container.Resolve<IEnvironmentLoader>();
 		}
 
 		/// <summary>
-		/// These three properties read from the resolved implementation on each access, so a
+		/// These properties read from the resolved implementation on each access, so a
 		/// re-Initialize takes effect immediately.
 		/// </summary>
 		public static string Image
@@ -49,23 +52,24 @@ namespace Obtato.Elvevio.Domain
 			}
 		}
 
-		/// <summary>
-		/// Reading this property, and every other property in this class below, always throws
-		/// NotSupportedException. A caller must not rely on any of them returning a value.
-		/// </summary>
 		public static string CurrentRootPath
 		{
 			get
 			{
-				throw new NotSupportedException();
+				return _instance.CurrentRootPath;
 			}
 		}
+
+		/// <summary>
+		/// The properties below throw NotSupportedException, except Data, Index, LayoutTemplate and
+		/// ProductPathForDBS, which forward like the ones above.
+		/// </summary>
 
 		public static string Data
 		{
 			get
 			{
-				throw new NotSupportedException();
+				return _instance.Data;
 			}
 		}
 
@@ -73,7 +77,7 @@ namespace Obtato.Elvevio.Domain
 		{
 			get
 			{
-				throw new NotSupportedException();
+				return _instance.Index;
 			}
 		}
 
@@ -105,7 +109,7 @@ namespace Obtato.Elvevio.Domain
 		{
 			get
 			{
-				throw new NotSupportedException();
+				return _instance.LayoutTemplate;
 			}
 		}
 
@@ -129,7 +133,7 @@ namespace Obtato.Elvevio.Domain
 		{
 			get
 			{
-				throw new NotSupportedException();
+				return _instance.ProductPathForDBS;
 			}
 		}
 

@@ -9,6 +9,35 @@ namespace Obtato.Elvevio.Domain
 	/// </summary>
 	public class EnvironmentImpl : IEnvironmentImpl
 	{
+		/// <summary>環境取得用情報</summary>
+		public IEnvironmentLoader Loader { get; set; }
+
+		/// <summary>カレントディレクトリ</summary>
+		public string CurrentRootPath
+		{
+			get { return Path.Combine(Loader.SettingWorkDirectory, Loader.CurrentRootDirectory); }
+		}
+
+		public string Data
+		{
+			get { return Path.Combine(this.CurrentRootPath, Resources.Path_Data); }
+		}
+
+		public string Index
+		{
+			get { return Path.Combine(this.CurrentRootPath, Resources.Path_Index); }
+		}
+
+		public string LayoutTemplate
+		{
+			get { return Path.Combine(this.CurrentRootPath, Resources.Path_LayoutTemplate); }
+		}
+
+		public string ProductPathForDBS
+		{
+			get { return Resources.ProductForDBS; }
+		}
+
 		public string Image
 		{
 			get

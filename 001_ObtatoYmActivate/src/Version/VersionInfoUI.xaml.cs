@@ -5,7 +5,6 @@ using System.Windows.Controls;
 
 using Obtato.YmUtil.Toolkit;
 using Obtato.YmUtil.AppInfo;
-using Obtato.YmUtil.Environment;
 
 using YCom = Obtato.YmCommon;
 using YBiz = Obtato.YmCommon.BizLogic;

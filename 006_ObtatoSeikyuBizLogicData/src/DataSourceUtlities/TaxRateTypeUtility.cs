@@ -132,7 +132,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 				select x).FirstOrDefault();
 			// Falls back to the default tax type once. The recursive call passes the default ID,
 			// so this branch cannot repeat.
-			if (taxRateType3 == null && taxTypeId != TaxTypeUtility.GetDefaultTaxType().ID && taxTypeId != GetTaxExemptionTaxRateType(useCache).ID)
+			if (taxRateType3 == null && taxTypeId != TaxTypeUtility.GetDefaultTaxType().ID && taxTypeId != GetTaxExemptionTaxRateType(useCache).TaxTypeID)
 			{
 				taxRateType3 = GetDefaultTaxRateType(baseDate, TaxTypeUtility.GetDefaultTaxType().ID);
 			}

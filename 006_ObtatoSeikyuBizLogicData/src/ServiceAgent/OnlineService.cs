@@ -1,7 +1,6 @@
 using Obtato.Seikyu.Model.Helpers;
 using System;
 using Slf;
-using Obtato.CommonApp.YDProxy.Managed;
 
 namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
 {
@@ -93,15 +92,15 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             try
             {
                 var code = this.IProxyEntryPointWrapper.GetActivateInfo();
-                // PartialFailed counts as not authenticated rather than an error; Failed and any
+                // Grace (trial) counts as not authenticated rather than an error; Failed and any
                 // other value are logged and rethrown as InvalidLicenseAuthException.
                 switch (code)
                 {
-                    case LicenceAuthReturn.OK:
+                    case LicenceAuthReturn.Auth:
                         return true;
 
                     case LicenceAuthReturn.NonAuth:
-                    case LicenceAuthReturn.PartialFailed:
+                    case LicenceAuthReturn.Grace:
                         return false;
 
                     case LicenceAuthReturn.Failed:

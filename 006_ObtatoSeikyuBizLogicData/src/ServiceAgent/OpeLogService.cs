@@ -189,7 +189,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 return;
             }
 
-            WriteOpeLogByName(FormTypeHelper.ToDisplayString(afterFormType), VALUE_BEGIN);
+            WriteOpeLogByName(Model.Helpers.FormTypeHelper.ToDisplayString(afterFormType), VALUE_BEGIN);
         }
 
         /// <summary>

@@ -42,10 +42,10 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             var licenceAuthReturn = (int)activateInfo.Status;
             switch (licenceAuthReturn)
             {
-                case (int)LicenceAuthReturn.OK:
+                case (int)LicenceAuthReturn.Auth:
                 case (int)LicenceAuthReturn.NonAuth:
                 case (int)LicenceAuthReturn.Failed:
-                case (int)LicenceAuthReturn.PartialFailed:
+                case (int)LicenceAuthReturn.Grace:
                     return (LicenceAuthReturn)licenceAuthReturn;
             }
             throw new NotSupportedException(string.Format("Not Supported ReturnValue:{0}", licenceAuthReturn.ToString()));

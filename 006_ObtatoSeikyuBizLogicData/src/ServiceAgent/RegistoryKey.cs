@@ -242,9 +242,9 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             StateShowCustomerSearch = new RegistoryKeyBool(path, "ShowCustomerSearch", false);
             // Enum keys keep their value type as T, so readers must convert the stored value back
             // into the same enum.
-            StateShowFormListDisplayType = new RegistoryKeyEnum<Y.FormListType>(path, "FormListDisplayType", Y.FormListType.View);
+            StateShowFormListDisplayType = new RegistoryKeyEnum<Y.FormListType>(path, "FormListDisplayType", Y.FormListType.Contents);
             StateShowFormDetail = new RegistoryKeyBool(path, "ShowFormDetail", true);
-            StateFormOrder = new RegistoryKeyEnum<Y.FormOrder>(path, "FormOrder", Y.FormOrder.DateCreatedDesc);
+            StateFormOrder = new RegistoryKeyEnum<Y.FormOrder>(path, "FormOrder", Y.FormOrder.DateCreated);
             StateCustomerOrder = new RegistoryKeyEnum<Y.AutoCompleteOrder>(path, "CustomerOrder", Y.AutoCompleteOrder.Name);
             StateProductOrder = new RegistoryKeyEnum<Y.AutoCompleteOrder>(path, "ProductOrder", Y.AutoCompleteOrder.Name);
             StateShowFrameOption = new RegistoryKeyBool(path, "ShowFrameOption", true);

@@ -23,7 +23,7 @@ namespace Obtato.Elvevio.Data.DataManagement
             return _instance.TryListImpl(query);
         }
 
-        public static Maybe<T> TryFirst<T>(IQueryable<T> query)
+        public static Maybe<T> TryFirst<T>(this IQueryable<T> query)
         {
             return _instance.TryFirstImpl(query);
         }

@@ -41,9 +41,7 @@ namespace Obtato.Elvevio.Data.ServiceAgent
 
                 // /藩売_授受/アーカイブ/パブリック/残業申請（理由記載有り) → 残業申請（理由記載有り)
                 var dirs    = targetDir.Split(splitChars, StringSplitOptions.RemoveEmptyEntries);
-                // Only the last segment of targetDir names the root folder inside the archive;
-                // splitting is on backslash only, so a path using forward slashes keeps its
-                // slashes in this name.
+                // Only the last segment of targetDir names the root folder inside the archive.
                 var rootDir = dirs[dirs.Length - 1];
 
                 // Code page 932 is used for entry names so Japanese file names round-trip with

@@ -14,7 +14,7 @@ using Obtato.Elvevio.Presentation;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 
 namespace Obtato.Elvevio.Presentation.Dialog
 {

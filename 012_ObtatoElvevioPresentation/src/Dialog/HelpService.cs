@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Obtato.CommonApp.CCProxy;
 using Unity;
 using Slf;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Dialog

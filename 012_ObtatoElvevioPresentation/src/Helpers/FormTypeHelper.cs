@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Domain.Model;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Unity;
 
 namespace Obtato.Elvevio.Presentation.Helpers

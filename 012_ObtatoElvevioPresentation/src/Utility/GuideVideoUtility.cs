@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data.ServiceAgent;
 using Obtato.Elvevio.Presentation.Properties;
 

@@ -2,7 +2,7 @@ using System;
 using Unity;
 using Obtato.Elvevio.Data.ServiceAgent;
 using Obtato.Elvevio.Presentation.Properties;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Slf;
 
 namespace Obtato.Elvevio.Presentation.Utility

@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Data.ServiceAgent;

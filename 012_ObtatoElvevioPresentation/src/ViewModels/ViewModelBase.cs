@@ -7,7 +7,7 @@ using Obtato.Elvevio.Presentation.Core.AttachedBehaviours.Commands;
 using Obtato.Elvevio.Presentation.Dialog;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Unity;
 
 namespace Obtato.Elvevio.Presentation.ViewModels

@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.Core.AttachedBehaviours.Commands;
 using Obtato.Elvevio.Presentation.Dialog;
 using Obtato.Elvevio.Presentation.Helpers;

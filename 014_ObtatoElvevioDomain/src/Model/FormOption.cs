@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using Obtato.Elvevio.Domain.DomainLibrary;
 
 namespace Obtato.Elvevio.Domain.Model
 {

@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Obtato.Elvevio.Domain.Helpers;
 
 namespace Obtato.Elvevio.Domain.Model
 {
@@ -71,5 +73,29 @@ namespace Obtato.Elvevio.Domain.Model
 		/// 発行日
 		/// </summary>
 		public DateTime FormDate { get; set; }
+
+		// Read-through values of the actual form; the query provider maps their names to the
+		// index folders, so they give what the index was built from.
+		public Guid ID => Actual.ID;
+
+		public string LayoutName => Actual.Layout?.LayoutName;
+
+		public FormType FormType => Actual.FormType;
+
+		public string FormNo => Actual.FormNo?.ToString("00000000");
+
+		public string CustomerName => Actual.CustomerName;
+
+		public string ProductName => (Actual as IFormBilling)?.GetBaseItems()
+			.Where(item => item.ItemType == ItemType.Normal && !string.IsNullOrEmpty(item.ProductName))
+			.Select(item => item.ProductName).FirstOrDefault();
+
+		public bool? Paid => ActualPaid;
+
+		public bool Printed => Actual.Printed;
+
+		public string Memo => Actual.Memo;
+
+		public string CustomerContactPerson => Actual.CustomerContactPerson;
 	}
 }

@@ -75,5 +75,10 @@ namespace Obtato.Elvevio.Domain.Model
         /// </summary>
         Waybill = 5,
 
+        /// <summary>
+        /// Every form kind; used as a filter value, not stored on a form.
+        /// </summary>
+        All = -1,
+
     }
 }

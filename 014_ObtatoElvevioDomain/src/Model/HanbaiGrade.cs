@@ -7,6 +7,7 @@ namespace Obtato.Elvevio.Domain.Model
     {
         Standard,
         Professional,
-        Network
+        Network,
+        Connect00
     }
 }

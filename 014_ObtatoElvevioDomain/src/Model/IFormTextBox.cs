@@ -5,8 +5,7 @@ namespace Obtato.Elvevio.Domain.Model
     /// <summary>
     /// Marker type for text boxes on forms; adds nothing to ITextBox.
     /// </summary>
-    [Serializable]
-    public abstract class IFormTextBox : ITextBox, INotifyValueChanged
+    public abstract partial class IFormTextBox : ITextBox, INotifyValueChanged
     {
     }
 }

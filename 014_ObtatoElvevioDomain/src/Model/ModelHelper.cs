@@ -14,7 +14,7 @@ namespace Obtato.Elvevio.Domain.Model
         /// where NewItems is null. Each item is cast to T, so an item of another type throws
         /// InvalidCastException.
         /// </summary>
-        public static void ForEachNewItems<T>(NotifyCollectionChangedEventArgs target, Action<T> action)
+        public static void ForEachNewItems<T>(this NotifyCollectionChangedEventArgs target, Action<T> action)
         {
             if (target.NewItems != null)
             {

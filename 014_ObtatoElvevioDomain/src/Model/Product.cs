@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using Obtato.Elvevio.Domain.Helpers;
-using Obtato.Elvevio.Domain.Interface;
 
 namespace Obtato.Elvevio.Domain.Model
 {

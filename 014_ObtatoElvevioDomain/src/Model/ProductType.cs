@@ -35,5 +35,10 @@ namespace Obtato.Elvevio.Domain.Model
         Hanbai25,
         Hanbai26,
         Hanbai27,
+
+        /// <summary>
+        /// The host SDK version the layouter works with (its SDK file is YHanbai27).
+        /// </summary>
+        Elvevio2007 = Hanbai27,
     }
 }

@@ -1,4 +1,3 @@
-using Obtato.Elvevio.Domain.Interface;
 
 namespace Obtato.Elvevio.Domain.Model
 {

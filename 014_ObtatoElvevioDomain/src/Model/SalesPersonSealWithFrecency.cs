@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
-using Obtato.Elvevio.Domain.Interface;
 using Obtato.Elvevio.Domain.Helpers;
 
 namespace Obtato.Elvevio.Domain.Model

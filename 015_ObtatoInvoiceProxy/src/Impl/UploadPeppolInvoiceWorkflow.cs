@@ -11,6 +11,7 @@ using Obtato.Invoice.Proxy.MMF;
 using Obtato.Invoice.Proxy.Communicate;
 using Obtato.Invoice.Proxy.Util;
 using Obtato.Invoice.Proxy.Communicate.WebHttp;
+using Obtato.Invoice.Proxy.Const;
 
 namespace Obtato.Invoice.Proxy.Impl
 {
@@ -95,7 +96,7 @@ namespace Obtato.Invoice.Proxy.Impl
                 {
                     if (string.IsNullOrEmpty(strErrcode))
                     {
-                        throw new InvoiceException(ErrorCode.Code9003020);
+                        throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_INVALID_USERID);
                     }
 
                     // The user-info failure code is returned as is, so its message comes from the
@@ -112,7 +113,7 @@ namespace Obtato.Invoice.Proxy.Impl
                     result = Upload(accessToken, fs);
                 }
 
-                if (result.ErrorCode == ErrorCode.Code0)
+                if (result.ErrorCode == InvoiceConst.ErrorCode.SUCCESS)
                 {
                     WriteLogInfo("{0}のアップロード処理が正常終了しました", UploadName);
                 }
@@ -152,13 +153,13 @@ namespace Obtato.Invoice.Proxy.Impl
                 if (accessToken == null)
                 {
                     WriteLogError("共有メモリに取得対象の共有メモリ名が存在しません");
-                    throw new InvoiceException(ErrorCode.Code9003060);
+                    throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_NOTEXISTMMFNAME);
                 }
 
                 if (accessToken == string.Empty)
                 {
                     WriteLogError("アクセストークンが未設定です");
-                    throw new InvoiceException(ErrorCode.Code9003010);
+                    throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_NOTOKEN);
                 }
 
                 return accessToken;
@@ -172,7 +173,7 @@ namespace Obtato.Invoice.Proxy.Impl
             catch (Exception ex)
             {
                 WriteLogError("アクセストークンの取得に失敗しました", ex);
-                throw new InvoiceException(ErrorCode.Code9003030);
+                throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_MMFERROR);
             }
         }
 
@@ -254,14 +255,14 @@ namespace Obtato.Invoice.Proxy.Impl
                 {
                     WriteLogInfo("{0}APIを呼び出します", UploadName);
                     // The same stream is passed on every attempt. UploadAPI reads from the current
-                    // position and does not rewind, so a retry only sends the whole file again if
-                    // the stream is reset first.
+                    // position, so it is rewound first and a retry sends the whole file again.
+                    fs.Position = 0;
                     PeppolInvoiceResponse res = UploadAPI(accessToken, fs);
 
                     // APIの実行結果を共通コードに変換して取得。
                     // 成功時の場合は共通コードで0が取得。本処理終了。
                     string strErrcode = GetErrorCode(res);
-                    if (strErrcode == ErrorCode.Code0)
+                    if (strErrcode == InvoiceConst.ErrorCode.SUCCESS)
                     {
                         return GetUploadResult(strErrcode);
                     }
@@ -364,7 +365,7 @@ namespace Obtato.Invoice.Proxy.Impl
                     UserInfoResponse res = new GetUserInfo().Execute(accessToken);
 
                     string strErrcode = GetErrorCode(res);
-                    if (strErrcode == ErrorCode.Code0)
+                    if (strErrcode == InvoiceConst.ErrorCode.SUCCESS)
                     {
                         // Only the UserInfo part is returned; the caller compares just its UserId.
                         return res.UserInfoAR.UserInfo;
@@ -456,7 +457,7 @@ namespace Obtato.Invoice.Proxy.Impl
             // エラーコードからエラーメッセージを取得
             string errorMessage = string.Empty;
             // A success result carries an empty message.
-            if (errorCode != ErrorCode.Code0)
+            if (errorCode != InvoiceConst.ErrorCode.SUCCESS)
             {
                 MessageParam MsgParam = new MessageParam()
                 {
@@ -481,12 +482,12 @@ namespace Obtato.Invoice.Proxy.Impl
         {
             // エラーコードからエラーメッセージを取得
             string errorMessage = string.Empty;
-            if (errorCode != ErrorCode.Code0)
+            if (errorCode != InvoiceConst.ErrorCode.SUCCESS)
             {
                 MessageParam MsgParam;
                 // Only code 1040010 includes the server's joined error details in the message. A
                 // missing body gives an empty detail string instead of null.
-                if (errorCode == ErrorCode.Code1040010)
+                if (errorCode == InvoiceConst.ErrorCode.API_PEPPOL_40010)
                 {
                     MsgParam = new PeppolMessageParam()
                     {
@@ -592,10 +593,10 @@ namespace Obtato.Invoice.Proxy.Impl
             switch (errorCode.FirstOrDefault().ToString())
             {
                 // ユーザー情報取得APIの通信に失敗した場合
-                case ErrorCode.Code2:
+                case InvoiceConst.ErrorLocation.COMMUNICATE:
                     WriteLogError("サーバーの通信に失敗しました", res);
                     break;
-                case ErrorCode.Code3:
+                case InvoiceConst.ErrorLocation.USERINFO_API:
                     // ユーザー情報取得APIの正常実行できない場合の例外情報をログ書き込む
                     WriteLogError("ユーザー情報の取得に失敗しました", res.Exception);
                     break;
@@ -613,11 +614,11 @@ namespace Obtato.Invoice.Proxy.Impl
             {
                 // Upload failures classed as 1 log the server's status, message and error code.
                 // Communication failures classed as 2 log only the response metadata.
-                case ErrorCode.Code1:
+                case InvoiceConst.ErrorLocation.INVOICE_API:
                     var resBody = res.ResponseBody == null ? string.Empty : res.ResponseBody.GetLogMessage();
                     WriteLogError("アップロードに失敗しました", res, resBody);
                     break;
-                case ErrorCode.Code2:
+                case InvoiceConst.ErrorLocation.COMMUNICATE:
                     WriteLogError("サーバーの通信に失敗しました", res);
                     break;
             }

@@ -11,6 +11,7 @@ using Obtato.Invoice.Proxy.MMF;
 using Obtato.Invoice.Proxy.Communicate;
 using Obtato.Invoice.Proxy.Util;
 using Obtato.Invoice.Proxy.Communicate.WebHttp;
+using Obtato.Invoice.Proxy.Const;
 
 namespace Obtato.Invoice.Proxy.Impl
 {
@@ -91,7 +92,7 @@ namespace Obtato.Invoice.Proxy.Impl
                     if (string.IsNullOrEmpty(errorCode))
                     {
                         // 想定されていない共通コードが返却された場合のエラーとして、「9003020」を返却する。
-                        throw new InvoiceException(ErrorCode.Code9003020);
+                        throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_INVALID_USERID);
                     }
                     else
                     {
@@ -108,7 +109,7 @@ namespace Obtato.Invoice.Proxy.Impl
                     result = Upload(accessToken, fs);
                 }
 
-                if (result.ErrorCode == ErrorCode.Code0)
+                if (result.ErrorCode == InvoiceConst.ErrorCode.SUCCESS)
                 {
                     WriteLogInfo("{0}のアップロード処理が正常終了しました", UploadName);
                 }
@@ -152,12 +153,12 @@ namespace Obtato.Invoice.Proxy.Impl
                 if (accessToken == null)
                 {
                     WriteLogError("共有メモリに取得対象の共有メモリ名が存在しません");
-                    throw new InvoiceException(ErrorCode.Code9003060);
+                    throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_NOTEXISTMMFNAME);
                 }
                 else if (accessToken == string.Empty)
                 {
                     WriteLogError("アクセストークンが未設定です");
-                    throw new InvoiceException(ErrorCode.Code9003010);
+                    throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_NOTOKEN);
                 }
 
                 return accessToken;
@@ -170,7 +171,7 @@ namespace Obtato.Invoice.Proxy.Impl
             catch (Exception ex)
             {
                 WriteLogError("アクセストークンの取得に失敗しました", ex);
-                throw new InvoiceException(ErrorCode.Code9003030);
+                throw new InvoiceException(InvoiceConst.ErrorCode.CLIENT_UPLOAD_MMFERROR);
             }
         }
 
@@ -257,7 +258,7 @@ namespace Obtato.Invoice.Proxy.Impl
                     UserInfoResponse res = new GetUserInfo().Execute(accessToken);
 
                     string strErrcode = GetErrorCode(res);
-                    if (strErrcode == ErrorCode.Code0)
+                    if (strErrcode == InvoiceConst.ErrorCode.SUCCESS)
                     {
                         return res.UserInfoAR.UserInfo;
                     }
@@ -313,14 +314,15 @@ namespace Obtato.Invoice.Proxy.Impl
                 try
                 {
                     WriteLogInfo("{0}APIを呼び出します", UploadName);
-                    // Every attempt reuses the same stream. Whether a retry sends the whole file
-                    // depends on the derived UploadAPI resetting the stream position.
+                    // Every attempt reuses the same stream, rewound so that a retry sends the
+                    // whole file again.
+                    fs.Position = 0;
                     InvoiceResponse res = UploadAPI(accessToken, fs);
 
                     // APIの実行結果を共通コードに変換して取得。
                     // 成功時の場合は共通コードで0が取得。本処理終了。
                     string strErrcode = GetErrorCode(res);
-                    if (strErrcode == ErrorCode.Code0)
+                    if (strErrcode == InvoiceConst.ErrorCode.SUCCESS)
                     {
                         return GetUploadResult(strErrcode);
                     }
@@ -429,7 +431,7 @@ namespace Obtato.Invoice.Proxy.Impl
         {
             // エラーコードからエラーメッセージを取得
             string errorMessage = string.Empty;
-            if (errorCode != ErrorCode.Code0)
+            if (errorCode != InvoiceConst.ErrorCode.SUCCESS)
             {
                 var MsgParam = new MessageParam()
                 {
@@ -529,10 +531,10 @@ namespace Obtato.Invoice.Proxy.Impl
             switch (errorCode.FirstOrDefault().ToString())
             {
                 // ユーザー情報取得APIの通信に失敗した場合
-                case ErrorCode.Code2:
+                case InvoiceConst.ErrorLocation.COMMUNICATE:
                     WriteLogError("サーバーの通信に失敗しました", res);
                     break;
-                case ErrorCode.Code3:
+                case InvoiceConst.ErrorLocation.USERINFO_API:
                     // ユーザー情報取得APIの正常実行できない場合の例外情報をログ書き込む
                     WriteLogError("ユーザー情報の取得に失敗しました", res.Exception);
                     break;
@@ -548,11 +550,11 @@ namespace Obtato.Invoice.Proxy.Impl
         {
             switch (errorCode.FirstOrDefault().ToString())
             {
-                case ErrorCode.Code1:
+                case InvoiceConst.ErrorLocation.INVOICE_API:
                     var resBody = res.ResponseBody == null ? string.Empty : res.ResponseBody.GetLogMessage();
                     WriteLogError("アップロードに失敗しました", res, resBody);
                     break;
-                case ErrorCode.Code2:
+                case InvoiceConst.ErrorLocation.COMMUNICATE:
                     WriteLogError("サーバーの通信に失敗しました", res);
                     break;
             }

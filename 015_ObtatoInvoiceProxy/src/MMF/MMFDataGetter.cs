@@ -1,3 +1,4 @@
+using System;
 using Obtato.Invoice.Proxy.DataDef.Classes;
 using Obtato.Invoice.Proxy.Properties;
 
@@ -11,7 +12,7 @@ namespace Obtato.Invoice.Proxy.MMF
         /// <returns>アクセストークン、なければnull</returns>
         public static string GetAccessTokenFromMMF()
         {
-            using (var mmf = new MMFManager(Resources.MMFName))
+            using (var mmf = CreateManager(Resources.MMFName))
             {
                 string accessToken = null;
                 // Null means the shared memory is absent, while an empty string means it exists
@@ -36,6 +37,19 @@ namespace Obtato.Invoice.Proxy.MMF
 
                 return accessToken;
             }
+        }
+
+        /// <summary>
+        /// Win32 file mapping on Windows; elsewhere (Mono) the same named block through MemoryMappedFile.
+        /// </summary>
+        private static IMMFManager CreateManager(string mmfName)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                return new MMFManager(mmfName);
+            }
+
+            return new MemoryMappedFileManager(mmfName);
         }
 
     }

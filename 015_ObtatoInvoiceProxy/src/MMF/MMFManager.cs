@@ -32,7 +32,7 @@ namespace Obtato.Invoice.Proxy.MMF
 
         private IntPtr OpenImpl()
         {
-            const uint dwDesiredAccess = Win32.FILE_MAP_READ;
+            uint dwDesiredAccess = Win32.FILE_MAP_READ;
             const bool bInheritHandle = false;
             return Win32.OpenFileMapping(dwDesiredAccess, bInheritHandle, this.mmfName);
         }

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Interop;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Obtato.YmCommon.MVVM;
+using Obtato.MessageCenter.Client;
 
 using YCom = Obtato.YmCommon.Properties;
 

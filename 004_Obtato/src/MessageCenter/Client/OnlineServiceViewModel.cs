@@ -152,7 +152,7 @@ namespace Obtato.MessageCenter.Client
             var marketFirstUrl = string.IsNullOrEmpty(url) ? this.MainViewModel.UrlManager.MyPageURL : url;
 
             //ログインチェック
-            if (Communicate.AppModel.Singleton.IsLoggedIn)
+            if (Obtato.CommonApp.CCProxy.Communication.Communicate.AppModel.Singleton.IsLoggedIn)
             {
                 //ログイン済みであれば認証、ブラウザを開く
                 try

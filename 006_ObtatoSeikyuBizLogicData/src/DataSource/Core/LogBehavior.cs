@@ -20,7 +20,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSource.Core
         /// Only these method names are logged. Names are matched without regard to type, so any
         /// method with the same name is logged too.
         /// </summary>
-        private readonly static string[] TargetMethodNames = { nameof(IDao.Execute)
+        private readonly static string[] TargetMethodNames = { nameof(IQueryProvider.Execute)
                                                              , typeof(IDao<>).GetMethod(nameof(IDao<object>.Create)).Name
                                                              , typeof(IDao<>).GetMethod(nameof(IDao<object>.Update)).Name
                                                              , typeof(IDao<>).GetMethod(nameof(IDao<object>.Delete)).Name };

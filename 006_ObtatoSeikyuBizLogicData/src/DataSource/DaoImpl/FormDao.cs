@@ -100,7 +100,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl
         {
             // Joins names of item lines only, space separated; for example items "Pen" and "Ink"
             // give "Pen Ink", and a form without items gives "".
-            return string.Join(" ", GetItems(form).Where(item => item.ItemType == ItemType.Item).Select(item => item.ProductName).ToArray());
+            return string.Join(" ", GetItems(form).Where(item => item.ItemType == ItemType.Normal).Select(item => item.ProductName).ToArray());
         }
 
         private static decimal? GetTotal(FormBase form)

@@ -1,6 +1,5 @@
 using System.Data.SQLite;
 using Unity;
-using Obtato.Seikyu.BizLogic.Data.Constants;
 using Obtato.Seikyu.BizLogic.Data.DataSource.Cache;
 using Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl.DbCommands;
 using Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl.Models;

@@ -1,5 +1,4 @@
 using System.Data.SQLite;
-using Obtato.Seikyu.BizLogic.Data.Constants;
 using Obtato.Seikyu.Model;
 
 namespace Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl

@@ -1,5 +1,4 @@
 using System.Data.SQLite;
-using Obtato.Seikyu.BizLogic.Data.Constants;
 
 namespace Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl
 {

@@ -1,6 +1,5 @@
 using System.Data.SQLite;
 using System.Linq;
-using Obtato.Seikyu.BizLogic.Data.Constants;
 using Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl.Models;
 using Obtato.Seikyu.Model;
 

@@ -1,5 +1,4 @@
 using System.Data.SQLite;
-using Obtato.Seikyu.BizLogic.Data.Constants;
 using Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl.Models;
 using Obtato.Seikyu.Model;
 

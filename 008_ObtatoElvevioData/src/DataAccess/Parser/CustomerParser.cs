@@ -5,7 +5,6 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     using System.Collections.Generic;
     using System.IO;
     using System.Linq;
-    using Obtato.Elvevio.Data.DataAccess.Dictionary;
     using Obtato.Elvevio.Domain.Model;
 
 

@@ -2,7 +2,6 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
 {
     using System.Text;
     using System.IO;
-    using Obtato.Elvevio.Data.DataAccess.Dictionary;
     using System.Xml;
 
     internal static class DataAccessHelper

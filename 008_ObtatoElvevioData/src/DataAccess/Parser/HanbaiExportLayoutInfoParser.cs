@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Obtato.Elvevio.Data.Exceptions;
 using Obtato.Elvevio.Domain.Model;
 
 namespace Obtato.Elvevio.Data.DataAccess.Parser

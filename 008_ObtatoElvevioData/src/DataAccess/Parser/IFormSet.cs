@@ -5,7 +5,6 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     using System.Linq;
     using System.Xml.Serialization;
     using Obtato.Elvevio.Domain.Model;
-    using Obtato.Elvevio.Domain.ModelLegacy;
 
     /// <summary>
     /// Root element for a stored list of forms; Version defaults to "1.0" when a new set is built.

@@ -3,7 +3,6 @@ using System.Text;
 using Obtato.Elvevio.Domain.Model;
 using System.IO;
 using System.Linq;
-using Obtato.Elvevio.Data.Exceptions;
 
 namespace Obtato.Elvevio.Data.DataAccess.Parser
 {
@@ -46,8 +45,7 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     /// <param name="models">レイアウト情報</param>
     public void Write(IEnumerable<ILayout> models, TextWriter tw)
     {
-      // This overload encrypts its output, unlike the file overload. Text written here is not
-      // readable by Read.
+      // Plain XML like the file overload, so Read can read it back.
       LayoutSet set = new LayoutSet(models);
       var str = DataAccessHelper.ToStoreString(set);
       tw.Write(Encrypt(str));

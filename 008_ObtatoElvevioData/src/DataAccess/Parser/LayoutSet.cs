@@ -5,7 +5,6 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     using System.Linq;
     using System.Xml.Serialization;
     using Obtato.Elvevio.Domain.Model;
-    using Obtato.Elvevio.Domain.ModelLegacy;
 
     /// <summary>
     /// Root element for stored layouts, which are typed as an interface; Version defaults to "1.0".

@@ -5,7 +5,6 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     using System.Linq;
     using System.Xml.Serialization;
     using Obtato.Elvevio.Domain.Model;
-    using Obtato.Elvevio.Domain.ModelLegacy;
 
     /// <summary>
     /// Root element for the products file; each product is written as a Product element and Version

@@ -5,7 +5,6 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     using System.Linq;
     using System.Xml.Serialization;
     using Obtato.Elvevio.Domain.Model;
-    using Obtato.Elvevio.Domain.ModelLegacy;
 
     /// <summary>
     /// Root element for the seals file; each seal with its frecency data is written as a Seal

@@ -173,7 +173,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 			{
 				try
 				{
-					ErrorWriteHandler(() =>
+					ErrorWriteHandler.Invoke(() =>
 					{
 						var info = _pathMap[deleting];
 						FileService.Delete(info.FilePath);
@@ -195,7 +195,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 			{
 				try
 				{
-					ErrorWriteHandler(() =>
+					ErrorWriteHandler.Invoke(() =>
 					{
 						var oldInfo = _pathMap[updating];
 						FormPathInfo newInfo;
@@ -243,7 +243,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 			{
 				try
 				{
-					ErrorWriteHandler(() =>
+					ErrorWriteHandler.Invoke(() =>
 					{
 						var info = new FormPathInfo(adding);
 						Directory.CreateDirectory(Path.GetDirectoryName(info.FilePath));

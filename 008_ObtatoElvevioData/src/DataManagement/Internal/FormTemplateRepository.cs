@@ -53,7 +53,6 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 			// The number is padded to at least four digits. For example, 7 becomes
 			// FormTemplate_0007.dat.
 			filename = string.Format("FormTemplate_{0:0000}.dat", next);
-			Directory.CreateDirectory(DirectoryPath);
 			return new StreamWriter(Path.Combine(DirectoryPath, filename));
 		}
 	}

@@ -207,7 +207,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                 {
                     return infoList;
                 }
-                var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isNewLayouter, isUserForm);
+                var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
                 infoList.Add(newInfo);
 
                 // 本SDKから帰ってきたユーザレイアウト数繰り返す
@@ -219,7 +219,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                     {
                         break;
                     }
-                    var info = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isNewLayouter, isUserForm);
+                    var info = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
                     infoList.Add(info);
                 }
 
@@ -259,8 +259,6 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                 {
                     throw new SdkException();
                 }
-                // The arguments are given as (isUserForm, isNewLayouter), the reverse of the other
-                // lists, so the SDK flag is stored in IsUserForm.
                 var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
                 infoList.Add(newInfo);
 

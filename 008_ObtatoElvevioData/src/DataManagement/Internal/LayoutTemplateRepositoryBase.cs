@@ -67,6 +67,9 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 
             // The numbers of the existing files are collected, and the new file takes the first
             // number not in use.
+            // The base DirectoryPath is an empty string, so subclasses must override it with a
+            // real folder.
+            Directory.CreateDirectory(DirectoryPath);
             var numberingRegex = new Regex("LayoutTemplate_([0-9]+)\\.dat");
             var numbers = Directory.GetFiles(
                 DirectoryPath,
@@ -80,9 +83,6 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
             int number = NumberUtility.GetFirstNotUsed(numbers);
             // The number is padded to four digits; for example, 7 gives "LayoutTemplate_0007.dat".
             filename = string.Format("LayoutTemplate_{0:0000}.dat", number);
-            // The base DirectoryPath is an empty string, so subclasses must override it with a
-            // real folder.
-            Directory.CreateDirectory(DirectoryPath);
             return new StreamWriter(Path.Combine(DirectoryPath, filename));
         }
 

@@ -6,9 +6,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
     using Obtato.Elvevio.Domain.Model;
     using Obtato.Elvevio.Data.DataAccess.Linq;
     using Obtato.Elvevio.Data.DataAccess.Parser;
-    using Obtato.Elvevio.Domain.Validator;
     using Obtato.Elvevio.Data.AOP;
-    using Obtato.Elvevio.Domain.ModelLegacy;
 
     /// <summary>
     /// Products are all kept in one file under List in the current data root.

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.BizLogic.OracleController;
 using Obtato.Elvevio.BizLogic.OracleController.Args;
 using Obtato.Elvevio.BizLogic.PdfExporter.Args;

@@ -2,6 +2,7 @@ using System;
 using System.Linq.Expressions;
 using Obtato.Invoice.Proxy.Util;
 using Obtato.Invoice.Proxy.UI.Command;
+using Obtato.MessageCenter.Client;
 using System.Windows.Input;
 using System.Windows;
 using Obtato.Invoice.Proxy.DataDef.Enums;

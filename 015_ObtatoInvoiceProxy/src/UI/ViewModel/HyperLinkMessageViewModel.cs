@@ -6,6 +6,7 @@ using System.Windows.Media;
 using System.Windows.Media.Imaging;
 using Obtato.Invoice.Proxy.Util;
 using Obtato.Invoice.Proxy.UI.Command;
+using Obtato.MessageCenter.Client;
 
 namespace Obtato.Invoice.Proxy.UI.ViewModel
 {

@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using Obtato.CommonApp.CCProxy.Communication.Util;
 using System.Net.NetworkInformation;
 using System.Windows;
-using SolbeNexCommon;
 
 namespace Obtato.MessageCenter.Client.Model
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Security.AccessControl;
-using Obtato.YmUtil.Log;
 
 namespace Obtato.YmCommon.BizLogic.Client
 {

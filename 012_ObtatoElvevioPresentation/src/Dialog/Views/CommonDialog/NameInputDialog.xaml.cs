@@ -1,6 +1,6 @@
 using System.Windows;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.ViewModels;
 
 namespace Obtato.Elvevio.Presentation.Dialog.Views.CommonDialog

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Input;
 using log4net;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Data.ServiceAgent;

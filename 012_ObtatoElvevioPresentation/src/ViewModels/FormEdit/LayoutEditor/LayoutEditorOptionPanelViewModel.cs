@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor

@@ -1,5 +1,5 @@
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Common;
 using Obtato.Elvevio.Common.Caching;
 using Obtato.Elvevio.Common.Collections;

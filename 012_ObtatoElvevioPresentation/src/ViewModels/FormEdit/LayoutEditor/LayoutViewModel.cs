@@ -15,7 +15,7 @@ using System.Windows.Input;
 using System.Collections.ObjectModel;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Model;
 using System.Windows.Media.Animation;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Data.ServiceAgent;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;

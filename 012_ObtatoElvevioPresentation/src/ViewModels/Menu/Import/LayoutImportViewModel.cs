@@ -7,7 +7,7 @@ using System.Windows.Input;
 
 using Unity;
 
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;

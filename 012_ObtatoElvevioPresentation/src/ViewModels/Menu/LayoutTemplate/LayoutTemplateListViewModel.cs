@@ -7,7 +7,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
 using Infragistics.Windows.DataPresenter;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data;
 using Obtato.Elvevio.Data.DataAccess.Parser;
 using Obtato.Elvevio.Data.DataManagement;

@@ -554,7 +554,7 @@ namespace Obtato.MessageCenter.Client.Controls.Converters
                         return ZEXTLogoCanvas;
                     ///日本紛争管理奉行
                     case -8150 :
-                        return HrasstLogoCanvas;
+                        return YCasLogoCanvas;
                     ///NX従業員(中期対応)
                     case -8170:
                         // The CLR property name differs in letter case from its registered name,
@@ -562,10 +562,10 @@ namespace Obtato.MessageCenter.Client.Controls.Converters
                         return NxExpMidLogoCanvas;
                     ///Y-CAS旅費交通費精算
                     case -8160:
-                        return YCasLogoCanvas;
+                        return YBankLogoCanvas;
                     ///Y-CAS Y-BANK
                     case -8180:
-                        return YBankLogoCanvas;
+                        return HrasstLogoCanvas;
                     ///つなぐ記帳クラウド
                     case -8190:
                         return AiKichoLogoCanvas;

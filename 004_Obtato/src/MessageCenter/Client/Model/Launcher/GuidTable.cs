@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Obtato.Setting.Settings;
 
 namespace Obtato.MessageCenter.Client.Model.Launcher
 {

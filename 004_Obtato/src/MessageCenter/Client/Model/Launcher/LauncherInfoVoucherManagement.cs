@@ -1,4 +1,3 @@
-using SolbeNexPlugin;
 
 namespace Obtato.MessageCenter.Client.Model.Launcher
 {

@@ -1,5 +1,4 @@
 using System;
-using Obtato.Setting.Settings;
 
 namespace Obtato.MessageCenter.Client.Model.Launcher
 {

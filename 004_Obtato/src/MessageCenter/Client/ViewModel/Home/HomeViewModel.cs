@@ -6,17 +6,12 @@ using Obtato.CommonApp.CCProxy.Communication.DataDef;
 using Obtato.CommonApp.CCProxy.Communication.Util;
 using Obtato.MessageCenter.Client.Log;
 using Obtato.MessageCenter.Client.Model;
-using Obtato.MessageCenter.Client.Model.Data;
 using Obtato.MessageCenter.Client.Model.Launcher;
 using Obtato.MessageCenter.Client.Properties;
 using Obtato.MessageCenter.Client.Ymc;
 using Obtato.MessageCenter.Client.Ymc.OpeLog;
 using Obtato.MessageCenter.Client.ViewModel;
 using Obtato.MessageCenter.Client.ViewModel.Home;
-using Obtato.MessageCenter.Client.ViewModel.Information;
-using Obtato.MessageCenter.Client.ViewModel.ProductExecutionHistory;
-using Obtato.MessageCenter.Client.ViewModel.ProductLauncher;
-using Obtato.MessageCenter.Client.ViewModel.ProductTab;
 
 namespace Obtato.MessageCenter.Client.ViewModel.Home
 {

@@ -13,7 +13,7 @@ using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 using Obtato.Elvevio.Presentation.Helpers;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 {

@@ -1,4 +1,4 @@
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Data.DataManagement.Filter;
 using Obtato.Elvevio.Domain;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Input;
 using System.Windows.Media;
 using Unity;
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;

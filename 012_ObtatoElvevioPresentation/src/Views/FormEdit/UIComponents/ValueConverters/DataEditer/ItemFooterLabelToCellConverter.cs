@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Data;
 using Unity;
 
-using Obtato.Elvevio.BizLogic.DI;
+using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Presentation.UIComponents.Temp;
 using Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;

@@ -1,0 +1,9 @@
+namespace Obtato.YmActivateProxy
+{
+    internal interface IDeauthProviderLoader
+    {
+        bool GetDeauthableStateByProduct(string productExePath);
+
+        string GetDeauthableProductList();
+    }
+}
