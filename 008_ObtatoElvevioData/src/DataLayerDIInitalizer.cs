@@ -58,9 +58,9 @@ namespace Obtato.Elvevio.Data
             // Resolving each key creates the singleton on first call; a store whose constructor
             // dependencies are not yet registered throws here.
             List<IElvevioRepository> result = new List<IElvevioRepository>();
-            // The SDK manager and the Hanbai layout stores and services in the map are no
+            // The SDK manager and the Hanbai layout stores and services in the map are not
             // IElvevioRepository, so they are left out here.
-            foreach (var tmp in _repositoryDic.Keys)
+            foreach (var tmp in _repositoryDic.Keys.Where(typeof(IElvevioRepository).IsAssignableFrom))
             {
                 result.Add( (IElvevioRepository)container.Resolve(tmp) );
             }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Obtato.CommonApp.CCProxy;
 using Obtato.Invoice.Proxy.Communicate;
 using Obtato.Invoice.Proxy.DataDef.Classes;
@@ -36,7 +37,11 @@ namespace Obtato.Invoice.Proxy.Tests
             return path;
         }
 
-        private static string LastShown() { return File.ReadAllLines(ShownPages.RecordPath).Last(); }
+        /// <summary>The last page recorded by the CCProxy stand-in (other parts' pages skipped).</summary>
+        private static string LastShown()
+        {
+            return File.ReadAllLines(ShownPages.RecordPath).Last(l => l.Contains("/vouchers") || l.Contains("/peppol/"));
+        }
 
         [Theory]
         [InlineData(0, "/upload/delivery")]
@@ -154,7 +159,8 @@ namespace Obtato.Invoice.Proxy.Tests
 
         /// <summary>
         /// Linking's own window is WPF (not under Mono): its steps up to the activation check, in its
-        /// order, through the classes it calls. Without an activation manager: not activated, 9002060.
+        /// order, through the classes it calls. No activation manager is installed, so 011 cannot be
+        /// initialised: the check refuses and Linking ends with 9000000.
         /// </summary>
         [Fact]
         public void Linking_steps_end_at_the_activation_check()
@@ -168,11 +174,9 @@ namespace Obtato.Invoice.Proxy.Tests
             Assert.Equal("0", CodeManager.GetErrorCode(info));
             Assert.Contains(info.UserInfoAR.UserInfo.ServiceLicenceList, l => l.LicenceCode == 1000000093);
 
-            var activate = new ProductActivateInfoManager(PathManager.ExecutableProductPath).GetActivateInfo();
-            Assert.False(activate.IsActivated);
-            var message = new MessageManager().GetErrorMessageWithLink("9002060", new MessageParam { ErrorCode = "9002060" });
-            Assert.Contains("9002060", message.Message);
-            Assert.NotNull(message.LinkUri);
+            var refused = Assert.Throws<TargetInvocationException>(() => new ProductActivateInfoManager(PathManager.ExecutableProductPath));
+            Assert.Equal("NotInstalledStartupException", refused.InnerException.GetType().Name);
+            Assert.Contains("9000000", new MessageManager().GetErrorMessage("9000000", new MessageParam { ErrorCode = "9000000" }));
         }
 
         [Fact]

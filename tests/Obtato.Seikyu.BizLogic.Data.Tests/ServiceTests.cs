@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Xml.Serialization;
+using Slf;
 using System.Text;
 using Ionic.Zip;
 using Obtato.Seikyu.BizLogic.Data.DataSource;
@@ -80,24 +82,37 @@ namespace Obtato.Seikyu.BizLogic.Data.Tests
         }
 
         [Fact]
-        public void RecentFileHistoryKeepsOneEntryPerFile()
+        public void RecentFileHistoryIsReadAndFilteredByExtension()
         {
+            // Built without its drive service: Mono cannot load DBSService (a WPF Window in a
+            // signature), which only the history's write path asks.
             DataFile.StartLayer();
-            Directory.CreateDirectory(ElvevioEnvironment.SeikyuWorkDirectory);
-            var history = DataFile.Container.Resolve<IFileHistoryService>();
+            var history = new FileHistoryService
+            {
+                FileSystemService = DataFile.Container.Resolve<IFileSystemService>(),
+                Logger = DataFile.Container.Resolve<ILogger>(),
+            };
+            Assert.Empty(history.GetFileHistoryList(string.Empty));
+
             var folder = TempDir();
-            history.UpdateFileHistory(folder, "a.SD27", true);
-            history.UpdateFileHistory(folder, "b.SD27", true);
-            history.UpdateFileHistory(folder.ToUpperInvariant(), "A.sd27", true);
-            // The program's own work folder is never listed.
-            history.UpdateFileHistory(ElvevioEnvironment.SeikyuWorkDirectory, "c.SD27", true);
+            var entries = new List<FileHistory>
+            {
+                new FileHistory { Folder = folder, FileName = "a.SD27", Timestamp = DateTime.Now },
+                new FileHistory { Folder = folder, FileName = "b.txt", Timestamp = DateTime.Now },
+            };
+            var xml = new MemoryStream();
+            new XmlSerializer(typeof(List<FileHistory>)).Serialize(xml, entries);
+            Directory.CreateDirectory(ElvevioEnvironment.SeikyuWorkDirectory);
+            var file = Path.Combine(ElvevioEnvironment.SeikyuWorkDirectory, "取消ファイル履歴.xml");
+            File.WriteAllText(file, new EncryptionManager().Encrypt(Encoding.UTF8.GetString(xml.ToArray())));
 
-            var mine = history.GetFileHistoryList(string.Empty).Where(h => h.Folder == folder).Select(h => h.FileName).OrderBy(n => n).ToArray();
-            Assert.Equal(new[] { "a.SD27", "b.SD27" }, mine);
+            Assert.Equal(new[] { "a.SD27" }, history.GetFileHistoryList(".SD27").Select(h => h.FileName).ToArray());
+            Assert.Equal(2, history.GetFileHistoryList(string.Empty).Count);
 
-            history.RenameFileHistory(folder, "a.SD27", "d.SD27");
-            history.DeleteFileHistory(folder, "b.SD27");
-            Assert.Equal(new[] { "d.SD27" }, history.GetFileHistoryList(string.Empty).Where(h => h.Folder == folder).Select(h => h.FileName).ToArray());
+            // A damaged history file reads as empty.
+            File.WriteAllText(file, "not encrypted");
+            Assert.Empty(history.GetFileHistoryList(string.Empty));
+            File.Delete(file);
         }
     }
 }

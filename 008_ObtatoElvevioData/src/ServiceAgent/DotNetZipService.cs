@@ -11,7 +11,7 @@ namespace Obtato.Elvevio.Data.ServiceAgent
         #region Field
 
         // 分割する記号
-        private static readonly char[] splitChars = new char[] { '\\' };
+        private static readonly char[] splitChars = new char[] { '\\', '/' };
 
         // 切り取るパス
         private static readonly char[] trimChars = new char[] { '/' };

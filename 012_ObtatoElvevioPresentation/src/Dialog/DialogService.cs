@@ -341,7 +341,7 @@ namespace Obtato.Elvevio.Presentation.Dialog
         /// <param name="setOwner">生成したWindowのOwnerを設定するならTrue。nullの時にアプリケーション本体を取得できなかった場合は何もしない</param>
         /// <param name="ownerDataContext">生成したWindowのOwnerを設定する場合は親WindowのDataContext属性の値。これに一致するWindowをOwnerに設定する</param>
         /// <returns>生成したWindow</returns>
-        private static System.Windows.Window CreateWindow(Type winType, object dataContext, bool setOwner, object ownerDataContext, bool isModal)
+        internal static System.Windows.Window CreateWindow(Type winType, object dataContext, bool setOwner, object ownerDataContext, bool isModal)
         {
             if (winType == null)
             {

@@ -12,7 +12,6 @@ using Obtato.Elvevio.Data;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Data.ServiceAgent;
 using Obtato.Elvevio.Presentation.Helpers;
-using Obtato.Elvevio.Presentation.UIComponents.CinchEx.BaseMVVM;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using Obtato.Elvevio.Presentation.Utility;
 using Obtato.Elvevio.Presentation.ViewModels.Arguments;

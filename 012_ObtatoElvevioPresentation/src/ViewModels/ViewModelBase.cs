@@ -340,7 +340,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels
             try
             {
                 isInitialised = false;
-                IUIVisualizerService visualizerService = Obtato.Elvevio.BizLogic.DI.UnitySingleton.Container.Resolve<IUIVisualizerService>();
+                IUIVisualizerService visualizerService = Obtato.Seikyu.BizLogic.DI.UnitySingleton.Container.Resolve<IUIVisualizerService>();
                 if(SetupVisualizer != null)
                 {
                     SetupVisualizer(visualizerService);

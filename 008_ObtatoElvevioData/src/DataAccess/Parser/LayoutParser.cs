@@ -48,7 +48,7 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
       // Plain XML like the file overload, so Read can read it back.
       LayoutSet set = new LayoutSet(models);
       var str = DataAccessHelper.ToStoreString(set);
-      tw.Write(Encrypt(str));
+      tw.Write(str);
     }
 
     /// <summary>

@@ -38,6 +38,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 		/// <returns>書き込み先のストリーム</returns>
 		protected override TextWriter GetNewFileWriter(IForm model, out string filename)
 		{
+			Directory.CreateDirectory(DirectoryPath);
 			var regex = new Regex(@"FormTemplate_([0-9]+)\.dat");
 			// Only names matching FormTemplate_<digits>.dat are counted. Other files caught by the
 			// wildcard are skipped, so int.Parse only sees digit strings.

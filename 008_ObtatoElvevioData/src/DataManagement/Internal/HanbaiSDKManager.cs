@@ -207,7 +207,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                 {
                     return infoList;
                 }
-                var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
+                var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isNewLayouter, isUserForm);
                 infoList.Add(newInfo);
 
                 // 本SDKから帰ってきたユーザレイアウト数繰り返す
@@ -219,7 +219,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                     {
                         break;
                     }
-                    var info = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
+                    var info = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isNewLayouter, isUserForm);
                     infoList.Add(info);
                 }
 
@@ -259,7 +259,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                 {
                     throw new SdkException();
                 }
-                var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
+                var newInfo = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isNewLayouter, isUserForm);
                 infoList.Add(newInfo);
 
                 // 本SDKから帰ってきたレイアウトテンプレート数繰り返す
@@ -271,7 +271,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                     {
                         break;
                     }
-                    var info = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isUserForm, isNewLayouter);
+                    var info = SetLayoutTemplateInfo(serialId, formCategoryCode, formName, formRemarks, isNewLayouter, isUserForm);
                     infoList.Add(info);
                 }
 

@@ -12,7 +12,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.CommonDialog
     /// <summary>
     /// 専用用紙種別選択ダイアログビューモデル
     /// </summary>
-    public class SelectExclusivePaperDialogViewModel : Obtato.Elvevio.Presentation.UIComponents.CinchEx.ViewModelBaseEX
+    public class SelectExclusivePaperDialogViewModel : Obtato.Elvevio.Presentation.ViewModels.ViewModelBaseEX
     {
         #region プロパティ
 

@@ -90,7 +90,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
                 case MenuCategoryType.Layout_Template:
                     // Each call resolves a fresh request from the shared container. Parent is set
                     // before the instance is returned.
-                    LayoutTemplateListViewModel vm = Obtato.Elvevio.BizLogic.DI.UnitySingleton.Container.Resolve<LayoutTemplateListViewModel>();
+                    LayoutTemplateListViewModel vm = Obtato.Seikyu.BizLogic.DI.UnitySingleton.Container.Resolve<LayoutTemplateListViewModel>();
                     vm.Parent = this;
                     return vm;
                 default:

@@ -1,0 +1,25 @@
+using System;
+
+namespace Obtato.Elvevio.Presentation
+{
+    /// <summary>
+    /// Error raised by the presentation layer.
+    /// </summary>
+    [Serializable]
+    public class PresentationException : Exception
+    {
+        public PresentationException()
+        {
+        }
+
+        public PresentationException(string message)
+            : base(message)
+        {
+        }
+
+        public PresentationException(string message, Exception innerException)
+            : base(message, innerException)
+        {
+        }
+    }
+}
