@@ -28,9 +28,9 @@ class Program
         if (!File.Exists(path))
         {
             using (var con = new SQLiteConnection(DataBaseEngine.CreateConnectionStringBuilder(path).ConnectionString, true))
-            using (var cmd = con.CreateCommand())
             {
                 con.Open();
+                var cmd = con.CreateCommand();
                 cmd.CommandText = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Schema", "Seikyu.sql"));
                 cmd.ExecuteNonQuery();
             }

@@ -109,6 +109,8 @@ namespace YmStartupProxy.Tests
             ClearModules();
             Register("2", "manager", ManagerFolder, null);
             Register("7", "product", null, product);
+            // Under Mono the manager is found and loaded but its entry point cannot be constructed.
+            Assert.True(Assert.Throws<NotInstalledStartupException>(() => StartupProxy.InitializeStartupProxy(product)).IsInstanceCreationFailed);
             BindEntryPoint(product);
 
             Assert.Equal(2, StartupProxy.GetActivateInfo().Status);
@@ -116,6 +118,8 @@ namespace YmStartupProxy.Tests
             Assert.Equal(CenterDownloadStatus.NotExecuted, StartupProxy.GetLastStatusOnCenterDownload());
             Assert.True(StartupProxy.GetOnlineSetting().IsReloadCenterAuto);
             Assert.True(StartupProxy.GetQuickNavigatorSetting().IsShowFAQ);
+            ProxyManager.Instance.Initialize();
+            Assert.NotNull(StartupProxy.GetWebProxy(true, false));
 
             // A product the manager does not know reports an error, never a licence.
             BindEntryPoint(Path.Combine(Temp, "unknown.exe"));

@@ -9,6 +9,8 @@ using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Domain.Model.ILayout;
+using IForm = Obtato.Elvevio.Domain.Model.IForm;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit

@@ -1,12 +1,6 @@
 using System.Windows.Controls;
 using Infragistics.Windows.DataPresenter;
-using YHanbaiLayouter.Data.Source.DataAccess;
-using YHanbaiLayouter.Domain;
-using YHanbaiLayouter.ProcessWrapper.LowLevel.Interfaces;
-using YHanbaiLayouter.Resource;
-using YHanbaiLayouter.Utility.Interfaces;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
-using Obtato.Elvevio.Presentation.ViewModels.Interfaces;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 {

@@ -8,7 +8,6 @@ using WIM = System.Windows.Interop;
 using WS = System.Windows.Shapes;
 
 using Obtato.Elvevio.Domain.Model;
-using Obtato.CommonApp.Presentation.ViewModels;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 {

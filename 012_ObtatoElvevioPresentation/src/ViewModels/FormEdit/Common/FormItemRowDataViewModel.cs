@@ -11,6 +11,7 @@ using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.Properties;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
+using ICommand = System.Windows.Input.ICommand;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common

@@ -4,6 +4,8 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Domain.Model.ILayout;
+using IForm = Obtato.Elvevio.Domain.Model.IForm;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
 {

@@ -1,6 +1,8 @@
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Domain.Model.ILayout;
+using IForm = Obtato.Elvevio.Domain.Model.IForm;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Domain.Helpers;
 using System.Windows;

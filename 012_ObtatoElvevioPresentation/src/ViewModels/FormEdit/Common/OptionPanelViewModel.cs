@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
-using Obtato.Elvevio.Domain.Model.Elvevio.FormDomain;
 using Obtato.Elvevio.Presentation.Helpers;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common

@@ -8,6 +8,8 @@ using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Domain.Model.ILayout;
+using IForm = Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents.IForm;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
 {

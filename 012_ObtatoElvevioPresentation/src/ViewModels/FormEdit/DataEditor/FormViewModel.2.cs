@@ -1,11 +1,9 @@
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
+using ICommand = System.Windows.Input.ICommand;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.Event;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor.Parcel;
 using Obtato.Elvevio.Domain.Model;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Event;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

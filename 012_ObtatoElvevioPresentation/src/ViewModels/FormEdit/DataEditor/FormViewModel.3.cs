@@ -4,18 +4,11 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using Obtato.CommonApp.WPF.Control.Misc;
-using Obtato.CommonApp.WPF.Control.Misc.ViewModel;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
-using Obtato.Elvevio.Presentation.UIComponents.UserControls;
-using Obtato.Elvevio.Presentation.UIServices.DataSize;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ValueProvider;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ViewModelParts;
-using Obtato.Elvevio.Presentation.ViewModels.Input;
-using YHanbaiLayouter.Data.Tax;
 using TaxCountingType = Obtato.Elvevio.Domain.Model.TaxCounting;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor

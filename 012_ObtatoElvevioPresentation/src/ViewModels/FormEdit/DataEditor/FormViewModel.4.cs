@@ -1,28 +1,15 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using CommonApp.WPF.Control;
-using CommonApp.WPF.Control.DataGridControl;
 using CommonApp.WPF.Control.ExtendInfragistics;
 using Infragistics.Windows.Editors;
 using Infragistics.Windows.Editors.Events;
-using Elvevio.Common;
-using Elvevio.Common.Wpf;
-using Microsoft.Xaml.Behaviors.Core;
-using Prism.Mvvm;
 using Unity;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Core;
 using Obtato.Elvevio.Presentation.Core.AttachedBehaviours.Commands;
-using Obtato.Elvevio.Presentation.EntityModel.FormEdit.Common;
-using Obtato.Elvevio.Presentation.EntityModel.FormEdit.Factory;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
-using Obtato.ElvevioCS.Presentation.ViewModels;
 using static Obtato.Elvevio.Presentation.Properties.Resources;
-using Obtato.Elvevio.Presentation.Core.AttachedBehaviours.Input;
-using YHanbaiLayouter.BizLogic.DataEdit.FormEdit;
-using Elvevio.Common.TagTypeExtention;
-using YHanbaiLayouter.BizLogic.DI;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
 {

@@ -9,7 +9,6 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.FormatModels;
 
 #nullable enable
 

@@ -8,17 +8,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
     using System.Windows.Input;
     using Infragistics.Windows.DataPresenter;
     using Obtato.Elvevio.Domain.Model;
-    using Obtato.Elvevio.Domain.Preferences;
-    using Obtato.Elvevio.Domain.Service;
-    using Obtato.Elvevio.Infrastructure.Env;
     using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
-    using Obtato.Elvevio.Presentation.UIComponents.Helper;
     using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
-    using Obtato.Elvevio.Presentation.UIComponents.Utility;
+    using ICommand = System.Windows.Input.ICommand;
+    using CommandManager = Obtato.Elvevio.Presentation.UIComponents.UndoEx2.CommandManager;
     using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
     using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
     using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-    using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataHandler;
 
     /// <summary>
     ///     帳票データ編集用ビューモデル。

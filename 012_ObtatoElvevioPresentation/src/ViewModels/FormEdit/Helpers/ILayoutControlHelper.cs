@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using ModelPadding = Obtato.Elvevio.Domain.Model.Padding;
-using ViewModelPadding = Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents.Padding;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
 {

@@ -5,7 +5,6 @@ using System.Management.Instrumentation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Obtato.Elvevio.Presentation.DragAndDrops;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.Views;
 

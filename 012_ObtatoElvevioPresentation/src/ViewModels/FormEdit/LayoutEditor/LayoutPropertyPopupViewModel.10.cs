@@ -3,7 +3,6 @@ using System.Windows.Media;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using Obtato.Elvevio.Presentation.Views.FormEdit.LayoutEditor;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
 {

@@ -4,12 +4,8 @@ using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
 {
-    public class LayoutPropertyPopupViewModel : ChildViewModelBase
+    public partial class LayoutPropertyPopupViewModel : ChildViewModelBase
     {
-        public MainContentViewModel ParentContent { get; set; }
-
-        public int RowCount { get; set; } = 0;
-
         public bool CanChangeItemFooterCount(int count)
         {
             foreach (var table in this.ParentContent.GetChildControls().OfType<TableViewModel>())

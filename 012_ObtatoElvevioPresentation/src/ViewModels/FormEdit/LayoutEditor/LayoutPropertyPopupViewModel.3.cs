@@ -7,9 +7,6 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Dialog;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Controls;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.FormManager.ToolBox;
-using Obtato.Elvevio.Presentation.Views.FormEdit.Common.UIComponents;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
 {

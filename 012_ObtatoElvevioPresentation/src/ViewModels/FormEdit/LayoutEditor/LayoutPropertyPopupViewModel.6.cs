@@ -1,16 +1,11 @@
 using Unity;
 using Obtato.Seikyu.BizLogic.DI;
-using Obtato.Elvevio.Common;
-using Obtato.Elvevio.Common.Caching;
-using Obtato.Elvevio.Common.Collections;
 using Obtato.Elvevio.Domain;
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Dialog;
 using Obtato.Elvevio.Presentation.Helpers;
-using Obtato.Elvevio.Presentation.Interactivity.Services;
 using Obtato.Elvevio.Presentation.Properties;
-using Obtato.Elvevio.Presentation.Utilities;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
@@ -21,7 +16,6 @@ using System.Drawing.Text;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media;
-using FontFamily = Obtato.Elvevio.Domain.Model.FontFamily;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
 {

@@ -1,12 +1,8 @@
 using System;
 using System.Linq;
 using System.Windows.Media;
-using Obtato.CommonApp.UnityProxy.Injection;
-using Obtato.Elvevio.BizLogic.FormEdit;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Domain.Model;
-using Obtato.Elvevio.Presentation.Views.FormEdit.LayoutEditor.Popups;
-using Obtato.Elvevio.Presentation.ViewModels.Popup;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor {
     /// <summary>

@@ -13,19 +13,16 @@ using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using System.ComponentModel;
 using System.Windows.Input;
 using System.Collections.ObjectModel;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Model;
 using System.Windows.Media.Animation;
 using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data.DataManagement;
 using Obtato.Elvevio.Data.ServiceAgent;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
-using Obtato.Elvevio.Presentation.ClientData;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Markup;
 using Obtato.Elvevio.Data;
 using Unity;
-using Obtato.Elvevio.Presentation.Popup;
 using static Obtato.Elvevio.Presentation.Helpers.ObservableHelper;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor

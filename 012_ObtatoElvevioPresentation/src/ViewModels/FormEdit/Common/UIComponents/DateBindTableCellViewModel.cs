@@ -1,6 +1,5 @@
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ExternalConnection;
 using System;
 using System.ComponentModel;
 using Obtato.Elvevio.Presentation.Helpers;

@@ -1,7 +1,6 @@
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ExternalConnection;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents

@@ -2,9 +2,7 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using System;
 using System.ComponentModel;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ExternalConnection;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.FormTab;
 using Obtato.Elvevio.Presentation.Helpers;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents

@@ -2,7 +2,6 @@ using Obtato.Elvevio.Domain.Model;
 using System;
 using System.ComponentModel;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ExternalConnection;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Presentation.Helpers;

@@ -2,7 +2,6 @@ using Obtato.Elvevio.Domain.Logic;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Tools;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 {

@@ -1,12 +1,12 @@
 using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data.DataManagement;
-using Obtato.Elvevio.Data.DataManagement.Filter;
 using Obtato.Elvevio.Domain;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Dialog;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
+using ICommand = System.Windows.Input.ICommand;
 using System;
 using System.ComponentModel;
 using System.IO;

@@ -4,9 +4,6 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Interfaces;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.UIComponents;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.UIComponents.DataSources;
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents

@@ -1,11 +1,8 @@
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
-using Obtato.Elvevio.Presentation.Abstractions;
-using Obtato.Elvevio.Presentation.Caliburn;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
-using Obtato.Elvevio.Presentation.ViewModels.FormEdit.ExternalConnection;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 using System.ComponentModel;
 

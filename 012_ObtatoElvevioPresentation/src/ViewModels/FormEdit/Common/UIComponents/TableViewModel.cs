@@ -12,7 +12,7 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
-using Obtato.Elvevio.Presentation.UIComponents.Utils;
+using ICommand = System.Windows.Input.ICommand;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;

@@ -6,7 +6,6 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.Adorners
 	using System.Windows.Ink;
 	using System.Windows.Media;
 	using System.Windows.Automation.Peers;
-	using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Layouter;
 
 
 	/// <summary>Provides an adorner for designer items that can be resized.</summary>

@@ -8,11 +8,8 @@ using System.Windows.Data;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor;
-using Reactive.Bindings;
 using System.Windows.Input;
 using System.Windows.Media;
-using Obtato.Elvevio.Presentation.Models.FormEdit.Historys;
-using Obtato.Elvevio.Presentation.Helpers.WindowResouceHelper;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
 {

@@ -1,5 +1,3 @@
-using CommonApp.WPF.Control.Misc;
-using Microsoft.Xaml.Behaviors;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -9,13 +9,13 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using Line = System.Windows.Shapes.Line;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
-using Obtato.Elvevio.Presentation.Views.FormEdit.LayoutEditor;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable

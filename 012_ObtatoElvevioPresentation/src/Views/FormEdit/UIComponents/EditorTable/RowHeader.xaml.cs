@@ -10,8 +10,6 @@ using System.Windows.Markup;
 using System.Windows.Media;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.CommonAttributes;
-using Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DragDrop;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
 {
