@@ -87,7 +87,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
 
             switch (type)
             {
-                case MenuCategoryType.Layout_Template:
+                case MenuCategoryType.LayoutTemplate:
                     find(typeof(LayoutTemplateListViewModel));
                     break;
                 default:

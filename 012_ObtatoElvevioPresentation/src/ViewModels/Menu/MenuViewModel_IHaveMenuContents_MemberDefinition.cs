@@ -63,7 +63,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
             /*********************
              * 帳票テンプレート
              *********************/
-            IMenuCategory demoCategory = MenuCategoryTypeHelper.RestoreDefaultMenuCategory(MenuCategoryType.Layout_Template);
+            IMenuCategory demoCategory = MenuCategoryTypeHelper.RestoreDefaultMenuCategory(MenuCategoryType.LayoutTemplate);
             // CreateMenuContent returns null for categories it does not handle, and GetHelpTopic
             // throws for them. A new category needs a case in both and in OnChangeContent.
             var demoViewModel = this.CreateMenuContent(demoCategory);
@@ -87,7 +87,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
         {
             switch (category.CategoryType)
             {
-                case MenuCategoryType.Layout_Template:
+                case MenuCategoryType.LayoutTemplate:
                     // Each call resolves a fresh request from the shared container. Parent is set
                     // before the instance is returned.
                     LayoutTemplateListViewModel vm = Obtato.Seikyu.BizLogic.DI.UnitySingleton.Container.Resolve<LayoutTemplateListViewModel>();
@@ -108,7 +108,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
         {
             switch (category.CategoryType)
             {
-                case MenuCategoryType.Layout_Template:
+                case MenuCategoryType.LayoutTemplate:
                     return HelpTopic.FormListTop;
             }
             // Reached for any category other than Layout_Template.

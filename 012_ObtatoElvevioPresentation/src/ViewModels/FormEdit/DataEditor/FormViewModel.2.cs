@@ -615,7 +615,6 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
         // 納入場所
         public ValueWrapper<string> QuoteDeliveryPlace { get { return this._quoteDeliveryPlace; } }
 
-        private readonly ChangeArgs _isNotifiedItemRowTypeChangedChangeArgs = new ChangeArgs("IsNotifiedItemRowTypeChanged");
         public bool IsNotifiedItemRowTypeChanged
         {
             get { return _isNotifiedItemRowTypeChanged; }
@@ -629,7 +628,6 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 }
             }
         }
-        private readonly ChangeArgs _isRowCopyingChangeArgs = new ChangeArgs("IsRowCopying");
         public bool IsRowCopying
         {
             get { return _isRowCopying; }
@@ -642,7 +640,6 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 }
             }
         }
-        private readonly ChangeArgs _isRowCuttingChangeArgs = new ChangeArgs("IsRowCutting");
         public bool IsRowCutting
         {
             get { return _isRowCutting; }

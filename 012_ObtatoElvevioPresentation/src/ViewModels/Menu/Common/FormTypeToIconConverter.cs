@@ -32,45 +32,44 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu.Common
 
             switch (formType)
             {
-                case FormType.EstimationSheet:
+                case FormType.Quote:
                     {
                         fileName = "ContentsViewQuote.ico";
                         break;
                     }
-                case FormType.DeliverySlip:
-                case FormType.DeliverySlipForFax:
+                case FormType.Delivery:
                     {
                         fileName = "ContentsViewDelivery.ico";
                         break;
                     }
-                case FormType.InvoiceForPrint:
+                case FormType.Invoice:
                     {
                         fileName = "ContentsViewInvoice.ico";
                         break;
                     }
-                case FormType.SalesForms:
-                case FormType.BillingStatement:
-                case FormType.Receivables:
+                case FormType.SalesTicket:
+                case FormType.Detailed:
+                case FormType.Total:
                     {
                         fileName = "ContentsViewDetailed.ico";
                         break;
                     }
-                case FormType.ReceiptForPrint:
+                case FormType.Reciept:
                     {
                         fileName = "ContentsViewReceipt.ico";
                         break;
                     }
-                case FormType.PurchaseOrder:
+                case FormType.Order:
                     {
                         fileName = "ContentsViewOrder.ico";
                         break;
                     }
-                case FormType.OrderEntry:
+                case FormType.OrderAcknowledgment:
                     {
                         fileName = "ContentsViewOrderAcknowledgment.ico";
                         break;
                     }
-                case FormType.RecievingSlip:
+                case FormType.Waybill:
                     {
                         fileName = "ContentsViewWaybill.ico";
                         break;

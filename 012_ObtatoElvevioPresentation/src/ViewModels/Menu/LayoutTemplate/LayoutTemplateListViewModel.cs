@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Input;
 using Infragistics.Windows.DataPresenter;
+using Unity;
 using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Data;
 using Obtato.Elvevio.Data.DataAccess.Parser;
@@ -488,12 +489,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu.LayoutTemplate
                         registerDialog.ReadString(RegistoryKey.ExchangePath);
                     if (String.IsNullOrEmpty(savePath))
                     {
-                        savePath = RegistoryKey.ExchangePath.Default;
+                        savePath = (string)RegistoryKey.ExchangePath.Default;
                     }
                 }
                 catch (Exception)
                 {
-                    savePath = RegistoryKey.ExchangePath.Default;
+                    savePath = (string)RegistoryKey.ExchangePath.Default;
                 }
 
                 var result = dialog.ShowLayoutExportDialog(filter, caption, savePath, initFileName);
