@@ -1,5 +1,3 @@
-using Infragistics.Windows.Controls;
-using Infragistics.Windows.Editors;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;

@@ -12,8 +12,6 @@ using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor;
 using Infragistics.Windows.DataPresenter;
-using Infragistics.Windows.Editors;
-using Infragistics.Windows.Editors.Events;
 using Obtato.Elvevio.Presentation.Properties;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit

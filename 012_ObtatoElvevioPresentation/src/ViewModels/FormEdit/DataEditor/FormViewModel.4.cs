@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using CommonApp.WPF.Control.ExtendInfragistics;
-using Infragistics.Windows.Editors;
-using Infragistics.Windows.Editors.Events;
 using Unity;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Core;
