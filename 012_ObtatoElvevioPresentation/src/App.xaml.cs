@@ -310,6 +310,7 @@ namespace Obtato.Elvevio.Presentation
 
             //過去ファイル情報
             container.RegisterType<IEnvironmentImpl, EnvironmentImpl>();
+            container.RegisterType<IEnvironmentLoader, EnvironmentLoader>(new Unity.Lifetime.ContainerControlledLifetimeManager());
 
             //Dataレイヤークラス
             DataLayerDIInitalizer.Initialize(container);

@@ -268,8 +268,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels
         {
             var workDir = string.Empty;
             var currentData = string.Empty;
-            // Safe mode is on when reading the registry fails. ReadRegistory always returns true
-            // and sets both outputs to empty strings.
+            // Safe mode is on when the data folders cannot be read.
             this.IsSafeMode = !ReadRegistory(out workDir, out currentData);
 
             if (this.IsSafeMode == false)
@@ -1281,13 +1280,24 @@ namespace Obtato.Elvevio.Presentation.ViewModels
         }
 
         /// <summary>
-        /// レジストリは読まずに空の値を返します。
+        /// Reads the work folder and the current data folder from the environment loader; false
+        /// when they cannot be read.
         /// </summary>
         private static bool ReadRegistory(out string workDirectory, out string currentData)
         {
-            // Both outputs are always empty, and the method always returns true.
             workDirectory = "";
             currentData = "";
+
+            try
+            {
+                var loader = UnitySingleton.Container.Resolve<Obtato.Elvevio.Domain.IEnvironmentLoader>();
+                workDirectory = loader.SettingWorkDirectory;
+                currentData = loader.CurrentRootDirectory;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
 
             return true;
         }

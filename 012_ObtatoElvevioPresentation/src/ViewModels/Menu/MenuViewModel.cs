@@ -64,7 +64,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
             }
 
         /// <summary>
-        /// Only Layout_Template switches content. Any other category, or no child of the matching
+        /// Only LayoutTemplate switches content. Any other category, or no child of the matching
         /// type, leaves CurrentContent unchanged.
         /// </summary>
         void OnChangeContent(string category)
