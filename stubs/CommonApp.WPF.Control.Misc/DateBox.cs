@@ -35,7 +35,8 @@ namespace Obtato.CommonApp.WPF.Control.Misc
                 {
                     Date = null;
                 }
-                else if (DateTime.TryParse(text, GetCulture(), DateTimeStyles.None, out DateTime d) && d >= BOP)
+                else if ((DateTime.TryParse(text, GetCulture(), DateTimeStyles.None, out DateTime d)
+                          || DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.None, out d)) && d >= BOP)
                 {
                     Date = d.Date;
                 }
@@ -65,7 +66,21 @@ namespace Obtato.CommonApp.WPF.Control.Misc
             {
                 return;
             }
-            Text = Date.HasValue ? Date.Value.ToString(Format == DEF.English ? "MM/dd/yyyy" : "yyyy/MM/dd", GetCulture()) : string.Empty;
+            Text = Date.HasValue ? Date.Value.ToString(GetPattern(), GetCulture()) : string.Empty;
+        }
+
+        private string GetPattern()
+        {
+            switch (Format)
+            {
+                case DEF.JapaneseEra:
+                case DEF.Japanese:
+                    return "ggy/MM/dd";
+                case DEF.English:
+                    return "MM/dd/yyyy";
+                default:
+                    return "yyyy/MM/dd";
+            }
         }
     }
 }

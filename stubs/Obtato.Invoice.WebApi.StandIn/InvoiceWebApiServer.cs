@@ -74,9 +74,6 @@ namespace Obtato.Invoice.WebApi.StandIn
         /// <summary>Uploads stored, in arrival order.</summary>
         public List<StandInUpload> Uploads { get; } = new List<StandInUpload>();
 
-        /// <summary>Requests received per path (failed ones included).</summary>
-        public Dictionary<string, int> Hits { get; } = new Dictionary<string, int>();
-
         public StandInUser AddUser(string token, string userId)
         {
             var user = new StandInUser { UserId = userId };
@@ -134,7 +131,6 @@ namespace Obtato.Invoice.WebApi.StandIn
 
             lock (sync)
             {
-                Hits[path] = Hits.TryGetValue(path, out var n) ? n + 1 : 1;
                 if (failures.TryGetValue(path, out var queue) && queue.Count > 0)
                 {
                     queue.Dequeue()(res);

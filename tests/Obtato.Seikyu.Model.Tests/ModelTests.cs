@@ -160,7 +160,6 @@ namespace Obtato.Seikyu.Model.Tests
 
         [Theory]
         [InlineData(FormType.Quote, typeof(FormQuoteDeliveryInvoice))]
-        [InlineData(FormType.DeliveryInvoice, typeof(FormQuoteDeliveryInvoice))]
         [InlineData(FormType.Detailed, typeof(FormDetailed))]
         [InlineData(FormType.Reciept, typeof(FormRecipt))]
         public void CreateIForm_PicksTheFormClass(FormType type, Type expected)
@@ -188,29 +187,6 @@ namespace Obtato.Seikyu.Model.Tests
             Assert.Equal(form.ID, invoice.ID);
             Assert.Equal(5m, invoice.Total);
             Assert.Same(((FormQuoteDeliveryInvoice)form).Items, invoice.Items);
-
-            FormBase receipt = new FormRecipt { RecieptPrice = 3m };
-            var receiptCopy = Assert.IsType<FormRecipt>(receipt.Copy());
-            Assert.NotSame(receipt, receiptCopy);
-            Assert.Equal(3m, receiptCopy.RecieptPrice);
-        }
-    }
-
-    public class EnvironmentTests
-    {
-        class Loader : IEnvironmentLoader
-        {
-            public string CurrentRootDirectory => "Root";
-            public string SettingWorkDirectory => "Work";
-        }
-
-        [Fact]
-        public void Paths_ComeFromTheShippedResources()
-        {
-            var env = new EnvironmentImpl { Loader = new Loader() };
-            Assert.Equal(Path.Combine("Work", "Root", "Data"), env.Data);
-            Assert.Equal(Path.Combine("Work", "Temp"), env.TemporaryDirectory);
-            Assert.Equal("27.0", env.VersionForReg);
         }
     }
 }

@@ -100,7 +100,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
                 typeof(LineDisplay),
                 new FrameworkPropertyMetadata
                 (
-                    LineType.単罫,
+                    LineType.Thin,
                     new PropertyChangedCallback(OnLineStyleChanged)
                 )
             );
@@ -227,7 +227,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
             {
                 // Dash lengths are in multiples of the pen thickness, so at thickness 1 this is 5
                 // units drawn, 5 units gap.
-                case LineType.点線:
+                case LineType.Dot:
                     pen.Thickness = 1;
                     pen.DashStyle = new DashStyle
                         (
@@ -237,7 +237,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
                     break;
                 // At thickness 1 this gives 2 units drawn, 2 units gap, a finer pattern than the
                 // 5/5 case above.
-                case LineType.破線:
+                case LineType.Dash:
                     pen.Thickness = 1;
                     pen.DashStyle = new DashStyle
                         (
@@ -247,7 +247,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
                     break;
                 // No second stroke is drawn here; this style differs from the default only by a
                 // thickness of 3.
-                case LineType.二重線:
+                case LineType.Thick:
                     pen.Thickness = 3;
                     break;
                 // Every other LineType, including the default 単罫, falls through to a solid 1-unit

@@ -14,6 +14,12 @@ namespace Obtato.Elvevio.Presentation.UIComponents
     /// </summary>
     public partial class NumComboBox : UserControl, IComponentConnector
     {
+        // Unloaded handler named in the XAML.
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+        }
+
         /// <summary>
         /// 数値を表現する依存プロパティです。
         /// </summary>

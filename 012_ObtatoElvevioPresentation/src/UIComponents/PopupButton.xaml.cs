@@ -13,6 +13,12 @@ namespace Obtato.Elvevio.Presentation.UIComponents
     /// </summary>
     public sealed partial class PopupButton : UserControl, IComponentConnector
     {
+        // Unloaded handler named in the XAML.
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+        }
+
         /// <summary>
         /// 開閉状態を表す依存プロパティです。
         /// </summary>

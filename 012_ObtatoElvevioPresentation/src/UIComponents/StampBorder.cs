@@ -9,6 +9,7 @@ using System.Windows.Shapes;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.UIComponents.Temp;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.UIComponents
 {
@@ -419,7 +420,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnTopLeftCornerStyleChanged)
 				)
 			);
@@ -462,7 +463,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnTopLineStyleChanged)
 				)
 			);
@@ -505,7 +506,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnTopRightCornerStyleChanged)
 				)
 			);
@@ -548,7 +549,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnLeftLineStyleChanged)
 				)
 			);
@@ -591,7 +592,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnRightLineStyleChanged)
 				)
 			);
@@ -634,7 +635,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnBottomLeftCornerStyleChanged)
 				)
 			);
@@ -677,7 +678,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnBottomLineStyleChanged)
 				)
 			);
@@ -720,7 +721,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.Solid,
+					LineType.Thin,
 					new PropertyChangedCallback(OnBottomRightCornerStyleChanged)
 				)
 			);
@@ -767,7 +768,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				typeof(LineType),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					LineType.NoLine,
+					LineType.None,
 					new PropertyChangedCallback(OnInnerLineStyleChanged)
 				)
 			);
@@ -840,25 +841,25 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			RaiseEvent(args);
 		}
 
-		public RichBorder.AdjustMode ContentFitting
+		public Temp.RichBorder.AdjustMode ContentFitting
 		{
-			get { return (RichBorder.AdjustMode)GetValue(ContentFittingProperty); }
+			get { return (Temp.RichBorder.AdjustMode)GetValue(ContentFittingProperty); }
 			set { SetValue(ContentFittingProperty, value); }
 		}
 		public static readonly DependencyProperty ContentFittingProperty =
 			DependencyProperty.Register(
 				"ContentFitting",
-				typeof(RichBorder.AdjustMode),
+				typeof(Temp.RichBorder.AdjustMode),
 				typeof(StampBorder),
 				new FrameworkPropertyMetadata(
-					RichBorder.AdjustMode.Default,
+					Temp.RichBorder.AdjustMode.Default,
 					new PropertyChangedCallback(OnContentFittingChanged)
 				)
 			);
 		public static readonly RoutedEvent ContentFittingChangedEvent = EventManager.RegisterRoutedEvent(
 			"ContentFittingChanged",
 			RoutingStrategy.Bubble,
-			typeof(RoutedPropertyChangedEventHandler<RichBorder.AdjustMode>),
+			typeof(RoutedPropertyChangedEventHandler<Temp.RichBorder.AdjustMode>),
 			typeof(StampBorder)
 		);
 		private static void OnContentFittingChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
@@ -868,16 +869,16 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			// コントロールにより変更要求された枠線情報に基づいて、表示する枠線の修正を実施する
 			control.DisplayLine();
 
-			RoutedPropertyChangedEventArgs<RichBorder.AdjustMode> e = new RoutedPropertyChangedEventArgs<RichBorder.AdjustMode>((RichBorder.AdjustMode)args.OldValue, (RichBorder.AdjustMode)args.NewValue, ContentFittingChangedEvent);
+			RoutedPropertyChangedEventArgs<Temp.RichBorder.AdjustMode> e = new RoutedPropertyChangedEventArgs<Temp.RichBorder.AdjustMode>((Temp.RichBorder.AdjustMode)args.OldValue, (Temp.RichBorder.AdjustMode)args.NewValue, ContentFittingChangedEvent);
 			control.OnContentFittingChanged(e);
 
 		}
-		public event RoutedPropertyChangedEventHandler<RichBorder.AdjustMode> ContentFittingChanged
+		public event RoutedPropertyChangedEventHandler<Temp.RichBorder.AdjustMode> ContentFittingChanged
 		{
 			add { AddHandler(ContentFittingChangedEvent, value); }
 			remove { RemoveHandler(ContentFittingChangedEvent, value); }
 		}
-		protected virtual void OnContentFittingChanged(RoutedPropertyChangedEventArgs<RichBorder.AdjustMode> args)
+		protected virtual void OnContentFittingChanged(RoutedPropertyChangedEventArgs<Temp.RichBorder.AdjustMode> args)
 		{
 			RaiseEvent(args);
 		}
@@ -1233,7 +1234,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				}
 			}
 
-			if (this.ContentFitting == RichBorder.AdjustMode.Justify)
+			if (this.ContentFitting == Temp.RichBorder.AdjustMode.Justify)
 			{
 				// In Justify mode the inset is the corner radius divided by √2. For example, a
 				// corner of 20 gives about 14.14 off each dimension, split as a margin of about
@@ -1246,7 +1247,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				cornerShortSize = cornerShortSize / 2;
 				this.baseContent.Margin = new Thickness(cornerShortSize, cornerShortSize, cornerShortSize, cornerShortSize);
 			}
-			else if (this.ContentFitting == RichBorder.AdjustMode.Maximum)
+			else if (this.ContentFitting == Temp.RichBorder.AdjustMode.Maximum)
 			{
 				this.baseContent.Height = this.ActualHeight;
 				this.baseContent.Width = this.ActualWidth;
@@ -1349,7 +1350,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			var figure = new PathFigure();
 			// A NoLine corner is drawn square: the outline then starts at the true corner and the
 			// matching arc is omitted.
-			if (this.TopLeftCornerStyle == LineType.NoLine)
+			if (this.TopLeftCornerStyle == LineType.None)
 			{
 				figure.StartPoint = new Point(0, 0);
 			}
@@ -1407,7 +1408,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 
 			var backgroundGeomentry = new PathGeometry();
 			var figure = new PathFigure();
-			if (this.TopLeftCornerStyle == LineType.NoLine)
+			if (this.TopLeftCornerStyle == LineType.None)
 			{
 				figure.StartPoint = new Point(0, 0);
 			}
@@ -1462,7 +1463,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// <returns></returns>
 		private ArcSegment CreateTopLeftSegment()
 		{
-			if (this.TopLeftCornerStyle == LineType.NoLine)
+			if (this.TopLeftCornerStyle == LineType.None)
 			{
 				return null;
 			}
@@ -1482,7 +1483,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			// The edge stops where the next corner's arc begins, or runs to the real corner when
 			// that corner is NoLine and no arc follows.
 			return new LineSegment(new Point(
-				this.TopRightCornerStyle == LineType.NoLine ? this.ActualWidth : this.ActualWidth - this.cornerSize,
+				this.TopRightCornerStyle == LineType.None ? this.ActualWidth : this.ActualWidth - this.cornerSize,
 				0), false);
 		}
 
@@ -1492,7 +1493,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// <returns></returns>
 		private ArcSegment CreateTopRightSegment()
 		{
-			if (this.TopRightCornerStyle == LineType.NoLine)
+			if (this.TopRightCornerStyle == LineType.None)
 			{
 				return null;
 			}
@@ -1507,7 +1508,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		private LineSegment CreateRightSegment()
 		{
 			// The same end-point rule applies as for the top edge, using the bottom-right corner.
-			var height = this.BottomRightCornerStyle == LineType.NoLine ? this.ActualHeight : this.ActualHeight - this.cornerSize;
+			var height = this.BottomRightCornerStyle == LineType.None ? this.ActualHeight : this.ActualHeight - this.cornerSize;
 			return new LineSegment(new Point(this.ActualWidth, height), false);
 		}
 
@@ -1517,7 +1518,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// <returns></returns>
 		private ArcSegment CreateBottomRightSegment()
 		{
-			if (this.BottomRightCornerStyle == LineType.NoLine)
+			if (this.BottomRightCornerStyle == LineType.None)
 			{
 				return null;
 			}
@@ -1532,7 +1533,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		private LineSegment CreateBottomSegment()
 		{
 			// The same end-point rule applies, using the bottom-left corner.
-			var left = this.BottomLeftCornerStyle == LineType.NoLine ? 0 : this.cornerSize;
+			var left = this.BottomLeftCornerStyle == LineType.None ? 0 : this.cornerSize;
 			return new LineSegment(new Point(left, this.ActualHeight), false);
 		}
 
@@ -1542,7 +1543,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// <returns></returns>
 		private ArcSegment CreateBottomLeftSegment()
 		{
-			if (this.BottomLeftCornerStyle == LineType.NoLine)
+			if (this.BottomLeftCornerStyle == LineType.None)
 			{
 				return null;
 			}
@@ -1559,7 +1560,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		{
 			// This closes the figure back at the start point chosen in CreateClipPath and
 			// CreateBackgroundPath, so both conditions must match.
-			var top = this.TopLeftCornerStyle == LineType.NoLine ? 0 : this.cornerSize;
+			var top = this.TopLeftCornerStyle == LineType.None ? 0 : this.cornerSize;
 			return new LineSegment(new Point(0, top), false);
 		}
 
@@ -1589,7 +1590,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateTopLeftPath()
 		{
-			if (this.TopLeftCornerStyle == LineType.NoLine)
+			if (this.TopLeftCornerStyle == LineType.None)
 			{
 				return;
 			}
@@ -1616,7 +1617,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateTopPath()
 		{
-			if (this.TopLineStyle == LineType.NoLine)
+			if (this.TopLineStyle == LineType.None)
 			{
 				return;
 			}
@@ -1626,8 +1627,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			// Next to a square NoLine corner, the line is extended by half its stroke thickness
 			// beyond the edge. This lets two meeting straight lines cover the corner pixel without
 			// a notch; with thickness 1 it reaches from -0.5 to ActualWidth + 0.5.
-			var start = this.TopLeftCornerStyle == LineType.NoLine ? -path.StrokeThickness / 2 : this.cornerSize;
-			var end = this.TopRightCornerStyle == LineType.NoLine ? this.ActualWidth + path.StrokeThickness / 2 : this.ActualWidth - this.cornerSize;
+			var start = this.TopLeftCornerStyle == LineType.None ? -path.StrokeThickness / 2 : this.cornerSize;
+			var end = this.TopRightCornerStyle == LineType.None ? this.ActualWidth + path.StrokeThickness / 2 : this.ActualWidth - this.cornerSize;
 
 			var topGeomentry = new PathGeometry();
 
@@ -1647,7 +1648,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateTopRightPath()
 		{
-			if (this.TopRightCornerStyle == LineType.NoLine)
+			if (this.TopRightCornerStyle == LineType.None)
 			{
 				return;
 			}
@@ -1673,7 +1674,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateRightPath()
 		{
-			if (this.RightLineStyle == LineType.NoLine)
+			if (this.RightLineStyle == LineType.None)
 			{
 				return;
 			}
@@ -1681,8 +1682,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			var path = new Path();
 			SetLineStyle(path, this.RightLineBrush, this.RightLineStyle);
 			// The same half-stroke extension is used at a square corner, as in CreateTopPath.
-			var top = this.TopRightCornerStyle == LineType.NoLine ? -path.StrokeThickness / 2 : this.cornerSize;
-			var bottom = this.BottomRightCornerStyle == LineType.NoLine ? this.ActualHeight + path.StrokeThickness / 2 : this.ActualHeight - this.cornerSize;
+			var top = this.TopRightCornerStyle == LineType.None ? -path.StrokeThickness / 2 : this.cornerSize;
+			var bottom = this.BottomRightCornerStyle == LineType.None ? this.ActualHeight + path.StrokeThickness / 2 : this.ActualHeight - this.cornerSize;
 
 			var RightGeomentry = new PathGeometry();
 
@@ -1702,7 +1703,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateBottomRightPath()
 		{
-			if (this.BottomRightCornerStyle == LineType.NoLine)
+			if (this.BottomRightCornerStyle == LineType.None)
 			{
 				return;
 			}
@@ -1730,7 +1731,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateBottomPath()
 		{
-			if (this.BottomLineStyle == LineType.NoLine)
+			if (this.BottomLineStyle == LineType.None)
 			{
 				return;
 			}
@@ -1739,8 +1740,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			SetLineStyle(path, this.BottomLineBrush, this.BottomLineStyle);
 			// Drawn right to left, clockwise round the frame like the other paths, so dash
 			// patterns run in a consistent direction.
-			var start = this.BottomRightCornerStyle == LineType.NoLine ? (this.ActualWidth + path.StrokeThickness / 2) : this.ActualWidth - this.cornerSize;
-			var end = this.BottomLeftCornerStyle == LineType.NoLine ? -path.StrokeThickness / 2 : this.cornerSize;
+			var start = this.BottomRightCornerStyle == LineType.None ? (this.ActualWidth + path.StrokeThickness / 2) : this.ActualWidth - this.cornerSize;
+			var end = this.BottomLeftCornerStyle == LineType.None ? -path.StrokeThickness / 2 : this.cornerSize;
 
 			var topGeomentry = new PathGeometry();
 
@@ -1760,7 +1761,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateBottomLeftPath()
 		{
-			if (this.BottomLeftCornerStyle == LineType.NoLine)
+			if (this.BottomLeftCornerStyle == LineType.None)
 			{
 				return;
 			}
@@ -1786,7 +1787,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateLeftPath()
 		{
-			if (this.LeftLineStyle == LineType.NoLine)
+			if (this.LeftLineStyle == LineType.None)
 			{
 				return;
 			}
@@ -1795,8 +1796,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			SetLineStyle(path, this.LeftLineBrush, this.LeftLineStyle);
 			// The line runs from the bottom up to the top. Next to a square top-left corner it
 			// stops half a stroke below 0, where the other sides extend outward instead.
-			var top = this.TopLeftCornerStyle == LineType.NoLine ? path.StrokeThickness / 2 : this.cornerSize;
-			var bottom = this.BottomLeftCornerStyle == LineType.NoLine ? this.ActualHeight + path.StrokeThickness / 2 : this.ActualHeight - this.cornerSize;
+			var top = this.TopLeftCornerStyle == LineType.None ? path.StrokeThickness / 2 : this.cornerSize;
+			var bottom = this.BottomLeftCornerStyle == LineType.None ? this.ActualHeight + path.StrokeThickness / 2 : this.ActualHeight - this.cornerSize;
 
 			var rightGeomentry = new PathGeometry();
 
@@ -1816,7 +1817,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 		/// </summary>
 		private void CreateInnerPath(double left, double top, double bottom)
 		{
-			if (this.InnerLineStyle == LineType.NoLine)
+			if (this.InnerLineStyle == LineType.None)
 			{
 				return;
 			}
@@ -1840,18 +1841,18 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 
 		private void CreateInnerLine()
 		{
-			if (this.InnerLineStyle != LineType.NoLine)
+			if (this.InnerLineStyle != LineType.None)
 			{
 				// The dividers reach half the top and bottom stroke thickness past the frame,
 				// using the same figures SetLineStyle assigns: 3 for DoubleLine, otherwise 1. This
 				// way they meet the outer edge of those lines.
-				var top = -(this.TopLineStyle == LineType.DoubleLine ? 3.0 : 1.0) / 2;
+				var top = -(this.TopLineStyle == LineType.Thick ? 3.0 : 1.0) / 2;
 				// The dividers are aligned to the content area, not to the full width. For
 				// example, width 200 with content width 160 and 4 columns gives a margin of 20 and
 				// a column width of 40, so lines fall at x = 60, 100 and 140.
 				var marginleft = (this.ActualWidth - this.baseContent.Width) / 2;
 				var baseColumnWidth = this.baseContent.Width / Math.Min(10, this.ColumnsCount);
-				var bottom = this.ActualHeight + (this.BottomLineStyle == LineType.DoubleLine ? 3.0 : 1.0) / 2;
+				var bottom = this.ActualHeight + (this.BottomLineStyle == LineType.Thick ? 3.0 : 1.0) / 2;
 				// The loop starts at 1 because n columns need only n − 1 dividers; a single column
 				// gets none.
 				for (int i = 1; i < Math.Min(10, this.ColumnsCount); i++)
@@ -1876,7 +1877,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 
 			switch (style)
 			{
-				case LineType.DottedLine:
+				case LineType.Dash:
 					shape.StrokeThickness = 1;
 					// Dash lengths are multiples of the stroke thickness: 5 on and 5 off. A square
 					// cap lengthens each dash by half a thickness at both ends, so the visible
@@ -1886,7 +1887,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 					shape.StrokeDashCap = PenLineCap.Square;
 					break;
 
-				case LineType.PointLine:
+				case LineType.Dot:
 					shape.StrokeThickness = 1;
 					shape.StrokeDashArray.Add(2);
 					shape.StrokeDashArray.Add(2);
@@ -1895,7 +1896,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 
 				// DoubleLine is drawn as a single stroke 3 units thick. CreateInnerLine relies on
 				// this value of 3.
-				case LineType.DoubleLine:
+				case LineType.Thick:
 					shape.StrokeThickness = 3;
 					break;
 

@@ -13,6 +13,12 @@ namespace Obtato.Elvevio.Presentation.UIComponents
     /// </summary>
     public partial class StampDisplay : UserControl
     {
+        // Unloaded handler named in the XAML.
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+        }
+
         #region DependencyProperty
 
         public static readonly DependencyProperty DisplayTextProperty =

@@ -39,5 +39,13 @@ namespace Obtato.Elvevio.Domain.Model
         /// 源泉
         /// </summary>
         Gensen,
+        /// <summary>
+        /// 値引
+        /// </summary>
+        Discount,
+        /// <summary>
+        /// 返品
+        /// </summary>
+        Return,
     }
 }

@@ -41,7 +41,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Behaviors
             // comes to the front without staying above other windows.
             var hwnd = helper.Handle;
             // ウィンドウを一番上に持っていく
-            NativeMethods.SetWindowPos(hwnd, NativeMethods.HWND_TOPMOST, 0, 0, 0, 0
+            NativeMethods.SetWindowPos(hwnd, (IntPtr)NativeMethods.HWND_TOPMOST, 0, 0, 0, 0
                 , NativeMethods.SWP_NOSIZE | NativeMethods.SWP_NOMOVE
             );
 
@@ -50,7 +50,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Behaviors
             // アクティブにする
             NativeMethods.SetForegroundWindow(hwnd);
             // 通常の状態に戻す
-            NativeMethods.SetWindowPos(hwnd, NativeMethods.HWND_NOTOPMOST, 0, 0, 0, 0
+            NativeMethods.SetWindowPos(hwnd, (IntPtr)NativeMethods.HWND_NOTOPMOST, 0, 0, 0, 0
                 , NativeMethods.SWP_NOSIZE | NativeMethods.SWP_NOMOVE);
 
             // 即座に戻さないと、他の処理で影響を与える。

@@ -11,6 +11,12 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
     /// </summary>
     public sealed partial class AdjustText
     {
+        // Unloaded handler named in the XAML.
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+        }
+
         #region 依存関係プロパティ
         public static readonly DependencyProperty TextProperty =
             DependencyProperty.Register("Text",
@@ -50,7 +56,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
         DependencyProperty.Register("TextHorizontalAlignment",
                            typeof(HorizontalAlignment),
                            typeof(AdjustText),
-                           new FrameworkPropertyMetadata(HorizontalAlignment.Left, OnTextHorizontalAlignmentChanged));
+                           new FrameworkPropertyMetadata(Domain.Model.HorizontalAlignment.Left, OnTextHorizontalAlignmentChanged));
 
         public HorizontalAlignment TextHorizontalAlignment
         {
@@ -71,7 +77,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
         DependencyProperty.Register("TextVerticalAlignment",
                            typeof(VerticalAlignment),
                            typeof(AdjustText),
-                           new FrameworkPropertyMetadata(VerticalAlignment.Top, OnTextVerticalAlignmentChanged));
+                           new FrameworkPropertyMetadata(Domain.Model.VerticalAlignment.Top, OnTextVerticalAlignmentChanged));
 
         public VerticalAlignment TextVerticalAlignment
         {
@@ -237,7 +243,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
         private bool CanEqualityDisplay()
         {
             var formatTxt = this.GetFormattedText(this.Text);
-            if (this.TextHorizontalAlignment == HorizontalAlignment.Equality)
+            if (this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Justify)
             {
                 var height = this.ActualHeight - this.TextMargin.Top - this.TextMargin.Bottom;
                 var width = this.ActualWidth - this.TextMargin.Left - this.TextMargin.Right;
@@ -281,22 +287,22 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
             var formatTxt = this.GetFormattedText(this.Text);
 
             //文字位置の調整
-            if (this.TextVerticalAlignment == VerticalAlignment.Center || this.TextVerticalAlignment == VerticalAlignment.Stretch)
+            if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Center || this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Justify)
             {
                 // Centring uses the whole control height, so the top and bottom margins are
                 // ignored.
                 top = (this.ActualHeight - formatTxt.Height) / 2;
             }
-            else if (this.TextVerticalAlignment == VerticalAlignment.Bottom)
+            else if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Bottom)
             {
                 top = this.ActualHeight - formatTxt.Height - this.TextMargin.Bottom;
             }
 
-            if (this.TextHorizontalAlignment == HorizontalAlignment.Center || this.TextHorizontalAlignment == HorizontalAlignment.Equality)
+            if (this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Center || this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Justify)
             {
                 left = (this.ActualWidth - formatTxt.WidthIncludingTrailingWhitespace) / 2;
             }
-            else if (this.TextHorizontalAlignment == HorizontalAlignment.Right)
+            else if (this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Right)
             {
                 left = this.ActualWidth - formatTxt.Width - this.TextMargin.Right;
             }
@@ -326,7 +332,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
 
             var formatTxt = this.GetFormattedText(this.Text);
 
-            if (this.TextVerticalAlignment == VerticalAlignment.Center || this.TextVerticalAlignment == VerticalAlignment.Stretch)
+            if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Center || this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Justify)
             {
                 if (height > formatTxt.Height)
                 {
@@ -335,7 +341,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
                     top = (height - formatTxt.Height) / 2;
                 }
             }
-            else if (this.TextVerticalAlignment == VerticalAlignment.Bottom)
+            else if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Bottom)
             {
                 top = this.ActualHeight - formatTxt.Height - this.TextMargin.Bottom;
             }
@@ -408,16 +414,16 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
                 }
 
                 //文字位置の調整
-                if (this.TextVerticalAlignment == VerticalAlignment.Center || this.TextVerticalAlignment == VerticalAlignment.Stretch)
+                if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Center || this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Justify)
                 {
                     top = (height - formatTxt.Height) / 2;
                 }
-                else if (this.TextVerticalAlignment == VerticalAlignment.Bottom)
+                else if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Bottom)
                 {
                     top = this.ActualHeight - formatTxt.Height - this.TextMargin.Bottom;
                 }
 
-                if (this.TextHorizontalAlignment == HorizontalAlignment.Equality && formatTxt.WidthIncludingTrailingWhitespace < width)
+                if (this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Justify && formatTxt.WidthIncludingTrailingWhitespace < width)
                 {
                     this.DrawEqualityString(dc);
                 }
@@ -432,16 +438,16 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
                 double addHeight = 0;
 
                 //文字位置の調整
-                if (this.TextVerticalAlignment == VerticalAlignment.Center)
+                if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Center)
                 {
                     top = (height - (formatTxt.Height * weareCount)) / 2;
                 }
-                else if (this.TextVerticalAlignment == VerticalAlignment.Stretch)
+                else if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Justify)
                 {
                     addHeight = (height - (formatTxt.Height * weareCount)) / weareCount;
                     top = addHeight / 2;
                 }
-                else if (this.TextVerticalAlignment == VerticalAlignment.Bottom)
+                else if (this.TextVerticalAlignment == Domain.Model.VerticalAlignment.Bottom)
                 {
                     top = this.ActualHeight - (formatTxt.Height * weareCount) - this.TextMargin.Bottom;
                 }
@@ -494,18 +500,18 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp
             // Alignment is adjusted only when the text is not scaled.
             if (rate == 1) //縮小されていないときだけ位置調整OK
             {
-                if (this.TextHorizontalAlignment == HorizontalAlignment.Center || this.TextHorizontalAlignment == HorizontalAlignment.Equality)
+                if (this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Center || this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Justify)
                 {
                     // Centring here leaves out TextMargin.Left.
                     left = (width - formatTxt.WidthIncludingTrailingWhitespace) / 2;
                 }
-                else if (this.TextHorizontalAlignment == HorizontalAlignment.Right)
+                else if (this.TextHorizontalAlignment == Domain.Model.HorizontalAlignment.Right)
                 {
                     left = this.ActualWidth - formatTxt.WidthIncludingTrailingWhitespace - this.TextMargin.Right;
                 }
             }
 
-            if (rate != 1 || this.TextHorizontalAlignment != HorizontalAlignment.Equality) //縮小されているか均等を使っていない
+            if (rate != 1 || this.TextHorizontalAlignment != Domain.Model.HorizontalAlignment.Justify) //縮小されているか均等を使っていない
             {
 				DrawGeometryText(dc, formatTxt, new Point(left, top));
 

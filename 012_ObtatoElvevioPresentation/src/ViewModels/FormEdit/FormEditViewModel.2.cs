@@ -6,6 +6,7 @@ using Obtato.Seikyu.BizLogic.DI;
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Helpers;
+using FormTypeHelper = Obtato.Elvevio.Domain.Helpers.FormTypeHelper;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
@@ -104,7 +105,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
             //必要な明細を加える
             var item = new FormItemBaseHanbaiClassic();
-            item.ItemType = ItemType.FormItemDetail;
+            item.ItemType = ItemType.Normal;
             item.DetailFormDate = DateTime.Parse(LayoutControlTypeHelper.ToDummyData(LayoutControlType.DetailFormDate));
             item.DetailFormNo = int.Parse(LayoutControlTypeHelper.ToDummyData(LayoutControlType.DetailFormNo));
             item.ProductCode = LayoutControlTypeHelper.ToDummyData(LayoutControlType.ProductCode);

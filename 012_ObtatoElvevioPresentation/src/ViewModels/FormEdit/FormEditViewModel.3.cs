@@ -8,6 +8,7 @@ using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Dialog;
 using Obtato.Elvevio.Presentation.Helpers;
+using FormTypeHelper = Obtato.Elvevio.Domain.Helpers.FormTypeHelper;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor;
@@ -99,41 +100,42 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
             switch (FormType)
             {
                 case Domain.Model.FormType.Quote:
+                case Domain.Model.FormType.TotalQuote:
                     // The paths start with "/", so they are resolved against the application's
                     // resources; RelativeOrAbsolute lets the Uri constructor accept this form
                     // without throwing.
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewQuote.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.DeliverySlip:
+                case Domain.Model.FormType.Delivery:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewDelivery.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.DispatchNote:
+                case Domain.Model.FormType.SalesTicket:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewDelivery.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.ClaimStatement:
+                case Domain.Model.FormType.Invoice:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewInvoice.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.PurchaseStatement:
+                case Domain.Model.FormType.Detailed:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewDetailed.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.SalesStatement:
+                case Domain.Model.FormType.Total:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewDetailed.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.Receipt:
+                case Domain.Model.FormType.Reciept:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewReceipt.ico", UriKind.RelativeOrAbsolute);
                     break;
                 case Domain.Model.FormType.AddressLabel:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewAddressLabel.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.PurchaseOrderAcknowledgment:
+                case Domain.Model.FormType.Payment:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewDetailed.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.PurchaseSlip:
+                case Domain.Model.FormType.OrderAcknowledgment:
                     // PurchaseSlip maps to the order-acknowledgment icon, whereas
                     // PurchaseOrderAcknowledgment maps to the detailed icon.
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewOrderAcknowledgment.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case Domain.Model.FormType.PurchaseOrder:
+                case Domain.Model.FormType.Order:
                     DisplayIconUri = new Uri(@"/Resources/Images/TabIcon/DetailViewOrder.ico", UriKind.RelativeOrAbsolute);
                     break;
                 case Domain.Model.FormType.Waybill:

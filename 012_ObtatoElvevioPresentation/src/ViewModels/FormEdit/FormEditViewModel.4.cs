@@ -43,7 +43,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 				// The event args come from a prepared field rather than being built for each
 				// change. Each setter has to pass the args that match its own property, or bound
 				// controls will refresh a different field.
-				this.NotifyPropertyChanged(this._isCustomerZip2VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCustomerZip2VisibleChangeArgs);
 			}
 		}
 
@@ -71,7 +71,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isCustomerZip3Visible = value;
 				this.OnIsCustomerZip3VisibleChanged();
-				this.NotifyPropertyChanged(this._isCustomerZip3VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCustomerZip3VisibleChangeArgs);
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isCustomerZip4Visible = value;
 				this.OnIsCustomerZip4VisibleChanged();
-				this.NotifyPropertyChanged(this._isCustomerZip4VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCustomerZip4VisibleChangeArgs);
 			}
 		}
 
@@ -123,7 +123,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isCustomerZip5Visible = value;
 				this.OnIsCustomerZip5VisibleChanged();
-				this.NotifyPropertyChanged(this._isCustomerZip5VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCustomerZip5VisibleChangeArgs);
 			}
 		}
 
@@ -149,7 +149,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isCustomerZip6Visible = value;
 				this.OnIsCustomerZip6VisibleChanged();
-				this.NotifyPropertyChanged(this._isCustomerZip6VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCustomerZip6VisibleChangeArgs);
 			}
 		}
 
@@ -175,7 +175,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isCustomerZip7Visible = value;
 				this.OnIsCustomerZip7VisibleChanged();
-				this.NotifyPropertyChanged(this._isCustomerZip7VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCustomerZip7VisibleChangeArgs);
 			}
 		}
 
@@ -203,7 +203,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerCodeVisible = value;
 				this.OnIsDeliveryCustomerCodeVisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerCodeVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerCodeVisibleChangeArgs);
 			}
 		}
 
@@ -229,7 +229,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerZipVisible = value;
 				this.OnIsDeliveryCustomerZipVisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerZipVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerZipVisibleChangeArgs);
 			}
 		}
 
@@ -255,7 +255,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerAddress1Visible = value;
 				this.OnIsDeliveryCustomerAddress1VisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerAddress1VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerAddress1VisibleChangeArgs);
 			}
 		}
 
@@ -281,7 +281,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerAddress2Visible = value;
 				this.OnIsDeliveryCustomerAddress2VisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerAddress2VisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerAddress2VisibleChangeArgs);
 			}
 		}
 
@@ -307,7 +307,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerNameVisible = value;
 				this.OnIsDeliveryCustomerNameVisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerNameVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerNameVisibleChangeArgs);
 			}
 		}
 
@@ -333,7 +333,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerContactPersonVisible = value;
 				this.OnIsDeliveryCustomerContactPersonVisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerContactPersonVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerContactPersonVisibleChangeArgs);
 			}
 		}
 
@@ -359,7 +359,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerTelVisible = value;
 				this.OnIsDeliveryCustomerTelVisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerTelVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerTelVisibleChangeArgs);
 			}
 		}
 
@@ -385,7 +385,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDeliveryCustomerFaxVisible = value;
 				this.OnIsDeliveryCustomerFaxVisibleChanged();
-				this.NotifyPropertyChanged(this._isDeliveryCustomerFaxVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDeliveryCustomerFaxVisibleChangeArgs);
 			}
 		}
 
@@ -414,7 +414,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isTotalVisible = value;
 				this.OnIsTotalVisibleChanged();
-				this.NotifyPropertyChanged(this._isTotalVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isTotalVisibleChangeArgs);
 			}
 		}
 		/// <summary>
@@ -439,7 +439,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isConsumptionTaxVisible = value;
 				this.OnIsConsumptionTaxVisibleChanged();
-				this.NotifyPropertyChanged(this._isConsumptionTaxVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isConsumptionTaxVisibleChangeArgs);
 			}
 		}
 		/// <summary>
@@ -464,7 +464,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isTotalWithoutTaxVisible = value;
 				this.OnIsTotalWithoutTaxVisibleChanged();
-				this.NotifyPropertyChanged(this._isTotalWithoutTaxVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isTotalWithoutTaxVisibleChangeArgs);
 			}
 		}
 
@@ -490,7 +490,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isPrevTotalVisible = value;
 				this.OnIsPrevTotalVisibleChanged();
-				this.NotifyPropertyChanged(this._isPrevTotalVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isPrevTotalVisibleChangeArgs);
 			}
 		}
 
@@ -516,7 +516,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isPaidMoneyVisible = value;
 				this.OnIsPaidMoneyVisibleChanged();
-				this.NotifyPropertyChanged(this._isPaidMoneyVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isPaidMoneyVisibleChangeArgs);
 			}
 		}
 
@@ -542,7 +542,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isCarryOverVisible = value;
 				this.OnIsCarryOverVisibleChanged();
-				this.NotifyPropertyChanged(this._isCarryOverVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isCarryOverVisibleChangeArgs);
 			}
 		}
 
@@ -568,7 +568,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isThisBuyVisible = value;
 				this.OnIsThisBuyVisibleChanged();
-				this.NotifyPropertyChanged(this._isThisBuyVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isThisBuyVisibleChangeArgs);
 			}
 		}
 
@@ -594,7 +594,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isThisTotalVisible = value;
 				this.OnIsThisTotalVisibleChanged();
-				this.NotifyPropertyChanged(this._isThisTotalVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isThisTotalVisibleChangeArgs);
 			}
 		}
 
@@ -620,7 +620,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailFormDateVisible = value;
 				this.OnIsDetailFormDateVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailFormDateVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailFormDateVisibleChangeArgs);
 			}
 		}
 
@@ -646,7 +646,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailFormNoVisible = value;
 				this.OnIsDetailFormNoVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailFormNoVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailFormNoVisibleChangeArgs);
 			}
 		}
 
@@ -672,7 +672,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isProductCodeVisible = value;
 				this.OnIsProductCodeVisibleChanged();
-				this.NotifyPropertyChanged(this._isProductCodeVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isProductCodeVisibleChangeArgs);
 			}
 		}
 
@@ -698,7 +698,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isProductNameVisible = value;
 				this.OnIsProductNameVisibleChanged();
-				this.NotifyPropertyChanged(this._isProductNameVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isProductNameVisibleChangeArgs);
 			}
 		}
 
@@ -724,7 +724,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isUnitVisible = value;
 				this.OnIsUnitVisibleChanged();
-				this.NotifyPropertyChanged(this._isUnitVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isUnitVisibleChangeArgs);
 			}
 		}
 
@@ -750,7 +750,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isQuantityVisible = value;
 				this.OnIsQuantityVisibleChanged();
-				this.NotifyPropertyChanged(this._isQuantityVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isQuantityVisibleChangeArgs);
 			}
 		}
 
@@ -776,7 +776,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isEachVisible = value;
 				this.OnIsEachVisibleChanged();
-				this.NotifyPropertyChanged(this._isEachVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isEachVisibleChangeArgs);
 			}
 		}
 
@@ -802,7 +802,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isPriceVisible = value;
 				this.OnIsPriceVisibleChanged();
-				this.NotifyPropertyChanged(this._isPriceVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isPriceVisibleChangeArgs);
 			}
 		}
 
@@ -828,7 +828,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailSaleMoneyVisible = value;
 				this.OnIsDetailSaleMoneyVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailSaleMoneyVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailSaleMoneyVisibleChangeArgs);
 			}
 		}
 
@@ -854,7 +854,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailPaidMoneyVisible = value;
 				this.OnIsDetailPaidMoneyVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailPaidMoneyVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailPaidMoneyVisibleChangeArgs);
 			}
 		}
 
@@ -880,7 +880,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailTaxClassVisible = value;
 				this.OnIsDetailTaxClassVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailTaxClassVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailTaxClassVisibleChangeArgs);
 			}
 		}
 
@@ -906,7 +906,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailTaxClassSimbolVisible = value;
 				this.OnIsDetailTaxClassSimbolVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailTaxClassSimbolVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailTaxClassSimbolVisibleChangeArgs);
 			}
 		}
 
@@ -932,7 +932,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailNumberOfCaseVisible = value;
 				this.OnIsDetailNumberOfCaseVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailNumberOfCaseVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailNumberOfCaseVisibleChangeArgs);
 			}
 		}
 
@@ -958,7 +958,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailCaseVisible = value;
 				this.OnIsDetailCaseVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailCaseVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailCaseVisibleChangeArgs);
 			}
 		}
 
@@ -984,7 +984,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailModelNumberVisible = value;
 				this.OnIsDetailModelNumberVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailModelNumberVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailModelNumberVisibleChangeArgs);
 			}
 		}
 
@@ -1010,7 +1010,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailColorVisible = value;
 				this.OnIsDetailColorVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailColorVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailColorVisibleChangeArgs);
 			}
 		}
 
@@ -1036,7 +1036,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailSizeVisible = value;
 				this.OnIsDetailSizeVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailSizeVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailSizeVisibleChangeArgs);
 			}
 		}
 
@@ -1062,7 +1062,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isNoteVisible = value;
 				this.OnIsNoteVisibleChanged();
-				this.NotifyPropertyChanged(this._isNoteVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isNoteVisibleChangeArgs);
 			}
 		}
 
@@ -1088,7 +1088,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailSubjectVisible = value;
 				this.OnIsDetailSubjectVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailSubjectVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailSubjectVisibleChangeArgs);
 			}
 		}
 
@@ -1114,7 +1114,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailTotalWithoutTaxVisible = value;
 				this.OnIsDetailTotalWithoutTaxVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailTotalWithoutTaxVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailTotalWithoutTaxVisibleChangeArgs);
 			}
 		}
 
@@ -1140,7 +1140,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailConsumptionTaxVisible = value;
 				this.OnIsDetailConsumptionTaxVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailConsumptionTaxVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailConsumptionTaxVisibleChangeArgs);
 			}
 		}
 
@@ -1166,7 +1166,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isDetailQuotePriceVisible = value;
 				this.OnIsDetailQuotePriceVisibleChanged();
-				this.NotifyPropertyChanged(this._isDetailQuotePriceVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isDetailQuotePriceVisibleChangeArgs);
 			}
 		}
 
@@ -1194,7 +1194,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
 				this._isPageIndexLabelVisible = value;
 				this.OnIsPageIndexLabelVisibleChanged();
-				this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+				this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
 			}
 		}
 
@@ -1224,7 +1224,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 				this.OnIsDetailCategoryOnlyReturnedOrDiscountVisibleChanged();
 				// The args field for this property ends in ChangedArgs rather than ChangeArgs. Any
 				// rename must keep the name in line with its declaration.
-				this.NotifyPropertyChanged(this._isDetailCategoryOnlyReturnedOrDiscountVisibleChangedArgs);
+				this.NotifyPropertyChanged(_isDetailCategoryOnlyReturnedOrDiscountVisibleChangedArgs);
 			}
 		}
 
@@ -1252,7 +1252,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 				this.OnIsPageNumVisibleChanged();
 				// The ChangedArgs naming also applies here. The handler has already run when this
 				// event is raised.
-				this.NotifyPropertyChanged(this._isPageNumVisibleChangedArgs);
+				this.NotifyPropertyChanged(_isPageNumVisibleChangedArgs);
 			}
 		}
 
@@ -1281,7 +1281,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
                 // new value.
                 this._isTotalTitleByTax1Visible = value;
                 this.OnIsTotalTitleByTax1VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1308,7 +1308,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
                 // in this class.
                 this._isTotalTitleByTax2Visible = value;
                 this.OnIsTotalTitleByTax2VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1334,7 +1334,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
                 // The new value must be stored before the handler reads it.
                 this._isConsumptionTaxTitle1Visible = value;
                 this.OnIsConsumptionTaxTitle1VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1359,7 +1359,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
                 this._isConsumptionTaxTitle2Visible = value;
                 this.OnIsConsumptionTaxTitle2VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1386,7 +1386,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
                 // The store, then handler, then notify order is kept here as well.
                 this._isTotalAmountByTax1Visible = value;
                 this.OnIsTotalAmountByTax1VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1412,7 +1412,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 
                 this._isTotalAmountByTax2Visible = value;
                 this.OnIsTotalAmountByTax2VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1439,7 +1439,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
                 // The field is stored first so that the change handler works on the current value.
                 this._isConsumptionTax1Visible = value;
                 this.OnIsConsumptionTax1VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 
@@ -1466,7 +1466,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
                 // The same store, then handler, then notify order applies.
                 this._isConsumptionTax2Visible = value;
                 this.OnIsConsumptionTax2VisibleChanged();
-                this.NotifyPropertyChanged(this._isPageIndexLabelVisibleChangeArgs);
+                this.NotifyPropertyChanged(_isPageIndexLabelVisibleChangeArgs);
             }
         }
 

@@ -1223,5 +1223,61 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
             }
             return;
         }
+
+        protected virtual void OnIsTotalAmountByTax1VisibleChanged()
+        {
+            if (this.IsLoading)
+            {
+                return;
+            }
+
+            foreach (var form in this.FormViewModels)
+            {
+                form.IsTotalAmountByTax1Visible = this.IsTotalAmountByTax1Visible.Value;
+            }
+            return;
+        }
+
+        protected virtual void OnIsTotalAmountByTax2VisibleChanged()
+        {
+            if (this.IsLoading)
+            {
+                return;
+            }
+
+            foreach (var form in this.FormViewModels)
+            {
+                form.IsTotalAmountByTax2Visible = this.IsTotalAmountByTax2Visible.Value;
+            }
+            return;
+        }
+
+        protected virtual void OnIsConsumptionTax1VisibleChanged()
+        {
+            if (this.IsLoading)
+            {
+                return;
+            }
+
+            foreach (var form in this.FormViewModels)
+            {
+                form.IsConsumptionTax1Visible = this.IsConsumptionTax1Visible.Value;
+            }
+            return;
+        }
+
+        protected virtual void OnIsConsumptionTax2VisibleChanged()
+        {
+            if (this.IsLoading)
+            {
+                return;
+            }
+
+            foreach (var form in this.FormViewModels)
+            {
+                form.IsConsumptionTax2Visible = this.IsConsumptionTax2Visible.Value;
+            }
+            return;
+        }
     }
 }

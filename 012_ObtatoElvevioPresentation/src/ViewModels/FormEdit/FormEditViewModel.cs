@@ -19,7 +19,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
         /// <summary>
         /// Billing is the type used until InitializeEditLayout copies the type from the layout.
         /// </summary>
-        FormType _formType = FormType.Billing;
+        FormType _formType = FormType.Invoice;
         readonly ObservableCollection<IForm> _forms = new ObservableCollection<IForm>();
         readonly ObservableCollection<MainContentViewModel> _formViewModels = new ObservableCollection<MainContentViewModel>();
 
@@ -203,14 +203,14 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
 
             {
                 // 上部の設定パネル
-                var optionPanel = Unity.UnityContainerExtensions.Resolve<DataEditorOptionPanelViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var optionPanel = Unity.UnityContainerExtensions.Resolve<DataEditorOptionPanelViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(optionPanel);
                 optionPanel.InitializeTab();
                 this.TopOptionAreaViewModel = optionPanel;
             }
             {
                 // 中央のサブコマンド領域
-                var subCommand = Unity.UnityContainerExtensions.Resolve<DataEditorSubCommandPanelViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var subCommand = Unity.UnityContainerExtensions.Resolve<DataEditorSubCommandPanelViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(subCommand);
                 this.BottomOptionAreaViewModel = subCommand;
             }
@@ -223,13 +223,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             }
             {
                 // 下部のメインコマンド領域
-                var subCommand = Unity.UnityContainerExtensions.Resolve<DataEditorMainCommandAreaViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var subCommand = Unity.UnityContainerExtensions.Resolve<DataEditorMainCommandAreaViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(subCommand);
                 this.TopSubAreaViewModel = subCommand;
             }
             {
                 // 一番下のページ切り替え領域
-                var changePage = Unity.UnityContainerExtensions.Resolve<DataEditorChangePageAreaViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var changePage = Unity.UnityContainerExtensions.Resolve<DataEditorChangePageAreaViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(changePage);
                 this.BottomSubAreaViewModel = changePage;
             }
@@ -251,20 +251,20 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
 
             {
                 // 上部の設定パネル
-                var optionPanel = Unity.UnityContainerExtensions.Resolve<LayoutEditorOptionPanelViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var optionPanel = Unity.UnityContainerExtensions.Resolve<LayoutEditorOptionPanelViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(optionPanel);
                 optionPanel.InitializeTab();
                 this.TopOptionAreaViewModel = optionPanel;
             }
             {
                 // 中央のサブコマンド領域
-                var subCommand = Unity.UnityContainerExtensions.Resolve<LayoutEditorSubCommandPanelViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var subCommand = Unity.UnityContainerExtensions.Resolve<LayoutEditorSubCommandPanelViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(subCommand);
                 this.BottomOptionAreaViewModel = subCommand;
             }
             {
                 // 下部のメインコマンド領域
-                var subCommand = Unity.UnityContainerExtensions.Resolve<LayoutEditorMainCommandAreaViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var subCommand = Unity.UnityContainerExtensions.Resolve<LayoutEditorMainCommandAreaViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(subCommand);
                 this.TopSubAreaViewModel = subCommand;
             }
@@ -274,7 +274,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             this.TopMainAreaViewModel = null;
 
             {
-                var layoutViewModel = Unity.UnityContainerExtensions.Resolve<LayoutViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var layoutViewModel = Unity.UnityContainerExtensions.Resolve<LayoutViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(layoutViewModel);
 
                 // Initialize is given the template info before Model is set, so the layout is
@@ -311,7 +311,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             }
             {
                 // 一番下のページ切り替え領域
-                var changePage = Unity.UnityContainerExtensions.Resolve<LayoutEditorChangePageAreaViewModel>(BizLogic.DI.UnitySingleton.Container);
+                var changePage = Unity.UnityContainerExtensions.Resolve<LayoutEditorChangePageAreaViewModel>(Seikyu.BizLogic.DI.UnitySingleton.Container);
                 this.InitializeChild(changePage);
                 this.BottomSubAreaViewModel = changePage;
             }

@@ -7,6 +7,12 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit
     /// </summary>
     public partial class ImageDisplayView : Window
     {
+        // Unloaded handler named in the XAML.
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+        }
+
         #region constructors
 
         /// <summary>

@@ -47,14 +47,6 @@ namespace Obtato.MessageCenter.Client.Log
         }
 
         /// <summary>
-        /// Path of the current log file, or null while suppressed.
-        /// </summary>
-        public string LogFilePath
-        {
-            get { return appender == null ? null : appender.File; }
-        }
-
-        /// <summary>
         /// Closes the current log file and goes on in a new one.
         /// </summary>
         public void ReCreateLogFile()

@@ -1,6 +1,7 @@
 using System.Windows;
 using Unity;
 using Obtato.Seikyu.BizLogic.DI;
+using Obtato.Elvevio.Presentation.Utility;
 using Obtato.Elvevio.Presentation.ViewModels;
 
 namespace Obtato.Elvevio.Presentation.Dialog.Views.CommonDialog
@@ -18,6 +19,11 @@ namespace Obtato.Elvevio.Presentation.Dialog.Views.CommonDialog
         {
             DataContext = UnitySingleton.Container.Resolve<NameInputViewModel>();
             InitializeComponent();
+        }
+
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            WindowResouceHelper.ReleaseChiledItemsCommon(this, sender, e);
         }
     }
 }

@@ -456,7 +456,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 左上角の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty TopLeftCornerStyleProperty =
-            DependencyProperty.Register("TopLeftCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnTopLeftCornerStyleChanged));
+            DependencyProperty.Register("TopLeftCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnTopLeftCornerStyleChanged));
 
         /// <summary>
         /// 左上角の枠線の種類を変更ルーティングイベント。
@@ -509,7 +509,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 上横辺の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty TopLineStyleProperty =
-            DependencyProperty.Register("TopLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnTopLineStyleChanged));
+            DependencyProperty.Register("TopLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnTopLineStyleChanged));
 
         /// <summary>
         /// 上横辺の枠線の種類を変更ルーティングイベント。
@@ -560,7 +560,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 右上角の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty TopRightCornerStyleProperty =
-            DependencyProperty.Register("TopRightCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnTopRightCornerStyleChanged));
+            DependencyProperty.Register("TopRightCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnTopRightCornerStyleChanged));
 
         /// <summary>
         /// 右上角の枠線の種類を変更ルーティングイベント。
@@ -611,7 +611,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 左横辺の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty LeftLineStyleProperty =
-            DependencyProperty.Register("LeftLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnLeftLineStyleChanged));
+            DependencyProperty.Register("LeftLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnLeftLineStyleChanged));
 
         /// <summary>
         /// 左横辺の枠線の種類を変更ルーティングイベント。
@@ -662,7 +662,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 右横辺の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty RightLineStyleProperty =
-            DependencyProperty.Register("RightLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnRightLineStyleChanged));
+            DependencyProperty.Register("RightLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnRightLineStyleChanged));
 
         /// <summary>
         /// 右横辺の枠線の種類を変更ルーティングイベント。
@@ -713,7 +713,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 左下角の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty BottomLeftCornerStyleProperty =
-            DependencyProperty.Register("BottomLeftCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnBottomLeftCornerStyleChanged));
+            DependencyProperty.Register("BottomLeftCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnBottomLeftCornerStyleChanged));
 
         /// <summary>
         /// 左下角の枠線の種類を変更ルーティングイベント。
@@ -764,7 +764,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 下横辺の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty BottomLineStyleProperty =
-            DependencyProperty.Register("BottomLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnBottomLineStyleChanged));
+            DependencyProperty.Register("BottomLineStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnBottomLineStyleChanged));
 
         /// <summary>
         /// 下横辺の枠線の種類を変更ルーティングイベント。
@@ -815,7 +815,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 右下角の枠線の種類を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty BottomRightCornerStyleProperty =
-            DependencyProperty.Register("BottomRightCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Solid, OnBottomRightCornerStyleChanged));
+            DependencyProperty.Register("BottomRightCornerStyle", typeof(LineType), typeof(RichBorder), new FrameworkPropertyMetadata(LineType.Thin, OnBottomRightCornerStyleChanged));
 
         /// <summary>
         /// 右下角の枠線の種類を変更ルーティングイベント。

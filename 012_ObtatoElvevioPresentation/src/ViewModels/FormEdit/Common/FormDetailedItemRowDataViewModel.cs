@@ -142,15 +142,15 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
 			// in OnTaxCountingChanging.
 			IsLoading = true;
 			// 品目、値引かどうかをチェック。
-			if(newValue == ItemType.Items || newValue == ItemType.Discount)
+			if(newValue == ItemType.Normal || newValue == ItemType.Discount)
 			{
 				// Item and discount rows start with no tax counting. All other row types start
 				// with MaterialCost.
-				TaxCounting = Domain.Model.TaxCounting.None;
+				TaxCounting = Domain.Model.TaxCounting.Included;
 			}
 			else
 			{
-				TaxCounting = Domain.Model.TaxCounting.MaterialCost;
+				TaxCounting = Domain.Model.TaxCounting.Excluded;
 			}
 			IsLoading = false;
 			// The base result is ignored, so this override always allows the change.
@@ -269,14 +269,14 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
 				ItemType = this.ItemType,
 				TaxCounting = this.TaxCounting,
 				FormDate = this.FormDate,
-				FormNo = this.FormNo,
-				IsLoading = false
+				FormNo = this.FormNo
 			};
+			result.IsLoading = false;
 
 			return result;
 		}
 
-		private TaxCounting _taxCounting = TaxCounting.None;
+		private TaxCounting _taxCounting = TaxCounting.Included;
 		private DateTime? _formDate = null;
 		private string _formNo;
 

@@ -895,7 +895,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
             // tax row and per-line tax do not both apply.
             if (newValue == ItemType.Tax && Founder.FormType != FormType.Payment)
             {
-                if (form.TaxCounting.Value == TaxCounting.Detail || form.TaxCounting.Value == TaxCounting.DetailInclude)
+                if (form.TaxCounting.Value == TaxCounting.Excluded || form.TaxCounting.Value == TaxCounting.Included)
                 {
                     if (UnitySingleton.Container.Resolve<IDialogService>()
                             .Show(Resources.Message004_M006, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.No)
@@ -916,7 +916,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
                     }
                     else
                     {
-                        form.TaxCounting.Value = TaxCounting.Each;
+                        form.TaxCounting.Value = TaxCounting.ExcludedDetailed;
                     }
                 }
             }
@@ -1126,8 +1126,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
                     this.Price = null;
                     this.Note = string.Empty;
 
-                    // A normal row starts with TaxClass.Invalid. The other row types get 不課税.
-                    this.TaxClass = TaxClass.Invalid;
+                    // A normal row starts with TaxClass.Five. The other row types get 不課税.
+                    this.TaxClass = TaxClass.Five;
                     break;
                 case ItemType.Tax:
                     this.ProductCode = string.Empty;
@@ -1140,7 +1140,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
                     this.Price = 0;
                     this.Note = string.Empty;
 
-                    this.TaxClass = TaxClass.不課税;
+                    this.TaxClass = TaxClass.Off;
                     break;
                 default:
                     this.ProductCode = string.Empty;
@@ -1151,7 +1151,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
                     this.Price = null;
                     this.Note = string.Empty;
 
-                    this.TaxClass = TaxClass.不課税;
+                    this.TaxClass = TaxClass.Off;
                     break;
             }
 

@@ -596,20 +596,19 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
             PageViewModel page = null;
             switch (formType)
             {
-                case FormType.Yamato:
-                case FormType.Hitachi1:
-                case FormType.Hitachi2:
-                case FormType.Hitachi3:
-                case FormType.Seiko:
-                case FormType.Yazawa:
-                case FormType.Seiko2:
-                case FormType.IgsFax:
-                case FormType.SingleQuote:
+                case FormType.Quote:
+                case FormType.TotalQuote:
+                case FormType.OrderAcknowledgment:
+                case FormType.Order:
+                case FormType.Waybill:
+                case FormType.SalesTicket:
+                case FormType.Delivery:
+                case FormType.Invoice:
+                case FormType.Detailed:
+                case FormType.Reciept:
                     page = new FormSectionsViewModel();
                     break;
-                case FormType.Mail:
-                case FormType.Light2:
-                case FormType.Tile:
+                case FormType.Total:
                     page = new TilesViewModel();
                     break;
                 default:

@@ -161,7 +161,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 if (itemRowValue == rowData)
                     break;
 
-                if (itemRowValue.ItemType == ItemType.Back)
+                if (itemRowValue.ItemType == ItemType.Return)
                     itemRowValue.ItemType = ItemType.Normal;
             }
             // The flag is restored only after the loop. An exception inside the loop would leave
@@ -421,7 +421,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
         {
             int dataStartIndex = target.DataIndex;
             FormItemRowDataViewModel newItem;
-            if (this.Layout.FormType == FormType.MultiHeader)
+            if (this.Layout.FormType == FormType.Detailed)
                 newItem = new FormDetailedItemRowDataViewModel();
             else
                 newItem = new FormItemRowDataViewModel();

@@ -360,25 +360,25 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             // Form24 and Form34 take a separate path that is the only one to produce a ThisBuy
             // value and its own withholding figure. Every other form type leaves thisBuy null,
             // which clears ThisBuy.Value below.
-            if (Layout.FormType == FormType.Form24 || Layout.FormType == FormType.Form34)
+            if (Layout.FormType == FormType.Detailed || Layout.FormType == FormType.Total)
             {
                 // 詳細フォームは項目のみで計算する必要がないので、別処理で対応する
                 CalculateDetailedFormTotalPrice(out toValue, out consumptionTax, out totalWithoutTax, out gensenZeigaku, out thisBuy);
             }
             else
             {
-                if (TaxCounting.Value == TaxCountingType.TaxIncluded)
+                if (TaxCounting.Value == TaxCountingType.Included)
                 {
                     // 内税計算
                     // 税込金額合計から消費税を求める
                     CalculateTaxIncludedTotalPrice(out toValue, out consumptionTax, out totalWithoutTax);
                 }
-                else if (TaxCounting.Value == TaxCountingType.TaxExcluded)
+                else if (TaxCounting.Value == TaxCountingType.Excluded)
                 {
                     // 外税計算
                     CalculateTaxExcludedTotalPrice(out toValue, out consumptionTax, out totalWithoutTax);
                 }
-                else if (TaxCounting.Value == TaxCountingType.TaxExcludedDetail)
+                else if (TaxCounting.Value == TaxCountingType.ExcludedDetailed)
                 {
                     // 外税明細計算
                     CalculateTaxExcludedDetailedTotalPrice(out toValue, out consumptionTax, out totalWithoutTax);
@@ -404,7 +404,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 // calculated, although GensenZeigaku.Value still receives the computed amount. For
                 // example, a total of 11000 with 1000 withheld becomes 10000, except under
                 // TaxExcludedDetail, where it stays 11000.
-                toValue = TaxCounting.Value == TaxCountingType.TaxExcludedDetail ? toValue : toValue - gensenZeigaku;
+                toValue = TaxCounting.Value == TaxCountingType.ExcludedDetailed ? toValue : toValue - gensenZeigaku;
             }
 
             // All result fields are written before UpdateSumDataRow and SetCarryOverAndThisTotal
@@ -424,7 +424,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
 
             // お預かり金額を更新します
             PaidMoney.Value = FormItems
-                .Where(r => r.ItemType == ItemType.Deposit)
+                .Where(r => r.ItemType == ItemType.Paid)
                 .Sum(r => r.Price);
 
             // This runs last because the carry-over and this-period totals follow from the values
@@ -443,7 +443,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             base.OnModelChanged();
 
             // Model に値がない場合は終了します
-            if (!(Model is IForm form))
+            if (!(Model is Domain.Model.IForm form))
             {
                 // A model that is not an IForm leaves every field as it was and keeps IsLoading
                 // unchanged.

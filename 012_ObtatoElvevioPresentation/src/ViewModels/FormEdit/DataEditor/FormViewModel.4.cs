@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using CommonApp.WPF.Control.ExtendInfragistics;
 using Unity;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.Core;

@@ -55,16 +55,16 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 // visibility settings rather than those at load time.
                 getLimitCount = () => currentTable.ItemFooterRows.Count(r =>
                 {
-                    var withConsumptionTax = GensenZeigakuType.Value != Domain.Model.GensenZeigakuType.TaxExcluded;
+                    var withConsumptionTax = GensenZeigakuType.Value != Domain.Model.GensenZeigakuType.None;
                     var withTotalAmount = IsConsumptionTaxVisible;
                     var withtotalWithoutTaxAmount = IsTotalWithoutTaxVisible;
                     switch (r.ItemFooterType)
                     {
-                        case ItemFooterType.ItemFooterGensen:
+                        case ItemFooterType.Gensenzei:
                             return withConsumptionTax;
-                        case ItemFooterType.ItemFooterInclusiveTax:
+                        case ItemFooterType.ConsumptionTax:
                             return withTotalAmount;
-                        case ItemFooterType.ItemFooterConsumptionTax:
+                        case ItemFooterType.TotalWithoutTax:
                             return withtotalWithoutTaxAmount;
                         // Footer rows of any other type always count toward the limit.
                         default:

@@ -210,7 +210,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             {
                 FormItemRowDataViewModel Factory()
                 {
-                    return Layout.FormType == FormType.DataEditorDetailed ? new FormDetailedItemRowDataViewModel() : new FormItemRowDataViewModel();
+                    return Layout.FormType == FormType.Detailed ? new FormDetailedItemRowDataViewModel() : new FormItemRowDataViewModel();
                 }
                 var vm = Factory();
                 InitializeChild(vm);
@@ -241,7 +241,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
         {
             // Only rows whose ItemType is not None count toward the page count.
             this.PageCount = this.TableRowCount.GetUsePageCount(
-                this.FormItems.Count(f => f.ItemType != ItemType.None));
+                this.FormItems.Count(f => f.ItemType != ItemType.Empty));
         }
 
         /// <summary>郵便番号から住所を取得する。</summary>
@@ -289,18 +289,18 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
         /// </summary>
         private void UpdateSumDataRow()
         {
-            if (this.Layout.FormType != FormType.DataEditorDetailed)
+            if (this.Layout.FormType != FormType.Detailed)
             {
                 List<FormItemRowDataViewModel> items = new List<FormItemRowDataViewModel>();
                 foreach (var item in this.FormItems)
                 {
-                    if (item.ItemType == ItemType.SumData)
+                    if (item.ItemType == ItemType.Sum)
                     {
                         // A subtotal covers only the rows since the previous SumData row, because
                         // the buffer is cleared after each one. Sales and vouchers add, returns
                         // and discounts subtract, and a null price counts as zero.
-                        var total = items.ToArray().Where(x => x.ItemType == ItemType.SaleData || x.ItemType == ItemType.VoucherData).Sum(x => x.Price ?? 0) -
-                                    items.ToArray().Where(x => x.ItemType == ItemType.ReturnData || x.ItemType == ItemType.DiscountData).Sum(x => x.Price ?? 0);
+                        var total = items.ToArray().Where(x => x.ItemType == ItemType.Normal || x.ItemType == ItemType.Normal).Sum(x => x.Price ?? 0) -
+                                    items.ToArray().Where(x => x.ItemType == ItemType.Return || x.ItemType == ItemType.Discount).Sum(x => x.Price ?? 0);
                         item.Price = total;
                         items.Clear();
                     }
@@ -315,13 +315,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 List<FormDetailedItemRowDataViewModel> items = new List<FormDetailedItemRowDataViewModel>();
                 foreach (var item in this.FormItems)
                 {
-                    if (item.ItemType == ItemType.SumData)
+                    if (item.ItemType == ItemType.Sum)
                     {
                         // In the detailed form, a voucher row counts toward the subtotal only when
                         // its TaxCounting is None.
-                        var total = items.ToArray().Where(x => x.ItemType == ItemType.SaleData||
-                                                              (x.ItemType == ItemType.VoucherData && x.TaxCounting == Domain.Model.TaxCounting.None)).Sum(x => x.Price ?? 0) -
-                                   items.ToArray().Where(x => x.ItemType == ItemType.ReturnData || x.ItemType == ItemType.DiscountData).Sum(x => x.Price ?? 0);
+                        var total = items.ToArray().Where(x => x.ItemType == ItemType.Normal||
+                                                              (x.ItemType == ItemType.Normal && x.TaxCounting == Domain.Model.TaxCounting.Included)).Sum(x => x.Price ?? 0) -
+                                   items.ToArray().Where(x => x.ItemType == ItemType.Return || x.ItemType == ItemType.Discount).Sum(x => x.Price ?? 0);
                         item.Price = total;
                         items.Clear();
                     }
@@ -343,7 +343,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
         /// <returns>源泉徴収税額</returns>
         private decimal? GetGensenZeigaku(decimal? price)
         {
-            if (this.GensenZeigakuType.Value == Domain.Model.GensenZeigakuType.FormulaTaxAmount)
+            if (this.GensenZeigakuType.Value == Domain.Model.GensenZeigakuType.Calc)
             {
                 // Withholding is 10% of the first 1,000,000 and 20% of the rest, rounded down. For
                 // example 1,500,000 gives 100,000 + 100,000 = 200,000. A null price throws here
@@ -351,9 +351,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 var withinLimit = Math.Min(price.Value, 1000000);
                 var overLimit = Math.Max(price.Value - 1000000, 0);
                 return Math.Truncate(Obtato.Elvevio.Domain.Helpers.NumberHelper.Round(
-                    FractionHandling.ROUND_DOWN, withinLimit * 0.1m + overLimit * 0.2m));
+                    FractionHandling.RoundDown, withinLimit * 0.1m + overLimit * 0.2m));
             }
-            else if (this.GensenZeigakuType.Value == Domain.Model.GensenZeigakuType.ManualInput)
+            else if (this.GensenZeigakuType.Value == Domain.Model.GensenZeigakuType.Input)
             {
                 return this.GensenZeigaku.Value;
             }
@@ -374,7 +374,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             totalWithoutTax = 0;
 
             //詳細額
-            total = this.FormItems.ToArray().Where(x => x.ItemType == ItemType.SaleData).Sum(x => x.Price ?? 0);
+            total = this.FormItems.ToArray().Where(x => x.ItemType == ItemType.Normal).Sum(x => x.Price ?? 0);
             // Here both outputs are the plain sum of SaleData prices, and consumptionTax stays 0.
             totalWithoutTax = total;
 
@@ -394,7 +394,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             consumptionTax = 0;
             totalWithoutTax = 0;
 
-            var sales = this.FormItems.ToArray().Where(x => x.ItemType == ItemType.SaleData);
+            var sales = this.FormItems.ToArray().Where(x => x.ItemType == ItemType.Normal);
             //売上額
             var saleTmp = sales.Select(item => item.Price ?? 0m);
 
@@ -404,7 +404,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                         .Select(g => new { TaxRate = g.Key.GetTaxRate(), GroupTotal = g.Sum(gi => gi.Price ?? 0m) });
 
             //早引取引消費税額
-            var earlyPayment = this.FormItems.ToArray().Where(x => x.ItemType == ItemType.VoucherData).Select(x => x.Price ?? 0);
+            var earlyPayment = this.FormItems.ToArray().Where(x => x.ItemType == ItemType.Normal).Select(x => x.Price ?? 0);
 
             var round = this.Founder.ConsumptionTaxFractionHandling;
             // When any voucher row exists, the sum of voucher prices replaces the computed tax

@@ -21,7 +21,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
 
             // Only 税別明細 rows enter these totals; a null Price counts as 0, and with no such rows
             // all three outputs stay zero.
-            var taxRateDetailItem = FormItems.ToArray().Where(x => x.ItemType == ItemType.税別明細);
+            var taxRateDetailItem = FormItems.ToArray().Where(x => x.ItemType == ItemType.Normal);
             decimal taxRateDetailItemTotal = taxRateDetailItem.Select(item => item.Price ?? 0).Sum();
             IEnumerable<(decimal TaxRate, decimal GroupTotal)> group =
                 taxRateDetailItem.GroupBy(item => item.TaxClass)
@@ -50,26 +50,26 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             decimal? gensenzeiTaxableItemsTotalPrice = decimal.Zero;// 源泉対象見出しのプライス
 
             taxableItemsTotalPrice = FormItems.ToArray()// 明細のプライス
-                .Where(item => item.ItemType == ItemType.税別明細)
+                .Where(item => item.ItemType == ItemType.Normal)
                 .Select(item => item.Price ?? 0)
                 .Sum();
 
             // The cast assumes every 消費税 row is a FormDetailedItemRowDataViewModel; any other row
             // type would make this dereference throw.
             consumptionTaxItemsTotalPrice = FormItems.ToArray()// 計上する消費税のプライス
-                .Where(item => item.ItemType == ItemType.消費税 && (item as FormDetailedItemRowDataViewModel).TaxCounting != Domain.Model.TaxCounting.Not)
+                .Where(item => item.ItemType == ItemType.Tax && (item as FormDetailedItemRowDataViewModel).TaxCounting != Domain.Model.TaxCounting.Included)
                 .Select(item => item.Price ?? 0)
                 .Sum();
 
-            // Tax rows marked TaxCounting.Not are kept out of thisBuy and total but still reported
+            // Tax rows marked TaxCounting.Included are kept out of thisBuy and total but still reported
             // in consumptionTax.
             decimal notCountedConsumptionTaxItemsTotalPrice = FormItems.ToArray()// 計上しない消費税のプライス
-                .Where(item => item.ItemType == ItemType.消費税 && (item as FormDetailedItemRowDataViewModel).TaxCounting == Domain.Model.TaxCounting.Not)
+                .Where(item => item.ItemType == ItemType.Tax && (item as FormDetailedItemRowDataViewModel).TaxCounting == Domain.Model.TaxCounting.Included)
                 .Select(item => item.Price ?? 0)
                 .Sum();
 
             gensenzeiTaxableItemsTotalPrice = FormItems.ToArray()// 源泉対象見出しのプライス
-                .Where(item => item.ItemType == ItemType.源泉対象)
+                .Where(item => item.ItemType == ItemType.Gensen)
                 .Select(item => item.Price ?? 0)
                 .Sum();
 
@@ -86,7 +86,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             // holds a value.
             if (consumptionTax == decimal.Zero)
             {
-                bool isNullOrTotalConsumptionItem = FormItems.Where(r => r.ItemType == ItemType.消費税).All(r => r.Price == null);
+                bool isNullOrTotalConsumptionItem = FormItems.Where(r => r.ItemType == ItemType.Tax).All(r => r.Price == null);
                 consumptionTax = isNullOrTotalConsumptionItem == false ? decimal.Zero : default(decimal?);
             }
 
@@ -99,7 +99,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             // a Price, including when there are none.
             if (gensenZeigaku == decimal.Zero)
             {
-                bool isNullOrTotalGensenzeiItem = FormItems.Where(r => r.ItemType == ItemType.源泉対象).All(r => r.Price == null);
+                bool isNullOrTotalGensenzeiItem = FormItems.Where(r => r.ItemType == ItemType.Gensen).All(r => r.Price == null);
                 gensenZeigaku = isNullOrTotalGensenzeiItem == false ? decimal.Zero : default(decimal?);
             }
         }
@@ -124,7 +124,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             {
                 //表形式消費税控除の場合
                 if (bodyTable.TableItemFooterRows.Any(r =>
-                        r.ItemFooterType == ItemFooterType.消費税控除))
+                        r.ItemFooterType == ItemFooterType.ConsumptionTax))
                 {
                     return true;
                 }
@@ -191,7 +191,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             {
                 //表形式税抜合計の場合
                 if (bodyTable.TableItemFooterRows.Any(r =>
-                        r.ItemFooterType == ItemFooterType.税抜合計))
+                        r.ItemFooterType == ItemFooterType.TotalWithoutTax))
                 {
                     return true;
                 }
@@ -249,7 +249,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             {
                 //表形式源泉対象額の場合
                 if (bodyTable.TableItemFooterRows.Any(r =>
-                        r.ItemFooterType == ItemFooterType.源泉対象額))
+                        r.ItemFooterType == ItemFooterType.Gensenzei))
                 {
                     return true;
                 }

@@ -57,7 +57,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
 		void SaveFormItems<T>(ObservableCollection<T> items) where T : class, FormItemBase
 		{
 			items.Clear();
-			foreach (FormItemRowDataViewModel row in this.FormItems.Where(r => r.ItemType != ItemType.Blank))
+			foreach (FormItemRowDataViewModel row in this.FormItems.Where(r => r.ItemType != ItemType.Empty))
 			{
 				row.SaveFormItemModel();
 				// A model that is not a T is added as null.
@@ -73,21 +73,21 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
 			bool tabVisible = false;
 			switch (this.Layout.FormType)
 			{
-				case FormType.Custom:
-					tabVisible = TaxCounting.Value != Domain.Model.TaxCounting.None;
+				case FormType.Invoice:
+					tabVisible = TaxCounting.Value != Domain.Model.TaxCounting.Included;
 					break;
-				case FormType.SimpleInvoice:
+				case FormType.Detailed:
 					// For simple invoices the options depend only on whether some discount row is
 					// priced with tax included.
 					tabVisible = this.FormItems
 						.OfType<FormDetailedItemRowDataViewModel>()
 						.Any(item => 
 							item.ItemType == ItemType.Discount && 
-							item.TaxCounting == Domain.Model.TaxCounting.InPrice);
+							item.TaxCounting == Domain.Model.TaxCounting.Included);
 					break;
-				case FormType.NormalDeliverySlip:
-				case FormType.HandWriteTypeCheck:
-					tabVisible = TaxCounting.Value != Domain.Model.TaxCounting.None;
+				case FormType.Delivery:
+				case FormType.SalesTicket:
+					tabVisible = TaxCounting.Value != Domain.Model.TaxCounting.Included;
 					break;
 			}
 			if (tabVisible)

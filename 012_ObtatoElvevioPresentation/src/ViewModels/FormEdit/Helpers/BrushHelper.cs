@@ -13,7 +13,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
         /// </summary>
         /// <param name="brush"></param>
         /// <returns></returns>
-        public static Domain.Model.ColorInfo ToColorInfo(System.Windows.Media.Brush brush)
+        public static Domain.Model.ColorInfo ToColorInfo(this System.Windows.Media.Brush brush)
         {
             var solidColorBrush = brush as SolidColorBrush;
             // Non-solid brushes and the shared transparent brush both map to null, the same value

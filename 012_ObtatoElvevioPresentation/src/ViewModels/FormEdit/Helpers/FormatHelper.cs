@@ -53,7 +53,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
         /// <param name="numberNegate">負数表示形式</param>
         /// <param name="isDisplayZero">ゼロ表示の有無</param>
         /// <returns>表示用文字列</returns>
-        public static string NumFormatToDisplayString(decimal? src, bool isDisplayComma, NumberPrefix numberPrefix, NumberSuffix numberSuffix, NegateFormat numberNegate, bool isDisplayZero)
+        public static string NumFormatToDisplayString(this decimal? src, bool isDisplayComma, NumberPrefix numberPrefix, NumberSuffix numberSuffix, NegateFormat numberNegate, bool isDisplayZero)
         {
             // A null amount is treated as zero, so it follows the same zero-display rule.
             decimal? data = src ?? 0;
@@ -67,10 +67,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
             // the minus or brackets go.
             string value = (!isDisplayComma) ? Math.Abs(data.Value).ToString() : FormatComma(Math.Abs(data.Value));
 
-            string prefix = numberPrefix == NumberPrefix.Yen ? "\\" : string.Empty;
+            string prefix = numberPrefix == NumberPrefix.YenSign ? "\\" : string.Empty;
 
-            string suffix = (numberSuffix == NumberSuffix.Minus) ? "-"
-                          : (numberSuffix == NumberSuffix.YenKanji) ? "円" : string.Empty;
+            string suffix = (numberSuffix == NumberSuffix.Hyphen) ? "-"
+                          : (numberSuffix == NumberSuffix.Yen) ? "円" : string.Empty;
 
             if (data.Value < 0)
             {
@@ -134,7 +134,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
             {
                 ret = date.ToString(format, System.Globalization.CultureInfo.InvariantCulture);
             }
-            else if (era == Era.Japanese)
+            else if (era == Era.Japanease)
             {
                 // 和暦対応の場合は暦と年のフォーマットを先頭に付け、元のフォーマットから年を外したものと結合しています。
                 string clearedformat = null;
@@ -188,7 +188,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
             switch (numberOfPagesFormat)
             {
                 case NumberOfPagesFormat.Current:
-                case NumberOfPagesFormat.CurrentOfTotal:
+                case NumberOfPagesFormat.CurrentSlashTotalWithHyphen:
                 case NumberOfPagesFormat.CurrentSlashTotal:
                     // The "of total" formats print only the current page here.
                     return currentPage.ToString();

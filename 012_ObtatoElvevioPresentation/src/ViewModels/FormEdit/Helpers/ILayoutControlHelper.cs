@@ -31,7 +31,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                 switch (((ITextBox)textBox).Data.FormatType)
                 {
                     case BoxFormatType.Date:
-                        if (((ITextBox)textBox).Data.DataType == BoxDataType.Bind)
+                        if (((ITextBox)textBox).Data.DataType == BoxDataType.DataItem)
                         {
                             return new DateBindTextBoxViewModel();
                         }
@@ -40,7 +40,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                             return new DateTextBoxViewModel();
                         }
                     case BoxFormatType.Number:
-                        if (((ITextBox)textBox).Data.DataType == BoxDataType.Bind)
+                        if (((ITextBox)textBox).Data.DataType == BoxDataType.DataItem)
                         {
                             return new NumBindTextBoxViewModel();
                         }
@@ -48,8 +48,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                         {
                             return new NumTextBoxViewModel();
                         }
-                    case BoxFormatType.Text:
-                        if (((ITextBox)textBox).Data.DataType == BoxDataType.Bind)
+                    case BoxFormatType.String:
+                        if (((ITextBox)textBox).Data.DataType == BoxDataType.DataItem)
                         {
                             return new StringBindTextBoxViewModel();
                         }
@@ -70,7 +70,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                 // Item boxes always get the bound detail variant, whatever their data type.
                 switch (((ITextBox)itemBox).Data.FormatType)
                 {
-                    case BoxFormatType.Text:
+                    case BoxFormatType.String:
                         return new DetailStringBindTextBoxViewModel();
                     case BoxFormatType.Date:
                         return new DetailDateBindTextBoxViewModel();

@@ -14,7 +14,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
         /// </summary>
         /// <param name="url"></param>
         /// <returns></returns>
-        public static BitmapImage ToBitmapImage(Uri url) 
+        public static BitmapImage ToBitmapImage(this Uri url) 
         {
             BitmapImage image = null;
             try

@@ -16,16 +16,16 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
             switch (itemFooterType)
             {
                 // None gives an empty label, so no text is shown for a footer row without a total.
-                case Domain.Model.ItemFooterType.None:
+                case Domain.Model.ItemFooterType.Empty:
                     return string.Empty;
 
-                case Domain.Model.ItemFooterType.NetAmount:
+                case Domain.Model.ItemFooterType.TotalWithoutTax:
                     return "税抜額";
 
                 case Domain.Model.ItemFooterType.ConsumptionTax:
                     return "消費税額";
 
-                case Domain.Model.ItemFooterType.WithholdingTax:
+                case Domain.Model.ItemFooterType.Gensenzei:
                     return "源泉徴収税額";
 
                 // An ItemFooterType value not listed here throws, so each new total type needs its

@@ -88,7 +88,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 {
                     // Mixed line styles collapse to None, the same value as a selection where
                     // every table has no line. The popup cannot tell those two cases apart.
-                    LeftLineType = LineType.None;
+                    LeftLineType = Domain.Model.LineType.None;
                 }
 
                 // A line counts as set only with a shared style other than None and a shared,
@@ -96,7 +96,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // just computed for this selection, not a stale one. For example, two tables with
                 // the same style but different colours give a null brush, so IsSetLeftLine is
                 // false.
-                IsSetLeftLine = !(LeftLineType == LineType.None) && LeftLineBrush is not null;
+                IsSetLeftLine = !(LeftLineType == Domain.Model.LineType.None) && LeftLineBrush is not null;
             }
 
             #endregion
@@ -146,12 +146,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    TopLineType = LineType.None;
+                    TopLineType = Domain.Model.LineType.None;
                 }
 
                 // Same rule as the left line: a shared non-None style and a shared colour are both
                 // required.
-                IsSetTopLine = !(TopLineType == LineType.None) && TopLineBrush is not null;
+                IsSetTopLine = !(TopLineType == Domain.Model.LineType.None) && TopLineBrush is not null;
             }
 
             #endregion
@@ -200,12 +200,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    RightLineType = LineType.None;
+                    RightLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads RightLineBrush from the colour block above, so that block must stay before
                 // this one.
-                IsSetRightLine = !(RightLineType == LineType.None) && RightLineBrush is not null;
+                IsSetRightLine = !(RightLineType == Domain.Model.LineType.None) && RightLineBrush is not null;
             }
 
             #endregion
@@ -255,12 +255,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    BottomLineType = LineType.None;
+                    BottomLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads BottomLineBrush set just above. Keep the colour block ahead of the type
                 // block.
-                IsSetBottomLine = !(BottomLineType == LineType.None) && BottomLineBrush is not null;
+                IsSetBottomLine = !(BottomLineType == Domain.Model.LineType.None) && BottomLineBrush is not null;
             }
 
             #endregion
@@ -310,11 +310,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    HeaderBottomLineType = LineType.None;
+                    HeaderBottomLineType = Domain.Model.LineType.None;
                 }
 
                 // Same set rule: a mixed colour or a mixed style clears IsSetHeaderBottomLine.
-                IsSetHeaderBottomLine = !(HeaderBottomLineType == LineType.None) && HeaderBottomLineBrush is not null;
+                IsSetHeaderBottomLine = !(HeaderBottomLineType == Domain.Model.LineType.None) && HeaderBottomLineBrush is not null;
             }
 
             #endregion
@@ -363,11 +363,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    ItemHorizontalLineType = LineType.None;
+                    ItemHorizontalLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads ItemHorizontalLineBrush from the colour block directly above.
-                IsSetItemHorizontalLine = !(ItemHorizontalLineType == LineType.None) && ItemHorizontalLineBrush is not null;
+                IsSetItemHorizontalLine = !(ItemHorizontalLineType == Domain.Model.LineType.None) && ItemHorizontalLineBrush is not null;
             }
 
             #endregion
@@ -417,11 +417,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    FooterTopLineType = LineType.None;
+                    FooterTopLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads FooterTopLineBrush from the colour block directly above.
-                IsSetFooterTopLine = !(FooterTopLineType == LineType.None) && FooterTopLineBrush is not null;
+                IsSetFooterTopLine = !(FooterTopLineType == Domain.Model.LineType.None) && FooterTopLineBrush is not null;
             }
 
             #endregion
@@ -472,11 +472,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    TopLeftCornerLineType = LineType.None;
+                    TopLeftCornerLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads TopLeftCornerLineBrush from the corner colour block above.
-                IsSetTopLeftCornerLine = !(TopLeftCornerLineType == LineType.None) && TopLeftCornerLineBrush is not null;
+                IsSetTopLeftCornerLine = !(TopLeftCornerLineType == Domain.Model.LineType.None) && TopLeftCornerLineBrush is not null;
             }
 
             #endregion
@@ -525,11 +525,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    TopRightCornerLineType = LineType.None;
+                    TopRightCornerLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads TopRightCornerLineBrush from the corner colour block above.
-                IsSetTopRightCornerLine = !(TopRightCornerLineType == LineType.None) && TopRightCornerLineBrush is not null;
+                IsSetTopRightCornerLine = !(TopRightCornerLineType == Domain.Model.LineType.None) && TopRightCornerLineBrush is not null;
             }
 
             #endregion
@@ -578,11 +578,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    BottomRightCornerLineType = LineType.None;
+                    BottomRightCornerLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads BottomRightCornerLineBrush from the corner colour block above.
-                IsSetBottomRightCornerLine = !(BottomRightCornerLineType == LineType.None) && BottomRightCornerLineBrush is not null;
+                IsSetBottomRightCornerLine = !(BottomRightCornerLineType == Domain.Model.LineType.None) && BottomRightCornerLineBrush is not null;
             }
 
             #endregion
@@ -631,11 +631,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    BottomLeftCornerLineType = LineType.None;
+                    BottomLeftCornerLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads BottomLeftCornerLineBrush from the corner colour block above.
-                IsSetBottomLeftCornerLine = !(BottomLeftCornerLineType == LineType.None) && BottomLeftCornerLineBrush is not null;
+                IsSetBottomLeftCornerLine = !(BottomLeftCornerLineType == Domain.Model.LineType.None) && BottomLeftCornerLineBrush is not null;
             }
 
             #endregion
@@ -685,12 +685,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    VerticalLineType = LineType.None;
+                    VerticalLineType = Domain.Model.LineType.None;
                 }
 
                 // Reads VerticalLineBrush from the colour block directly above. Every IsSet flag
                 // depends on its line's colour block running before its type block.
-                IsSetVerticalLine = !(VerticalLineType == LineType.None) && VerticalLineBrush is not null;
+                IsSetVerticalLine = !(VerticalLineType == Domain.Model.LineType.None) && VerticalLineBrush is not null;
             }
 
             #endregion

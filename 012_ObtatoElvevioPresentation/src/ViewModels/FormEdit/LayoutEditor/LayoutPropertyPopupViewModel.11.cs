@@ -9,6 +9,7 @@ using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.Properties;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents.ILayout;
 #endregion
 
 // ReSharper disable once CheckNamespace
@@ -95,7 +96,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
 
 
             // 共通テキスト横位置の位置揃えを設定する
-            HorizontalAlignment = Obtato.Elvevio.Domain.Model.HorizontalAlignment.None;
+            HorizontalAlignment = Obtato.Elvevio.Domain.Model.HorizontalAlignment.Left;
             // The None set just above is always replaced by one of the two branches below.
             var horizontalAlignment = controls[0].HorizontalAlignment;
             if (controls.All(c => c.HorizontalAlignment == horizontalAlignment))
@@ -108,7 +109,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
 
             // 共通テキスト縦位置の位置揃えを設定する
-            VerticalAlignment = Obtato.Elvevio.Domain.Model.VerticalAlignment.None;
+            VerticalAlignment = Obtato.Elvevio.Domain.Model.VerticalAlignment.Top;
             // The None set just above is always replaced by one of the two branches below.
             var verticalAlignment = controls[0].VerticalAlignment;
             if (controls.All(c => c.VerticalAlignment == verticalAlignment))

@@ -840,7 +840,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 UnitySingleton.Container
                     .Resolve<IDialogService>()
-                    .Show(this.GetMainWindow(),
+                    .Show(GetMainWindow(),
                     GetRangeErrorMessage("明細列数",
                                          "1", "10"),
                     System.Windows.MessageBoxButton.OK,
@@ -897,7 +897,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 UnitySingleton.Container
                     .Resolve<IDialogService>()
-                    .Show(this.GetMainWindow(),
+                    .Show(GetMainWindow(),
                     GetRangeErrorMessage("明細行数",
                                          "1", "30"),
                     System.Windows.MessageBoxButton.OK,
@@ -915,7 +915,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 UnitySingleton.Container
                     .Resolve<IDialogService>()
-                    .Show(this.GetMainWindow(),
+                    .Show(GetMainWindow(),
                     Properties.Resources.Message004_M020,
                     System.Windows.MessageBoxButton.OK,
                     System.Windows.MessageBoxImage.Hand);
@@ -955,7 +955,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 UnitySingleton.Container
                    .Resolve<IDialogService>()
-                   .Show(this.GetMainWindow(),
+                   .Show(GetMainWindow(),
                    Properties.Resources.Message004_M021,
                    System.Windows.MessageBoxButton.OK,
                    System.Windows.MessageBoxImage.Hand);
@@ -1015,7 +1015,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             // columns.
             if (!newValue.HasValue || newValue.Value < 1 || newValue.Value > 10)
             {
-                UnitySingleton.Container.Resolve<IDialogService>().Show(this.GetMainWindow(),
+                UnitySingleton.Container.Resolve<IDialogService>().Show(GetMainWindow(),
                     GetRangeErrorMessage("フッター列数", "1", "10"),
                     System.Windows.MessageBoxButton.OK,
                     System.Windows.MessageBoxImage.Hand);
@@ -1057,7 +1057,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 UnitySingleton.Container
                     .Resolve<IDialogService>()
-                    .Show(this.GetMainWindow(),
+                    .Show(GetMainWindow(),
                     GetRangeErrorMessage("幅(cm)", "0.5", "99.99"),
                     System.Windows.MessageBoxButton.OK,
                     System.Windows.MessageBoxImage.Hand);
@@ -1149,7 +1149,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 UnitySingleton.Container
                     .Resolve<IDialogService>()
-                    .Show(this.GetMainWindow(),
+                    .Show(GetMainWindow(),
                     GetRangeErrorMessage("高さ(cm)",
                                          0.1.ToString(), 99.99.ToString()),
                     System.Windows.MessageBoxButton.OK,

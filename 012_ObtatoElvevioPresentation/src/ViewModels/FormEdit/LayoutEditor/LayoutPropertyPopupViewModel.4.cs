@@ -213,7 +213,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 LeftLineBrush = orgBrush;
                 // An edge switched on must be visible, so a shared type of StyleNon becomes
                 // StyleLine. Any other shared type is copied as is.
-                LeftLineType = (LineType.Value == Domain.Model.LineType.StyleNon) ? Domain.Model.LineType.StyleLine : LineType.Value;
+                LeftLineType = (LineType.Value == Domain.Model.LineType.None) ? Domain.Model.LineType.Thin : LineType.Value;
             }
             else
             {
@@ -235,7 +235,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // A cleared edge is stored as black with StyleNon, which is the same state the
                 // other edge handlers write when they clear.
                 LeftLineBrush = Brushes.Black;
-                LeftLineType = Domain.Model.LineType.StyleNon;
+                LeftLineType = Domain.Model.LineType.None;
             }
 
             // Box borders and table borders keep their edges under different members. Both loops
@@ -245,13 +245,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 c.BoxBorder.LeftLineArgs.LineBrush = LeftLineBrush;
                 // The theme flag follows the shared line type, not the edge's own type. While the
                 // shared type is StyleNon the edge is written as not using the theme.
-                c.BoxBorder.LeftLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.BoxBorder.LeftLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.BoxBorder.LeftLineArgs.LineType = LeftLineType.Value;
             }
             foreach (ITableBorder c in SelectedControls.OfType<ITableBorder>())
             {
                 c.TableBorder.LeftLine.LineBrush = LeftLineBrush;
-                c.TableBorder.LeftLine.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.TableBorder.LeftLine.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.TableBorder.LeftLine.LineType = LeftLineType.Value;
             }
         }
@@ -269,7 +269,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetTopLine)
             {
                 TopLineBrush = orgBrush;
-                TopLineType = (LineType.Value == Domain.Model.LineType.StyleNon) ? Domain.Model.LineType.StyleLine : LineType.Value;
+                TopLineType = (LineType.Value == Domain.Model.LineType.None) ? Domain.Model.LineType.Thin : LineType.Value;
             }
             else
             {
@@ -283,20 +283,20 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
 
                 TopLineBrush = Brushes.Black;
-                TopLineType = Domain.Model.LineType.StyleNon;
+                TopLineType = Domain.Model.LineType.None;
             }
 
             foreach (IBoxBorder c in SelectedControls.OfType<IBoxBorder>())
             {
                 c.BoxBorder.TopLineArgs.LineBrush = TopLineBrush;
-                c.BoxBorder.TopLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.BoxBorder.TopLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.BoxBorder.TopLineArgs.LineType = TopLineType.Value;
             }
             foreach (ITableBorder c in SelectedControls.OfType<ITableBorder>())
             {
                 // On a table the top edge is the header's top line.
                 c.TableBorder.HeaderTopLine.LineBrush = TopLineBrush;
-                c.TableBorder.HeaderTopLine.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.TableBorder.HeaderTopLine.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.TableBorder.HeaderTopLine.LineType = TopLineType.Value;
             }
         }
@@ -315,7 +315,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetRightLine)
             {
                 RightLineBrush = orgBrush;
-                RightLineType = (LineType.Value == Domain.Model.LineType.StyleNon) ? Domain.Model.LineType.StyleLine : LineType.Value;
+                RightLineType = (LineType.Value == Domain.Model.LineType.None) ? Domain.Model.LineType.Thin : LineType.Value;
             }
             else
             {
@@ -329,19 +329,19 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
 
                 RightLineBrush = Brushes.Black;
-                RightLineType = Domain.Model.LineType.StyleNon;
+                RightLineType = Domain.Model.LineType.None;
             }
 
             foreach (IBoxBorder c in SelectedControls.OfType<IBoxBorder>())
             {
                 c.BoxBorder.RightLineArgs.LineBrush = RightLineBrush;
-                c.BoxBorder.RightLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.BoxBorder.RightLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.BoxBorder.RightLineArgs.LineType = RightLineType.Value;
             }
             foreach (ITableBorder c in SelectedControls.OfType<ITableBorder>())
             {
                 c.TableBorder.RightLine.LineBrush = RightLineBrush;
-                c.TableBorder.RightLine.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.TableBorder.RightLine.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.TableBorder.RightLine.LineType = RightLineType.Value;
             }
         }
@@ -359,7 +359,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetBottomLine)
             {
                 BottomLineBrush = orgBrush;
-                BottomLineType = (LineType.Value == Domain.Model.LineType.StyleNon) ? Domain.Model.LineType.StyleLine : LineType.Value;
+                BottomLineType = (LineType.Value == Domain.Model.LineType.None) ? Domain.Model.LineType.Thin : LineType.Value;
             }
             else
             {
@@ -373,21 +373,21 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
 
                 BottomLineBrush = Brushes.Black;
-                BottomLineType = Domain.Model.LineType.StyleNon;
+                BottomLineType = Domain.Model.LineType.None;
             }
 
             foreach (IBoxBorder c in SelectedControls.OfType<IBoxBorder>())
             {
                 // The member is spelt ButtomLineArgs on the box border.
                 c.BoxBorder.ButtomLineArgs.LineBrush = BottomLineBrush;
-                c.BoxBorder.ButtomLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.BoxBorder.ButtomLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.BoxBorder.ButtomLineArgs.LineType = BottomLineType.Value;
             }
             foreach (ITableBorder c in SelectedControls.OfType<ITableBorder>())
             {
                 // On a table the bottom edge is the footer's bottom line.
                 c.TableBorder.FooterBottomLine.LineBrush = BottomLineBrush;
-                c.TableBorder.FooterBottomLine.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.TableBorder.FooterBottomLine.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.TableBorder.FooterBottomLine.LineType = BottomLineType.Value;
             }
         }
@@ -406,7 +406,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetTopLeftCornerLine)
             {
                 TopLeftCornerLineBrush = orgBrush;
-                TopLeftCornerLineType = (LineType.Value == Domain.Model.LineType.StyleNon) ? Domain.Model.LineType.StyleLine : LineType.Value;
+                TopLeftCornerLineType = (LineType.Value == Domain.Model.LineType.None) ? Domain.Model.LineType.Thin : LineType.Value;
             }
             else
             {
@@ -420,20 +420,20 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
 
                 TopLeftCornerLineBrush = Brushes.Black;
-                TopLeftCornerLineType = Domain.Model.LineType.StyleNon;
+                TopLeftCornerLineType = Domain.Model.LineType.None;
             }
 
             foreach (IBoxBorder c in SelectedControls.OfType<IBoxBorder>())
             {
                 c.BoxBorder.TopLeftCornerLineArgs.LineBrush = TopLeftCornerLineBrush;
-                c.BoxBorder.TopLeftCornerLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.BoxBorder.TopLeftCornerLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.BoxBorder.TopLeftCornerLineArgs.LineType = TopLeftCornerLineType.Value;
             }
             foreach (ITableBorder c in SelectedControls.OfType<ITableBorder>())
             {
                 // On a table the top-left corner is the left top arc line.
                 c.TableBorder.LeftTopArcLine.LineBrush = TopLeftCornerLineBrush;
-                c.TableBorder.LeftTopArcLine.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.TableBorder.LeftTopArcLine.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.TableBorder.LeftTopArcLine.LineType = TopLeftCornerLineType.Value;
             }
         }
@@ -452,7 +452,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetTopRightCornerLine)
             {
                 TopRightCornerLineBrush = orgBrush;
-                TopRightCornerLineType = (LineType.Value == Domain.Model.LineType.StyleNon) ? Domain.Model.LineType.StyleLine : LineType.Value;
+                TopRightCornerLineType = (LineType.Value == Domain.Model.LineType.None) ? Domain.Model.LineType.Thin : LineType.Value;
             }
             else
             {
@@ -466,20 +466,20 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
 
                 TopRightCornerLineBrush = Brushes.Black;
-                TopRightCornerLineType = Domain.Model.LineType.StyleNon;
+                TopRightCornerLineType = Domain.Model.LineType.None;
             }
 
             foreach (IBoxBorder c in SelectedControls.OfType<IBoxBorder>())
             {
                 c.BoxBorder.TopRightCornerLineArgs.LineBrush = TopRightCornerLineBrush;
-                c.BoxBorder.TopRightCornerLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.BoxBorder.TopRightCornerLineArgs.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.BoxBorder.TopRightCornerLineArgs.LineType = TopRightCornerLineType.Value;
             }
             foreach (ITableBorder c in SelectedControls.OfType<ITableBorder>())
             {
                 // On a table the top-right corner is the right top arc line.
                 c.TableBorder.RightTopArcLine.LineBrush = TopRightCornerLineBrush;
-                c.TableBorder.RightTopArcLine.IsUseLineTheme = (LineType == Domain.Model.LineType.StyleNon) ? false : IsUseLineTheme.Value;
+                c.TableBorder.RightTopArcLine.IsUseLineTheme = (LineType == Domain.Model.LineType.None) ? false : IsUseLineTheme.Value;
                 c.TableBorder.RightTopArcLine.LineType = TopRightCornerLineType.Value;
             }
         }

@@ -49,7 +49,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 this.BottomRightCornerLineBrush = theme;
                 // An enabled line never gets NoLine: when the common line type is NoLine it falls
                 // back to Single, so checking the box always draws something.
-                this.BottomRightCornerLineType = this.LineType.Value != Domain.Model.LineType.NoLine ? this.LineType.Value : Domain.Model.LineType.Single;
+                this.BottomRightCornerLineType = this.LineType.Value != Domain.Model.LineType.None ? this.LineType.Value : Domain.Model.LineType.Thin;
             }
             else
             {
@@ -65,7 +65,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // A cleared line is stored as black with NoLine, the same values the uncheck
                 // comparison above expects when no line is drawn.
                 this.BottomRightCornerLineBrush = Brushes.Black;
-                this.BottomRightCornerLineType = Domain.Model.LineType.NoLine;
+                this.BottomRightCornerLineType = Domain.Model.LineType.None;
             }
             // ボックス境界にも反映
             foreach (IBoxBorder control in SelectedControls.OfType<IBoxBorder>())
@@ -73,14 +73,14 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 control.BoxBorder.ButtomRightCornerLineArgs.LineBrush = this.BottomRightCornerLineBrush;
                 // With a common line type of NoLine the theme flag is forced off, whatever
                 // IsUseLineTheme says, so a themed brush is never applied to an absent line.
-                control.BoxBorder.ButtomRightCornerLineArgs.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.BoxBorder.ButtomRightCornerLineArgs.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.BoxBorder.ButtomRightCornerLineArgs.LineType = this.BottomRightCornerLineType.Value;
             }
             // 表境界にも反映
             foreach (ITableBorder control in SelectedControls.OfType<ITableBorder>())
             {
                 control.TableBorder.RightBottomArcLine.LineBrush = this.BottomRightCornerLineBrush;
-                control.TableBorder.RightBottomArcLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.TableBorder.RightBottomArcLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.TableBorder.RightBottomArcLine.LineType = this.BottomRightCornerLineType.Value;
             }
         }
@@ -106,7 +106,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetBottomLeftCornerLine)
             {
                 this.BottomLeftCornerLineBrush = theme;
-                this.BottomLeftCornerLineType = this.LineType.Value != Domain.Model.LineType.NoLine ? this.LineType.Value : Domain.Model.LineType.Single;
+                this.BottomLeftCornerLineType = this.LineType.Value != Domain.Model.LineType.None ? this.LineType.Value : Domain.Model.LineType.Thin;
             }
             else
             {
@@ -119,20 +119,20 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                     return;
                 }
                 this.BottomLeftCornerLineBrush = Brushes.Black;
-                this.BottomLeftCornerLineType = Domain.Model.LineType.NoLine;
+                this.BottomLeftCornerLineType = Domain.Model.LineType.None;
             }
             // ボックス境界にも反映
             foreach (IBoxBorder control in SelectedControls.OfType<IBoxBorder>())
             {
                 control.BoxBorder.ButtomLeftCornerLineArgs.LineBrush = this.BottomLeftCornerLineBrush;
-                control.BoxBorder.ButtomLeftCornerLineArgs.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.BoxBorder.ButtomLeftCornerLineArgs.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.BoxBorder.ButtomLeftCornerLineArgs.LineType = this.BottomLeftCornerLineType.Value;
             }
             // 表境界にも反映
             foreach (ITableBorder control in SelectedControls.OfType<ITableBorder>())
             {
                 control.TableBorder.LeftBottomArcLine.LineBrush = this.BottomLeftCornerLineBrush;
-                control.TableBorder.LeftBottomArcLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.TableBorder.LeftBottomArcLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.TableBorder.LeftBottomArcLine.LineType = this.BottomLeftCornerLineType.Value;
             }
         }
@@ -158,7 +158,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetVerticalLine)
             {
                 this.VerticalLineBrush = theme;
-                this.VerticalLineType = this.LineType.Value != Domain.Model.LineType.NoLine ? this.LineType.Value : Domain.Model.LineType.Single;
+                this.VerticalLineType = this.LineType.Value != Domain.Model.LineType.None ? this.LineType.Value : Domain.Model.LineType.Thin;
             }
             else
             {
@@ -170,7 +170,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                     return;
                 }
                 this.VerticalLineBrush = Brushes.Black;
-                this.VerticalLineType = Domain.Model.LineType.NoLine;
+                this.VerticalLineType = Domain.Model.LineType.None;
             }
             // ボックス境界にも反映
             foreach (IBoxBorder control in SelectedControls.OfType<IBoxBorder>())
@@ -180,7 +180,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 if (control.BoxBorder.IsUseVerticalLine)
                 {
                     control.BoxBorder.VerticalLineArgs.LineBrush = this.VerticalLineBrush;
-                    control.BoxBorder.VerticalLineArgs.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                    control.BoxBorder.VerticalLineArgs.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                     control.BoxBorder.VerticalLineArgs.LineType = this.VerticalLineType.Value;
                 }
             }
@@ -188,7 +188,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             foreach (ITableBorder control in SelectedControls.OfType<ITableBorder>())
             {
                 control.TableBorder.VerticalLine.LineBrush = this.VerticalLineBrush;
-                control.TableBorder.VerticalLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.TableBorder.VerticalLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.TableBorder.VerticalLine.LineType = this.VerticalLineType.Value;
             }
             // 表の場合はページ内の表の計算値に反映
@@ -216,7 +216,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetHeaderBottomLine)
             {
                 this.HeaderBottomLineBrush = theme;
-                this.HeaderBottomLineType = this.LineType.Value != Domain.Model.LineType.NoLine ? this.LineType.Value : Domain.Model.LineType.Single;
+                this.HeaderBottomLineType = this.LineType.Value != Domain.Model.LineType.None ? this.LineType.Value : Domain.Model.LineType.Thin;
             }
             else
             {
@@ -228,13 +228,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                     return;
                 }
                 this.HeaderBottomLineBrush = Brushes.Black;
-                this.HeaderBottomLineType = Domain.Model.LineType.NoLine;
+                this.HeaderBottomLineType = Domain.Model.LineType.None;
             }
             // 表境界にも反映
             foreach (ITableBorder control in SelectedControls.OfType<ITableBorder>())
             {
                 control.TableBorder.HeaderBottomLine.LineBrush = this.HeaderBottomLineBrush;
-                control.TableBorder.HeaderBottomLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.TableBorder.HeaderBottomLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.TableBorder.HeaderBottomLine.LineType = this.HeaderBottomLineType.Value;
             }
             // 表の場合はページ内の表の計算値に反映
@@ -262,7 +262,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetItemHorizontalLine)
             {
                 this.ItemHorizontalLineBrush = theme;
-                this.ItemHorizontalLineType = this.LineType.Value != Domain.Model.LineType.NoLine ? this.LineType.Value : Domain.Model.LineType.Single;
+                this.ItemHorizontalLineType = this.LineType.Value != Domain.Model.LineType.None ? this.LineType.Value : Domain.Model.LineType.Thin;
             }
             else
             {
@@ -274,13 +274,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                     return;
                 }
                 this.ItemHorizontalLineBrush = Brushes.Black;
-                this.ItemHorizontalLineType = Domain.Model.LineType.NoLine;
+                this.ItemHorizontalLineType = Domain.Model.LineType.None;
             }
             // 表境界にも反映
             foreach (ITableBorder control in SelectedControls.OfType<ITableBorder>())
             {
                 control.TableBorder.ItemHorizontalLine.LineBrush = this.ItemHorizontalLineBrush;
-                control.TableBorder.ItemHorizontalLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.TableBorder.ItemHorizontalLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.TableBorder.ItemHorizontalLine.LineType = this.ItemHorizontalLineType.Value;
             }
             // 表の場合はページ内の表の計算値に反映
@@ -308,7 +308,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             if (this.IsSetFooterTopLine)
             {
                 this.FooterTopLineBrush = theme;
-                this.FooterTopLineType = this.LineType.Value != Domain.Model.LineType.NoLine ? this.LineType.Value : Domain.Model.LineType.Single;
+                this.FooterTopLineType = this.LineType.Value != Domain.Model.LineType.None ? this.LineType.Value : Domain.Model.LineType.Thin;
             }
             else
             {
@@ -320,13 +320,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                     return;
                 }
                 this.FooterTopLineBrush = Brushes.Black;
-                this.FooterTopLineType = Domain.Model.LineType.NoLine;
+                this.FooterTopLineType = Domain.Model.LineType.None;
             }
             // 表境界にも反映
             foreach (ITableBorder control in SelectedControls.OfType<ITableBorder>())
             {
                 control.TableBorder.FooterTopLine.LineBrush = this.FooterTopLineBrush;
-                control.TableBorder.FooterTopLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.NoLine ? false : this.IsUseLineTheme.Value;
+                control.TableBorder.FooterTopLine.IsUseLineTheme = this.LineType == Domain.Model.LineType.None ? false : this.IsUseLineTheme.Value;
                 control.TableBorder.FooterTopLine.LineType = this.FooterTopLineType.Value;
             }
             // 表の場合はページ内の表の計算値に反映

@@ -9,6 +9,7 @@ using Obtato.Elvevio.Presentation.Properties;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents.ILayout;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 using System;
 using System.ComponentModel;
@@ -363,18 +364,18 @@ GetMainWindow(), GetRangeErrorMessage("幅(cm)", "0.5", "99.99"),
         private void InitializeNumberOfPagesFormats()
         {
             NumberOfPagesFormats.Clear();
-            NumberOfPagesFormats.Add(NumberOfPagesFormat.Current);
-            NumberOfPagesFormats.Add(NumberOfPagesFormat.CurrentWithHyphen);
+            NumberOfPagesFormats.Add(Arguments.NumberOfPagesFormat.Current);
+            NumberOfPagesFormats.Add(Arguments.NumberOfPagesFormat.CurrentWithHyphen);
         }
 
 
         private void InitializeTableItemFooterTypes()
         {
             TableItemFooterTypes.Clear();
-            TableItemFooterTypes.Add(ItemFooterType.None);
-            TableItemFooterTypes.Add(ItemFooterType.Total);
-            TableItemFooterTypes.Add(ItemFooterType.PageTotal);
-            TableItemFooterTypes.Add(ItemFooterType.PageTable);
+            TableItemFooterTypes.Add(ItemFooterType.Empty);
+            TableItemFooterTypes.Add(ItemFooterType.TotalWithoutTax);
+            TableItemFooterTypes.Add(ItemFooterType.ConsumptionTax);
+            TableItemFooterTypes.Add(ItemFooterType.Gensenzei);
         }
 
 
@@ -391,10 +392,10 @@ GetMainWindow(), GetRangeErrorMessage("幅(cm)", "0.5", "99.99"),
         private void InitializeLineTypes()
         {
             LineTypes.Clear();
-            LineTypes.Add(LineType.Solid);
-            LineTypes.Add(LineType.Dash);
-            LineTypes.Add(LineType.Double);
-            LineTypes.Add(LineType.Dot);
+            LineTypes.Add(Domain.Model.LineType.Thin);
+            LineTypes.Add(Domain.Model.LineType.Dash);
+            LineTypes.Add(Domain.Model.LineType.Thick);
+            LineTypes.Add(Domain.Model.LineType.Dot);
         }
 
 
@@ -425,9 +426,9 @@ GetMainWindow(), GetRangeErrorMessage("幅(cm)", "0.5", "99.99"),
         {
             PageSizes.Clear();
             PageSizes.Add(PageSize.A4);
-            PageSizes.Add(PageSize.B4);
-            PageSizes.Add(PageSize.B5);
-            PageSizes.Add(PageSize.A5);
+            PageSizes.Add(PageSize.A4Rotated);
+            PageSizes.Add(PageSize.B5JisRotected);
+            PageSizes.Add(PageSize.B5Transverse);
             PageSizes.Add(PageSize.Custom);
         }
 

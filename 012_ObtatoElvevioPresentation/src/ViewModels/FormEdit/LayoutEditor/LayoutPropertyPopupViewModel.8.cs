@@ -207,7 +207,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor {
             if (layouts.All(c => c.LineArgs.LineType == lineType)) {
                 this.LineType = lineType;
             } else {
-                this.LineType = Obtato.Elvevio.Domain.Model.LineType.Normal;
+                this.LineType = Obtato.Elvevio.Domain.Model.LineType.Thin;
             }
             // Box and table borders are refreshed only when the line panel is in use.
             SetBoxBorder();

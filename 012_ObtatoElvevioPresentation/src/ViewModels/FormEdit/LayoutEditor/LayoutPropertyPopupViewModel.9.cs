@@ -65,12 +65,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 // Mixed line styles are shown as 無し, so a mixed selection looks the same as one
                 // where every element has no line on this edge.
-                LeftLineType = LineType.無し;
+                LeftLineType = Domain.Model.LineType.None;
             }
             // A line counts as drawn only if the style agrees and is not 無し, and the colour also
             // agrees. For example, if three elements all use the same style but one is a different
             // colour, the brush is null and IsSetLeftLine is false.
-            IsSetLeftLine = LeftLineType != LineType.無し && LeftLineBrush != null;
+            IsSetLeftLine = LeftLineType != Domain.Model.LineType.None && LeftLineBrush != null;
 
             // The top edge repeats the left-edge checks. Its brush, theme and style are each
             // compared on their own, so the order of the edges does not matter.
@@ -101,11 +101,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                TopLineType = LineType.無し;
+                TopLineType = Domain.Model.LineType.None;
             }
             // As with the left edge, this is false whenever either the style or the colour differs
             // across the selection.
-            IsSetTopLine = TopLineType != LineType.無し && TopLineBrush != null;
+            IsSetTopLine = TopLineType != Domain.Model.LineType.None && TopLineBrush != null;
 
             tempBrush = controls[0].BoxBorder.RightLineArgs.LineBrush;
             if (controls.All(c => IsBrushEquals(c.BoxBorder.RightLineArgs.LineBrush as SolidColorBrush, tempBrush as SolidColorBrush)))
@@ -134,9 +134,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                RightLineType = LineType.無し;
+                RightLineType = Domain.Model.LineType.None;
             }
-            IsSetRightLine = RightLineType != LineType.無し && RightLineBrush != null;
+            IsSetRightLine = RightLineType != Domain.Model.LineType.None && RightLineBrush != null;
 
             // ButtomLineArgs holds the bottom edge and fills the Bottom* properties.
             tempBrush = controls[0].BoxBorder.ButtomLineArgs.LineBrush;
@@ -166,11 +166,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                BottomLineType = LineType.無し;
+                BottomLineType = Domain.Model.LineType.None;
             }
             // As with the left edge, this is false whenever either the style or the colour differs
             // across the selection.
-            IsSetBottomLine = BottomLineType != LineType.無し && BottomLineBrush != null;
+            IsSetBottomLine = BottomLineType != Domain.Model.LineType.None && BottomLineBrush != null;
 
             // The four corners follow the same brush, theme and style checks as the edges. Each
             // corner is judged independently of the edges next to it.
@@ -201,11 +201,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                TopLeftCornerLineType = LineType.無し;
+                TopLeftCornerLineType = Domain.Model.LineType.None;
             }
             // The corner is drawn only when both its style and its colour agree and the style is
             // not 無し.
-            IsSetTopLeftCornerLine = TopLeftCornerLineType != LineType.無し && TopLeftCornerLineBrush != null;
+            IsSetTopLeftCornerLine = TopLeftCornerLineType != Domain.Model.LineType.None && TopLeftCornerLineBrush != null;
 
             tempBrush = controls[0].BoxBorder.TopRightCornerLineArgs.LineBrush;
             if (controls.All(c => IsBrushEquals(c.BoxBorder.TopRightCornerLineArgs.LineBrush as SolidColorBrush, tempBrush as SolidColorBrush)))
@@ -234,9 +234,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                TopRightCornerLineType = LineType.無し;
+                TopRightCornerLineType = Domain.Model.LineType.None;
             }
-            IsSetTopRightCornerLine = TopRightCornerLineType != LineType.無し && TopRightCornerLineBrush != null;
+            IsSetTopRightCornerLine = TopRightCornerLineType != Domain.Model.LineType.None && TopRightCornerLineBrush != null;
 
             // ButtomRightCornerLineArgs holds the bottom-right corner and fills the
             // BottomRightCorner* properties.
@@ -267,9 +267,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                BottomRightCornerLineType = LineType.無し;
+                BottomRightCornerLineType = Domain.Model.LineType.None;
             }
-            IsSetBottomRightCornerLine = BottomRightCornerLineType != LineType.無し && BottomRightCornerLineBrush != null;
+            IsSetBottomRightCornerLine = BottomRightCornerLineType != Domain.Model.LineType.None && BottomRightCornerLineBrush != null;
 
             // ButtomLeftCornerLineArgs holds the bottom-left corner and fills the
             // BottomLeftCorner* properties.
@@ -300,9 +300,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                BottomLeftCornerLineType = LineType.無し;
+                BottomLeftCornerLineType = Domain.Model.LineType.None;
             }
-            IsSetBottomLeftCornerLine = BottomLeftCornerLineType != LineType.無し && BottomLeftCornerLineBrush != null;
+            IsSetBottomLeftCornerLine = BottomLeftCornerLineType != Domain.Model.LineType.None && BottomLeftCornerLineBrush != null;
 
             // The inner vertical line counts as in use only when every selected element uses it.
             // If any element lacks it, the whole selection is treated as having none.
@@ -312,7 +312,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // When the vertical line is not in use, its colour and style are cleared so the
                 // popup shows no vertical-line colour or style.
                 VerticalLineBrush = null;
-                VerticalLineType = LineType.無し;
+                VerticalLineType = Domain.Model.LineType.None;
                 // Returning here skips the vertical-line brush, theme and style checks below. The
                 // edges and corners have already been set by this point, so they are unaffected.
                 return;
@@ -346,11 +346,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
             else
             {
-                VerticalLineType = LineType.無し;
+                VerticalLineType = Domain.Model.LineType.None;
             }
             // The vertical line is drawn only when its style and colour both agree and the style
             // is not 無し.
-            IsSetVerticalLine = VerticalLineType != LineType.無し && VerticalLineBrush != null;
+            IsSetVerticalLine = VerticalLineType != Domain.Model.LineType.None && VerticalLineBrush != null;
         }
     }
 }

@@ -228,7 +228,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor {
 		private void SelectImage(object obj) {
 			// A missing image id is passed to the dialog as Guid.Empty rather than null.
 			var imageId = ImageId ?? Guid.Empty;
-			var result = UnitySingleton.Container.Resolve<IDialogService>().ShowImageDisplay(imageId, ImageUseType.Gazou);
+			var result = UnitySingleton.Container.Resolve<IDialogService>().ShowImageDisplay(imageId, ImageUseType.Image);
 			// A null result means the dialog was dismissed; the current image and the selected
 			// controls are left untouched.
 			if (result == null) {

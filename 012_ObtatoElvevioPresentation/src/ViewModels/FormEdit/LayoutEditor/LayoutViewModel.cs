@@ -8,6 +8,7 @@ using System.Linq;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Domain.Model;
+using ILayout = Obtato.Elvevio.Domain.Model.ILayout;
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands;
 using System.ComponentModel;
@@ -186,7 +187,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // real rows stay.
                 foreach (var item in table.TableItemFooterRows.Reverse())
                 {
-                    if (item.ItemFooterType != ItemFooterType.Space)
+                    if (item.ItemFooterType != ItemFooterType.Empty)
                     {
                         break;
                     }
@@ -728,8 +729,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             // Grid lines and snap both default to on when the registry has no stored value.
             bool state1 = true;
             bool state2 = true;
-            registory.TryReadBool(RegistoryKey.StateShowGridLine, ref state1);
-            registory.TryReadBool(RegistoryKey.StateSnapGridLine, ref state2);
+            registory.TryReadBool(RegistoryKey.StateShowGridLine, out state1);
+            registory.TryReadBool(RegistoryKey.StateSnapGridLine, out state2);
             // These setters also write the values back to the registry, through the change
             // handlers.
             this.IsShowGridLine = state1;

@@ -10,6 +10,12 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.PrintViewer
 	/// </summary>
 	public partial class PrintTabView : UserControl
     {
+		// Unloaded handler named in the XAML.
+		private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+		{
+			Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+		}
+
         public PrintTabView()
         {
             InitializeComponent();

@@ -1155,7 +1155,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
 
         public static LayoutCanvas GetCanvasFrom(DependencyObject searchFrom)
         {
-            var canvas = searchFrom.GetParentObject<LayoutCanvas>();
+            var canvas = DependencyObjectHelper.GetParentObject<LayoutCanvas>(searchFrom);
             return canvas;
         }
     }

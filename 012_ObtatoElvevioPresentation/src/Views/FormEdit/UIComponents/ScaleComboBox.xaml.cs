@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
 {
@@ -124,7 +125,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
             // LostFocus may still be attached if the number box was in editing mode when the
             // control unloaded.
             this.CustomNumBox.LostFocus -= this.CustomNumBox_LostFocus;
-            WindowResouceHelper.RemoveChildsBindings(this);
+            WindowResouceHelper.RemoveChildsBindings<DependencyObject>(this);
             WindowResouceHelper.RemoveChildren(this);
             this.DataContext = null;
         }

@@ -12,6 +12,12 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
     /// </summary>
     public sealed partial class ToolBoxItem
     {
+        // Unloaded handler named in the XAML.
+        private void ReleaseChiledItemsCommon(object sender, RoutedEventArgs e)
+        {
+            Obtato.Elvevio.Presentation.Utility.WindowResouceHelper.ReleaseChiledItemsCommon(this);
+        }
+
         /// <summary>
         /// 描画コントロール以外の情報を保持するフォーマット
         /// </summary>

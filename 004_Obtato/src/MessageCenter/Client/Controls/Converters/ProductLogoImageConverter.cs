@@ -552,7 +552,7 @@ namespace Obtato.MessageCenter.Client.Controls.Converters
                     ///脱OER分配奉行
                     case -8140:
                         return ZEXTLogoCanvas;
-                    ///日本紛争管理奉行
+                    ///Y-CAS旅費交通費精算
                     case -8150 :
                         return YCasLogoCanvas;
                     ///NX従業員(中期対応)
@@ -560,10 +560,10 @@ namespace Obtato.MessageCenter.Client.Controls.Converters
                         // The CLR property name differs in letter case from its registered name,
                         // so refer to it by the CLR name here.
                         return NxExpMidLogoCanvas;
-                    ///Y-CAS旅費交通費精算
+                    ///Y-CAS Y-BANK
                     case -8160:
                         return YBankLogoCanvas;
-                    ///Y-CAS Y-BANK
+                    ///日本紛争管理奉行
                     case -8180:
                         return HrasstLogoCanvas;
                     ///つなぐ記帳クラウド

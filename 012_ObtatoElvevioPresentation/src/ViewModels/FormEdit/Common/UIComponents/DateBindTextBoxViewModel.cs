@@ -34,7 +34,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             // A bound box stores the enum name of its control type, not a date; Load parses that
             // name back into LayoutControlType.
             textBox.Data.Data = this.LayoutControlType.ToString();
-            textBox.Data.DataType = BoxDataType.Value;
+            textBox.Data.DataType = BoxDataType.DataItem;
         }
         #endregion
 

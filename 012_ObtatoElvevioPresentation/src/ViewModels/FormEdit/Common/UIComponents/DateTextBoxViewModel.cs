@@ -34,9 +34,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             // "F" is the full date/time pattern of the current culture; a null date is saved as
             // null.
             textBox.Data.Data = this.Data.Value?.ToString("F");
-            // The date is saved as fixed text (BoxDataType.Text), unlike bound boxes that save a
+            // The date is saved as fixed text (BoxDataType.FixedItem), unlike bound boxes that save a
             // control type name.
-            textBox.Data.DataType = BoxDataType.Text;
+            textBox.Data.DataType = BoxDataType.FixedItem;
         }
         #endregion
 

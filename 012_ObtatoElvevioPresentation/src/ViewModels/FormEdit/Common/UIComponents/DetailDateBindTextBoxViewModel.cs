@@ -85,9 +85,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             itemBox.Data.Data = this.LayoutControlType.ToString();
             itemBox.Data.FormatString = FormatString;
             itemBox.Data.FormatType = BoxFormatType.Date;
-            // BoxDataType.Value marks the box as bound, so its content is treated as a field
+            // BoxDataType.DataItem marks the box as bound, so its content is treated as a field
             // reference, not literal text.
-            itemBox.Data.DataType = BoxDataType.Value;
+            itemBox.Data.DataType = BoxDataType.DataItem;
 
         }
         #endregion

@@ -207,7 +207,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 			IsDisplayZero = false;
 			NumberPrefix = NumberPrefix.None;
 			NumberSuffix = NumberSuffix.None;
-			NumberNegate = NegateFormat.None;
+			NumberNegate = NegateFormat.Minus;
 		}
 
 		/// <summary>
@@ -229,8 +229,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 			model.Data.Data = LayoutControlType.ToString();
 			// Marks the stored field as a number-formatted data field; the text view model writes
 			// StringFormat instead.
-			model.Data.FormatType = BoxFormatType.NumberFormat;
-			model.Data.DataType = BoxDataType.Data;
+			model.Data.FormatType = BoxFormatType.Number;
+			model.Data.DataType = BoxDataType.DataItem;
 			model.Data.NumberDisplayComma = IsDisplayComma;
 			model.Data.NumberDisplayZero = IsDisplayZero;
 			model.Data.NumberPrefix = NumberPrefix;

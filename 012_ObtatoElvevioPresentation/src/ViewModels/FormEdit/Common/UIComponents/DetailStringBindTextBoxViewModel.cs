@@ -144,8 +144,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 			model.Data.Data = LayoutControlType.ToString();
 			// Marks the stored field as string-formatted, so it is read back with prefix and
 			// suffix rather than number settings.
-			model.Data.FormatType = BoxFormatType.StringFormat;
-			model.Data.DataType = BoxDataType.Data;
+			model.Data.FormatType = BoxFormatType.String;
+			model.Data.DataType = BoxDataType.DataItem;
 			model.Data.StringPrefix = StringPrefix;
 			model.Data.StringSuffix = StringSuffix;
 		}

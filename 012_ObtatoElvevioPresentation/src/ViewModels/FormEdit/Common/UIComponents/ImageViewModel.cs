@@ -482,7 +482,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 			return new LineArgsViewModel()
 			{
 				LineBrush = System.Windows.Media.Brushes.Black,
-				LineType = LineType.Solid
+				LineType = LineType.Thin
 			};
 		}
 

@@ -554,7 +554,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             Func<LineArgsViewModel> createBorderLineArgs = () => new LineArgsViewModel
             {
                 LineBrush = System.Windows.Media.Brushes.Black,
-                LineType = Domain.Model.LineType.LTNONE,
+                LineType = Domain.Model.LineType.None,
             };
 
             result.LeftLineArgs = createBorderLineArgs();
@@ -577,7 +577,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             return new LineArgsViewModel
             {
                 LineBrush = System.Windows.Media.Brushes.Black,
-                LineType = Domain.Model.LineType.LTSINGLE,
+                LineType = Domain.Model.LineType.Thin,
             };
         }
         #endregion // Helpers static

@@ -48,7 +48,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         /// is raised under the name LayoutControlType.
         /// </summary>
         private static PropertyChangedEventArgs _layoutControlTypeChangeArgs = Presentation.Helpers.ObservableHelper.CreateArgs<DragSourceControlViewModel>(x => x.LayoutControlType);
-        private Arguments.LayoutControlType _layoutControlType = Arguments.LayoutControlType.Unknown;
+        private Arguments.LayoutControlType _layoutControlType = Arguments.LayoutControlType.StringTextBox;
         public Arguments.LayoutControlType LayoutControlType
         {
             get => _layoutControlType;

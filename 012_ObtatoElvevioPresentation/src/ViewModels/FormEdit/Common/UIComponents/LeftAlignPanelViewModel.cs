@@ -825,7 +825,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             Func<LineArgsViewModel> createNormalLineArgs = () => new LineArgsViewModel()
             {
                 LineBrush = Brushes.Black,
-                LineType = LineType.Solid,
+                LineType = LineType.Thin,
             };
 
             // Corner lines default to the Simple line type, while the straight sides default to
@@ -833,7 +833,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             Func<LineArgsViewModel> createCornerLineArgs = () => new LineArgsViewModel()
             {
                 LineBrush = Brushes.Black,
-                LineType = LineType.Simple,
+                LineType = LineType.Thin,
             };
 
             model.LeftLineArgs = createNormalLineArgs();
@@ -855,7 +855,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             return new LineArgsViewModel()
             {
                 LineBrush = Brushes.Black,
-                LineType = LineType.Solid,
+                LineType = LineType.Thin,
             };
         }
 

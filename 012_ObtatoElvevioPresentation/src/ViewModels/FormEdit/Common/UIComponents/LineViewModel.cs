@@ -82,7 +82,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
 			LineArgs = new LineArgsViewModel();
 			LineArgs.LineBrush = Brushes.Black;
-			LineArgs.LineType = LineType.Solid;
+			LineArgs.LineType = LineType.Thin;
 
 			// Height is not user-editable for ruled lines; Load sets this again after restoring
 			// from the model.

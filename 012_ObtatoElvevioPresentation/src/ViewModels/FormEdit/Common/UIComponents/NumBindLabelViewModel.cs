@@ -1,6 +1,7 @@
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
+using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 {
@@ -36,7 +37,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 			// The control type is stored as its enum name in fixed text; Load parses it back, so
 			// renaming a LayoutControlType member breaks saved layouts.
 			m.Data.Data = LayoutControlType.ToString();
-			m.Data.DataType = BoxDataType.TextFixed;
+			m.Data.DataType = BoxDataType.DataItem;
 
 		}
 

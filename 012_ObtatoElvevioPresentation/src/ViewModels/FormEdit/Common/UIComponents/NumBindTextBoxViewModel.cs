@@ -1,6 +1,7 @@
 using Obtato.Elvevio.Domain.Helpers;
 using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
+using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 {
@@ -35,7 +36,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
 			// The control type is stored as its enum name; Load parses it back with EnumHelper.
 			m.Data.Data = LayoutControlType.ToString();
-			m.Data.DataType = BoxDataType.TextFixed;
+			m.Data.DataType = BoxDataType.DataItem;
 		}
 
 		/// <summary>

@@ -184,9 +184,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 			Data.Value = null;
 			IsDisplayComma = true;
 			IsDisplayZero = false;
-			NumberPrefix = NumberPrefix.Nothing;
-			NumberSuffix = NumberSuffix.Nothing;
-			NumberNegate = NegateFormat.NotDisplay;
+			NumberPrefix = NumberPrefix.None;
+			NumberSuffix = NumberSuffix.None;
+			NumberNegate = NegateFormat.Minus;
 		}
 
 		/// <summary>

@@ -25,7 +25,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             // If Model holds any other type, only the values written by the base save are stored.
             if (textBox == null) { return; }
             ((ITextBox)textBox).Data.Data = this.Data.Value.HasValue ? this.Data.Value.ToString() : null;
-            ((ITextBox)textBox).Data.DataType = BoxDataType.Decimal;
+            ((ITextBox)textBox).Data.DataType = BoxDataType.FixedItem;
         }
 
         /// <summary>

@@ -126,7 +126,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             base.Initialize(controlType);
             // Page labels start centred both ways.
             this.HorizontalAlignment = HorizontalAlignment.Center;
-            this.VerticalAlignment = VerticalAlignment.Middle;
+            this.VerticalAlignment = VerticalAlignment.Center;
             // The field starts at a value that is not a named format, so this assignment always
             // differs and builds the initial display string.
             this.NumberOfPagesFormat = NumberOfPagesFormat.CurrentSlashTotal;
@@ -145,8 +145,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             base.Save();
             Domain.Model.PageLabel pageNumLabel = this.Model as Domain.Model.PageLabel;
             if (pageNumLabel == null) { return; }
-            ((ITextBox)pageNumLabel).Data.FormatType = BoxFormatType.Integer;
-            ((ITextBox)pageNumLabel).Data.DataType = BoxDataType.System;
+            ((ITextBox)pageNumLabel).Data.FormatType = BoxFormatType.Page;
+            ((ITextBox)pageNumLabel).Data.DataType = BoxDataType.FixedItem;
             ((ITextBox)pageNumLabel).Data.FormatString = this.NumberOfPagesFormat.ToString();
         }
 
@@ -162,7 +162,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             this.DataType = LayoutControlTypeHelper.ToDisplayString(this.LayoutControlType);
             // This relies on FormatString holding a name written by Save. The setter then applies
             // the Current mapping again.
-            this.NumberOfPagesFormat = ((ITextBox)pageNumLabel).Data.FormatString.Parse<NumberOfPagesFormat>();
+            this.NumberOfPagesFormat = EnumHelper.Parse<NumberOfPagesFormat>(((ITextBox)pageNumLabel).Data.FormatString);
         }
 
         /// <summary>

@@ -263,7 +263,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             Func<LineArgsViewModel> create = () => new LineArgsViewModel()
             {
                 LineBrush = Brushes.Black,
-                LineType = LineType.Normal,
+                LineType = LineType.Thin,
             };
             boxBorder.LeftLineArgs = create();
             boxBorder.TopLineArgs = create();
@@ -288,7 +288,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             return new LineArgsViewModel()
             {
                 LineBrush = Brushes.Black,
-                LineType = LineType.Normal,
+                LineType = LineType.Thin,
             };
         }
 

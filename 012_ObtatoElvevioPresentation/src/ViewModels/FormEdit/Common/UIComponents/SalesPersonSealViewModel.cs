@@ -37,7 +37,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
       private void ShowImageSelectDialog(Object obj)
       {
-         var info = UnitySingleton.Container.Resolve<IDialogService>().ShowImageDisplay(Id, ImageUseType.Form);
+         var info = UnitySingleton.Container.Resolve<IDialogService>().ShowImageDisplay(Id, ImageUseType.Mark);
          if (info != null)
             Id = info.ID;
       }

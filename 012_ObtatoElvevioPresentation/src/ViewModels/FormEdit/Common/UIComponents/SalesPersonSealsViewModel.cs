@@ -278,14 +278,14 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
          new LineArgsViewModel
          {
             LineBrush = Brushes.Black,
-            LineType = LineType.Solid,
+            LineType = LineType.Thin,
          });
 
          var arcLineFunc = new System.Func<LineArgsViewModel>(() =>
             new LineArgsViewModel
             {
                LineBrush = Brushes.Black,
-               LineType = LineType.Edgeless,
+               LineType = LineType.None,
             });
 
          return new BoxBorderArgsViewModel()
@@ -310,7 +310,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
          return new LineArgsViewModel
          {
             LineBrush = Brushes.Black,
-            LineType = LineType.Solid,
+            LineType = LineType.Thin,
          };
       }
 

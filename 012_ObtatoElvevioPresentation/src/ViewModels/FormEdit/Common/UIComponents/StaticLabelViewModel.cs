@@ -27,8 +27,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             return;
 
          ((ITextBox)item).Data.Data = DisplayString;
-         ((ITextBox)item).Data.FormatType = BoxFormatType.Ascii;
-         ((ITextBox)item).Data.DataType = BoxDataType.Static;
+         ((ITextBox)item).Data.FormatType = BoxFormatType.String;
+         ((ITextBox)item).Data.DataType = BoxDataType.FixedItem;
       }
 
       protected override void Load()

@@ -21,7 +21,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             return;
 
          ((ITextBox)item).Data.Data = LayoutControlType.ToString();
-         ((ITextBox)item).Data.DataType = BoxDataType.Binding;
+         ((ITextBox)item).Data.DataType = BoxDataType.DataItem;
       }
 
       protected override void Load()

@@ -142,7 +142,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
             // Marks the box as string-formatted so the prefix and suffix saved next are the ones
             // that take effect for this box.
-            model.Data.FormatType = BoxFormatType.StringFormat;
+            model.Data.FormatType = BoxFormatType.String;
             model.Data.StringPrefix = StringPrefix;
             model.Data.StringSuffix = StringSuffix;
         }

@@ -28,7 +28,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             // The text is saved only after base.Save has written the format type, the prefix and
             // the suffix into the same model.
             model.Data.Data = Data.Value;
-            model.Data.DataType = BoxDataType.DataTypeMax;
+            model.Data.DataType = BoxDataType.FixedItem;
         }
 
         protected override void Load()

@@ -71,7 +71,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         {
             base.Initialize();
 
-            this.ItemFooterType = ItemFooterType.None;
+            this.ItemFooterType = ItemFooterType.Empty;
             this.Text = string.Empty;
             this.IsUseBackground = false;
             this.IsUseTextStyle = false;

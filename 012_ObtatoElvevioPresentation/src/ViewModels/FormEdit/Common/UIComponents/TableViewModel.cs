@@ -1645,11 +1645,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             var emptyLabel = (StaticLabelViewModel)LayoutControlTypeHelper.ToViewModel(LayoutControlType.Label);
             emptyLabel.Parent = param.Parent;
             emptyLabel.Founder = param.Founder;
-            if (emptyLabel is TableContentViewModel labelContent)
-            {
-                labelContent.Table = param.Table;
-                labelContent.ParentContent = param.ParentContent;
-            }
+            emptyLabel.ParentContent = param.ParentContent;
             param.InputControl = emptyLabel;
             OnLayoutUpdated();
         }
@@ -1797,7 +1793,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         private static TableBorderArgsViewModel CreateTableBorder()
         {
             var borderArgs = new TableBorderArgsViewModel();
-            Func<LineArgsViewModel> createLine = () => new LineArgsViewModel() { LineBrush = Brushes.Black, LineType = LineType.Solid };
+            Func<LineArgsViewModel> createLine = () => new LineArgsViewModel() { LineBrush = Brushes.Black, LineType = LineType.Thin };
             borderArgs.LeftTopArcLine = createLine();
             borderArgs.RightTopArcLine = createLine();
             borderArgs.LeftBottomArcLine = createLine();
@@ -1815,7 +1811,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
         private static LineArgsViewModel CreateLineArgs()
         {
-            return new LineArgsViewModel { LineBrush = Brushes.Black, LineType = LineType.Solid };
+            return new LineArgsViewModel { LineBrush = Brushes.Black, LineType = LineType.Thin };
         }
 
         /// <summary>
@@ -2111,16 +2107,16 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                 // The consumption-tax and subtotal footers follow the parent's visibility flags,
                 // and every other type is always shown. GetUsedRowCount applies the same filter,
                 // so the counts of the two lists agree.
-                var isNotCustom = ((FormViewModel)ParentContent).GensenZeigakuType.Value != GensenZeigakuType.Custom;
+                var isNotCustom = ((FormViewModel)ParentContent).GensenZeigakuType.Value != GensenZeigakuType.None;
                 var isConsumptionTaxVisible = ParentContent.IsConsumptionTaxVisible;
                 var isTotalWithoutTaxVisible = ParentContent.IsTotalWithoutTaxVisible;
                 switch (r.ItemFooterType)
                 {
-                    case ItemFooterType.ApplyedGensenSagaku:
+                    case ItemFooterType.Gensenzei:
                         return isNotCustom;
                     case ItemFooterType.ConsumptionTax:
                         return isConsumptionTaxVisible;
-                    case ItemFooterType.Subtotal:
+                    case ItemFooterType.TotalWithoutTax:
                         return isTotalWithoutTaxVisible;
                     default:
                         return true;
@@ -2179,16 +2175,16 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             var usedRows = dataEditor.FormItems.Where(r => r.ItemType != default(ItemType));
             var usedFooterRows = TableItemFooterRows.Where(r =>
             {
-                var isNotCustom = ((FormViewModel)ParentContent).GensenZeigakuType.Value != GensenZeigakuType.Custom;
+                var isNotCustom = ((FormViewModel)ParentContent).GensenZeigakuType.Value != GensenZeigakuType.None;
                 var isConsumptionTaxVisible = ParentContent.IsConsumptionTaxVisible;
                 var isTotalWithoutTaxVisible = ParentContent.IsTotalWithoutTaxVisible;
                 switch (r.ItemFooterType)
                 {
-                    case ItemFooterType.ApplyedGensenSagaku:
+                    case ItemFooterType.Gensenzei:
                         return isNotCustom;
                     case ItemFooterType.ConsumptionTax:
                         return isConsumptionTaxVisible;
-                    case ItemFooterType.Subtotal:
+                    case ItemFooterType.TotalWithoutTax:
                         return isTotalWithoutTaxVisible;
                     default:
                         return true;

@@ -6,6 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Diagnostics.CodeAnalysis;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using Obtato.Elvevio.Presentation.Utility;
 
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.DataEditor.UIComponents

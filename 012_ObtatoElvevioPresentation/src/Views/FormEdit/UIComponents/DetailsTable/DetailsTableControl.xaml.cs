@@ -7,6 +7,7 @@ using System.Windows.Input;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using System.Windows.Media;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
 {
@@ -452,7 +453,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
 
             foreach (var container in containers)
             {
-                WindowResouceHelper.RemoveChildsBindings(container);
+                WindowResouceHelper.RemoveChildsBindings<DependencyObject>(container);
                 WindowResouceHelper.RemoveChildren(container);
             }
         }

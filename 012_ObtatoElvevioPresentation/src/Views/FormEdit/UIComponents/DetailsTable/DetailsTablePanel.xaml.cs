@@ -9,6 +9,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
     /// <summary>
@@ -503,7 +504,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
 
             if (rowControlList != null) {
                 foreach (var control in rowControlList) {
-                    WindowResouceHelper.RemoveChildsBindings(control);
+                    WindowResouceHelper.RemoveChildsBindings<DependencyObject>(control);
                     WindowResouceHelper.RemoveChildren(control);
                 }
                 this.rowControlList.Clear();
@@ -511,7 +512,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
 
             // tempGrid is released after the row controls, and SetRowControl or TemplateGridInit
             // look it up again if needed.
-            WindowResouceHelper.RemoveChildsBindings(this.tempGrid);
+            WindowResouceHelper.RemoveChildsBindings<DependencyObject>(this.tempGrid);
             WindowResouceHelper.RemoveChildren(this.tempGrid);
             this.tempGrid = null;
             this.DataContext = null;

@@ -773,19 +773,19 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                     || control.LayoutControlType == LayoutControlType.Quantity
                     || control.LayoutControlType == LayoutControlType.Each)
                 {
-                    if (rowData.ItemType == Domain.Model.ItemType.SimpleText ||
-                        rowData.ItemType == Domain.Model.ItemType.RowComment ||
-                        rowData.ItemType == Domain.Model.ItemType.EachComment ||
-                        rowData.ItemType == Domain.Model.ItemType.InLineText ||
-                        rowData.ItemType == Domain.Model.ItemType.InDeepText)
+                    if (rowData.ItemType == Domain.Model.ItemType.Note ||
+                        rowData.ItemType == Domain.Model.ItemType.Note ||
+                        rowData.ItemType == Domain.Model.ItemType.Note ||
+                        rowData.ItemType == Domain.Model.ItemType.Note ||
+                        rowData.ItemType == Domain.Model.ItemType.Note)
                     {
                         return false;
                     }
                 }
                 else if (control.LayoutControlType == LayoutControlType.Price)
                 {
-                    if (rowData.ItemType == Domain.Model.ItemType.SimpleText ||
-                        rowData.ItemType == Domain.Model.ItemType.EachComment)
+                    if (rowData.ItemType == Domain.Model.ItemType.Note ||
+                        rowData.ItemType == Domain.Model.ItemType.Note)
                     {
                         return false;
                     }
@@ -869,9 +869,9 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             this.TableRowData = null;
 
             // 子要素のバインディングを削除
-            Helper.WindowResouceHelper.RemoveChildsBindings<DependencyObject>(this);
+            Utility.WindowResouceHelper.RemoveChildsBindings<DependencyObject>(this);
 
-            Helper.WindowResouceHelper.RemoveChildren(this);
+            Utility.WindowResouceHelper.RemoveChildren(this);
 
             this.DataContext = null;
         }

@@ -107,15 +107,15 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
 
             switch (lineArgs.LineType)
             {
-                case Domain.Model.LineType.NONE:
+                case Domain.Model.LineType.None:
                     pen.Thickness = 1;
                     pen.DashStyle = new DashStyle(new DoubleCollection() { 5, 5 }, 0);
                     break;
-                case Domain.Model.LineType.POINT:
+                case Domain.Model.LineType.Dot:
                     pen.Thickness = 1;
                     pen.DashStyle = new DashStyle(new DoubleCollection() { 2, 2 }, 0);
                     break;
-                case Domain.Model.LineType.WIDE:
+                case Domain.Model.LineType.Thick:
                     pen.Thickness = 3;
                     break;
                 default:

@@ -60,11 +60,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                     // through to the checks below.
                     switch (footerType)
                     {
-                        case Domain.Model.ItemFooterType.CONSUMPTION_TAX:
+                        case Domain.Model.ItemFooterType.ConsumptionTax:
                             return ItemFooterConsumptionTax;
-                        case Domain.Model.ItemFooterType.GENSENZEI:
+                        case Domain.Model.ItemFooterType.Gensenzei:
                             return ItemFooterGensenzei;
-                        case Domain.Model.ItemFooterType.TOTAL_WITHOUT_TAX:
+                        case Domain.Model.ItemFooterType.TotalWithoutTax:
                             return ItemFooterTotalWithoutTax;
                     }
                 }

@@ -27,22 +27,22 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 {
                     switch (enm)
                     {
-                        case ItemType.CONSUMPTION_TAX:
+                        case ItemType.Tax:
                             cache.Add(new ItemTypeWithName() { Display = "消費税", ItemType = enm });
                             break;
-                        case ItemType.GENSENZEI:
+                        case ItemType.Gensen:
                             cache.Add(new ItemTypeWithName() { Display = "源泉徴収税額", ItemType = enm });
                             break;
-                        case ItemType.NORMAL:
+                        case ItemType.Normal:
                             cache.Add(new ItemTypeWithName() { Display = "通常", ItemType = enm });
                             break;
-                        case ItemType.TEKIYO:
+                        case ItemType.Note:
                             cache.Add(new ItemTypeWithName() { Display = "摘要", ItemType = enm });
                             break;
-                        case ItemType.NYUKIN:
+                        case ItemType.Paid:
                             cache.Add(new ItemTypeWithName() { Display = "入金", ItemType = enm });
                             break;
-                        case ItemType.SUM:
+                        case ItemType.Sum:
                             cache.Add(new ItemTypeWithName() { Display = "小計", ItemType = enm });
                             break;
                     }

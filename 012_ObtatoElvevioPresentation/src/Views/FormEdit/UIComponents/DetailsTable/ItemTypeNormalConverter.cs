@@ -26,16 +26,16 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 {
                     switch (enm)
                     {
-                        case ItemType.CONSUMPTION_TAX:
+                        case ItemType.Tax:
                             cache.Add(new ItemTypeWithName() { Display = "消費税", ItemType = enm });
                             break;
-                        case ItemType.NORMAL:
+                        case ItemType.Normal:
                             cache.Add(new ItemTypeWithName() { Display = "通常", ItemType = enm });
                             break;
-                        case ItemType.TEKIYO:
+                        case ItemType.Note:
                             cache.Add(new ItemTypeWithName() { Display = "摘要", ItemType = enm });
                             break;
-                        case ItemType.SUM:
+                        case ItemType.Sum:
                             cache.Add(new ItemTypeWithName() { Display = "小計", ItemType = enm });
                             break;
                     }

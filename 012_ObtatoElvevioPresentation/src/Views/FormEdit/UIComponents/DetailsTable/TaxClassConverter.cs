@@ -25,10 +25,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 {
                     switch (enm)
                     {
-                        case TaxClass.TAX:
+                        case TaxClass.Five:
                             cache.Add(new TaxClassWithName() { Display = "課税5%", TaxClass = enm });
                             break;
-                        case TaxClass.NO_TAX:
+                        case TaxClass.Off:
                             cache.Add(new TaxClassWithName() { Display = "非課税", TaxClass = enm });
                             break;
                     }

@@ -24,10 +24,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 {
                     switch (enm)
                     {
-                        case TaxCounting.IN_TAX:
+                        case TaxCounting.Included:
                             cache.Add(new TaxCountingWithName() { Display = "内税", TaxCounting = enm });
                             break;
-                        case TaxCounting.OUT_TAX:
+                        case TaxCounting.Excluded:
                             cache.Add(new TaxCountingWithName() { Display = "外税", TaxCounting = enm });
                             break;
                     }

@@ -10,6 +10,7 @@ using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor;
 using System.Windows.Input;
 using System.Windows.Media;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
 {

@@ -14,6 +14,7 @@ using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 using Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverters;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
 {

@@ -71,7 +71,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                     return footer.Text;
                 case LayoutControlType.Price:
                     // A footer type of なし shows an empty cell rather than an empty bracket pair.
-                    if (footer.ItemFooterType == ItemFooterType.なし)
+                    if (footer.ItemFooterType == ItemFooterType.Empty)
                     {
                         return string.Empty;
                     }

@@ -11,6 +11,7 @@ using System.Windows.Media;
 using System.Windows.Shapes;
 using Obtato.Elvevio.Presentation.Helpers;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
 {
@@ -1116,7 +1117,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             shape.Stroke = lineArgs.LineBrush;
             switch (lineArgs.LineType)
             {
-                case Domain.Model.LineType.DotDash:
+                case Domain.Model.LineType.Dash:
                     shape.StrokeThickness = 1;
                     // Dash arrays are added to, so a shape must be styled only once; restyling
                     // would append extra dash entries.
@@ -1131,7 +1132,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                 case Domain.Model.LineType.Thick:
                     shape.StrokeThickness = 3;
                     break;
-                case Domain.Model.LineType.Solid:
+                case Domain.Model.LineType.Thin:
                     shape.StrokeThickness = 1;
                     break;
                 default:

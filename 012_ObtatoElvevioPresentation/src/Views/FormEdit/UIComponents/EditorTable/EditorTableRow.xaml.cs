@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using MenuItem = System.Windows.Controls.MenuItem;
 using System.Windows.Data;
 using System.Windows.Documents;
 using System.Windows.Input;
@@ -17,6 +18,7 @@ using Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
 {
@@ -520,7 +522,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             TableInfo = null;
             TableRowInfo = null;
 
-            WindowResouceHelper.RemoveChildsBindings(this);
+            WindowResouceHelper.RemoveChildsBindings<DependencyObject>(this);
             WindowResouceHelper.RemoveChildren(this);
             this.DataContext = null;
         }
@@ -1220,18 +1222,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                     var innerControl = (StaticLabelViewModel)LayoutControlTypeHelper.ToViewModel(LayoutControlType.Label);
                     innerControl.Parent = cellViewModel.Parent;
                     innerControl.Founder = cellViewModel.Founder;
-                    // Table and ParentContent are copied from the cell so that the new label
-                    // resolves the same owning table and form as the cell it fills.
-                    var tableContent = innerControl as TableContentViewModel;
-                    if (tableContent != null)
-                    {
-                        tableContent.Table = cellViewModel.Table;                       
-                    }
-                    var formChild = tableContent as FormChildViewModel;
-                    if (formChild != null)
-                    {
-                        formChild.ParentContent = cellViewModel.ParentContent;
-                    }
+                    // ParentContent is copied from the cell so that the new label resolves the same form as the cell it fills.
+                    innerControl.ParentContent = cellViewModel.ParentContent;
 
                     cellViewModel.InputControl = innerControl;
                     content.Children.Add(container);
@@ -1314,8 +1306,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                 line.AllowDrop = false;
                 Binding edgeBinding = new Binding(nameof(line.ActualWidth)) { Source = this.CustomBaseGrid, Mode = BindingMode.OneWay };
                 line.SetBinding(Line.X2Property, edgeBinding);
-                line.VerticalAlignment = VerticalAlignment.Bottom;
-                line.HorizontalAlignment = HorizontalAlignment.Stretch;
+                line.VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
+                line.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
                 Grid.SetColumnSpan(line, this.CustomBaseGrid.ColumnDefinitions.Count);
                 Grid.SetRow(line, 0);
                 Panel.SetZIndex(line, 50);
@@ -1396,8 +1388,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             split.Background = Brushes.Transparent;
             split.Width = 4;
             split.Margin = new Thickness(0);
-            split.HorizontalAlignment = HorizontalAlignment.Right;
-            split.VerticalAlignment = VerticalAlignment.Stretch;
+            split.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
+            split.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
             split.ResizeDirection = GridResizeDirection.Columns;
             split.AllowDrop = false;
             split.IsTabStop = false;// TABキーで行移動するとエラーなったから
@@ -1431,8 +1423,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             line.Y1 = 0;
             Binding edgeBinding = new Binding(nameof(this.CustomBaseGrid.ActualHeight)) { Source = this.CustomBaseGrid, Mode = BindingMode.OneWay };
             line.SetBinding(Line.Y2Property, edgeBinding);
-            line.VerticalAlignment = VerticalAlignment.Stretch;
-            line.HorizontalAlignment = HorizontalAlignment.Right;
+            line.VerticalAlignment = System.Windows.VerticalAlignment.Stretch;
+            line.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             line.AllowDrop = false;
             this.SetLineStyle(line);
             Grid.SetRowSpan(line, this.TableRowInfo.TableRowLayout.SectionCount);
@@ -1479,15 +1471,15 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                     shape.StrokeDashArray.Add(5);
                     shape.StrokeDashArray.Add(5);
                     break;
-                case LineType.DashDot:
+                case LineType.Dash:
                     shape.StrokeThickness = 1;
                     shape.StrokeDashArray.Add(2);
                     shape.StrokeDashArray.Add(2);
                     break;
-                case LineType.Double:
+                case LineType.Thick:
                     shape.StrokeThickness = 3;
                     break;
-                case LineType.NormalLine:
+                case LineType.Thin:
                     shape.StrokeThickness = 1;
                     break;
                 default:

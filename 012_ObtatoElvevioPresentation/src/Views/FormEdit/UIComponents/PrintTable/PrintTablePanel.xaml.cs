@@ -9,6 +9,7 @@ using System.Windows.Media;
 using Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
 {

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using Obtato.Elvevio.Presentation.Utility;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
 {
@@ -39,7 +40,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
             // TableRowInfoChanged and TableRowDataChanged with a null new value during teardown.
             this.TableRowInfo = null;
             this.TableRowData = null;
-            WindowResouceHelper.RemoveChildsBindings(this);
+            WindowResouceHelper.RemoveChildsBindings<DependencyObject>(this);
             WindowResouceHelper.RemoveChildren(this);
             this.DataContext = null;
         }

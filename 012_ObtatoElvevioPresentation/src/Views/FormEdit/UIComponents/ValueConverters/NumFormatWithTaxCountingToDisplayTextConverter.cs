@@ -45,7 +45,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
 
             // Tax billed separately from the sale shows the fixed combined-at-billing wording
             // instead of an amount, whatever the number or format settings.
-            if (taxCounting == TaxCounting.SeparatelyFromSales) return ExcludedDetailedString;
+            if (taxCounting == TaxCounting.ExcludedDetailed) return ExcludedDetailedString;
 
             return FormatHelper.NumFormatToDisplayString(num,
                                                          is3DigitDelimiter,

@@ -66,7 +66,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             dateBox.BOP = new DateTime(1989, 1, 1);
 
             // 横幅を目いっぱい表示設定
-            dateBox.HorizontalAlignment = HorizontalAlignment.Stretch;
+            dateBox.HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch;
 
             // フォーカス設定
             DetailsTableRow.SetIsFocusWhenReady(dateBox, true);
@@ -84,7 +84,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                 // Reiwa selects the Japanese era format, and every other era falls back to the
                 // Western-year format. When the context is not a FormEditChildViewModel, Format
                 // keeps the DateBox default.
-                dateBox.Format = formEditChildViewModel.Founder.Era == Era.Reiwa
+                dateBox.Format = formEditChildViewModel.Founder.Era == Era.Japanease
                   ? DEF.JapaneseEra
                   : DEF.seireki;
 

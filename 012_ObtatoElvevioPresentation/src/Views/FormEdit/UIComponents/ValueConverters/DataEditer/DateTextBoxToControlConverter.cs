@@ -12,6 +12,7 @@ using Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents.ILayout;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
 
 namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverters.DataEditer
@@ -112,7 +113,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             FormEditChildViewModel formEditChildViewModel = dataContext as FormEditChildViewModel;
             if (formEditChildViewModel != null)
             {
-                dateBox.Format = formEditChildViewModel.Founder.Era == Era.Reiwa
+                dateBox.Format = formEditChildViewModel.Founder.Era == Era.Japanease
                   ? DEF.JapaneseEra
                   : DEF.seireki;
             }

@@ -48,17 +48,12 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             {
                 // Count and quantity columns lose their watermark, by returning null, for the item
                 // kinds listed below. Other kinds keep it.
-                case LayoutControlType.Count:
+                case LayoutControlType.DetailNumberOfCase:
                 case LayoutControlType.Quantity:
-                case LayoutControlType.QuantityWithUnit:
                     {
                         switch (itemType)
                         {
-                            case ItemType.Nomal:
-                            case ItemType.Coupon:
-                            case ItemType.Sagaku:
-                            case ItemType.Hikazei:
-                            case ItemType.Vessel:
+                            case ItemType.Normal:
                                 return null;
                         }
 
@@ -68,7 +63,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                 // The price column loses its watermark only for Mise items.
                 case LayoutControlType.Price:
                     {
-                        if (itemType == ItemType.Mise)
+                        if (itemType == ItemType.Note)
                         {
                             return null;
                         }

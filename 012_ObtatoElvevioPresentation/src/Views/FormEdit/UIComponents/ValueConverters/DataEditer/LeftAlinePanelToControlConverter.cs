@@ -352,7 +352,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             {
                 // Display format follows the founder's era setting: Japanese era format or the
                 // English one.
-                dateBox.Format = viewModelFormEdit.Founder.Era == Domain.Model.Era.Japanese ? DEF.Japanese : DEF.English;
+                dateBox.Format = viewModelFormEdit.Founder.Era == Domain.Model.Era.Japanease ? DEF.Japanese : DEF.English;
             }
 
             var bind = new Binding()

@@ -14,6 +14,7 @@ using Obtato.Elvevio.Presentation.ViewModels.FormEdit;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
+using ILayout = Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents.ILayout;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Converters;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers;
@@ -83,7 +84,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             Func<LineArgsViewModel, bool> isUseBorderFunc = (l) =>
             {
                 if (l == null) { return false; }
-                if (l.LineType == LineType.Null) { return false; }
+                if (l.LineType == LineType.None) { return false; }
                 // A brush with opacity 0 draws nothing, so the line is treated as absent.
                 if (l.LineBrush.Opacity == 0) { return false; }
                 return true;
@@ -1555,7 +1556,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             trigger.Binding = binding;
             // The trigger compares against the enum value itself, so the bound Value must be a
             // GensenZeigakuType; a boxed int or string would never match.
-            trigger.Value = GensenZeigakuType.NoCount;
+            trigger.Value = GensenZeigakuType.None;
 
             // Same split as the visibility rule: table cells turn transparent, free-standing
             // fields collapse.

@@ -82,7 +82,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             Func<LineArgsViewModel, bool> chkLineType = l =>
             {
                 if (l == null) return false;
-                if (l.LineType == Domain.Model.LineType.NotLine) return false;
+                if (l.LineType == Domain.Model.LineType.None) return false;
                 if (l.LineBrush.Opacity == 0) return false;
                 return true;
             };
@@ -842,7 +842,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                 {
                     // When tax is counted at billing time, the fixed heading string replaces the
                     // number. Comma, prefix and zero settings are then not applied.
-                    if (form.TaxCounting.Value == Domain.Model.TaxCounting.CountWhenRequested)
+                    if (form.TaxCounting.Value == Domain.Model.TaxCounting.ExcludedDetailed)
                     {
                         return ExcludedDetailedString;
                     }

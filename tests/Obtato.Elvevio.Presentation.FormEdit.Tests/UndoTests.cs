@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using Obtato.Elvevio.Presentation.UIComponents.UndoEx2;
+using Xunit;
+
+namespace Obtato.Elvevio.Presentation.FormEdit.Tests
+{
+    // A page holding placed controls, tracked the way the layout editor's pages are.
+    [Hierarchy(StatusType = TargetType.Advance)]
+    public class Page
+    {
+        public List<Control> Controls { get; } = new List<Control>();
+    }
+
+    [Hierarchy(StatusType = TargetType.Advance)]
+    public class Control
+    {
+        public double X { get; set; }
+        public double Y { get; set; }
+    }
+
+    public class UndoTests
+    {
+        private static CommandManager Manager(Page page) => new CommandManager(page) { MaxCount = 50 };
+
+        [Fact]
+        public void MoveIsUndoneAndRedone()
+        {
+            var page = new Page();
+            var control = new Control { X = 10, Y = 20 };
+            page.Controls.Add(control);
+            var manager = Manager(page);
+
+            manager.Begin();
+            control.X = 30;
+            control.Y = 40;
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal((10d, 20d), (control.X, control.Y));
+            Assert.True(manager.CanRedo);
+            manager.Redo();
+            Assert.Equal((30d, 40d), (control.X, control.Y));
+        }
+
+        [Fact]
+        public void AddAndDeleteAreUndone()
+        {
+            var page = new Page();
+            var first = new Control();
+            page.Controls.Add(first);
+            var manager = Manager(page);
+
+            manager.Begin();
+            var added = new Control { X = 5 };
+            page.Controls.Add(added);
+            manager.End();
+            manager.Begin();
+            page.Controls.Remove(first);
+            manager.End();
+
+            manager.Undo();
+            // A deleted control comes back at the end of the list.
+            Assert.Equal(new[] { added, first }, page.Controls);
+            manager.Undo();
+            Assert.Equal(new[] { first }, page.Controls);
+            manager.Redo();
+            manager.Redo();
+            Assert.Equal(new[] { added }, page.Controls);
+        }
+
+        [Fact]
+        public void StepWithoutChangeIsDroppedAndNewChangeClearsRedo()
+        {
+            var page = new Page();
+            var control = new Control();
+            page.Controls.Add(control);
+            var manager = Manager(page);
+
+            Assert.True(manager.TryBegin());
+            Assert.False(manager.TryBegin());
+            manager.End();
+            Assert.False(manager.CanUndo);
+
+            manager.Begin();
+            control.X = 1;
+            manager.End();
+            manager.Undo();
+            manager.Begin();
+            control.Y = 2;
+            manager.End();
+            Assert.False(manager.CanRedo);
+        }
+
+        [Fact]
+        public void KeepsOnlyTheLastFiftySteps()
+        {
+            var page = new Page();
+            var control = new Control();
+            page.Controls.Add(control);
+            var manager = Manager(page);
+
+            for (var i = 1; i <= 51; i++)
+            {
+                manager.Begin();
+                control.X = i;
+                manager.End();
+            }
+
+            var undone = 0;
+            while (manager.CanUndo)
+            {
+                manager.Undo();
+                undone++;
+            }
+            Assert.Equal(50, undone);
+            Assert.Equal(1d, control.X);
+        }
+    }
+}
