@@ -31,6 +31,9 @@ namespace Obtato.CommonApp.WPF.Control.Misc
         /// <summary>The minus sign does not count towards CheckLength.</summary>
         public bool CheckLengthIgnoreSign { get; set; }
 
+        /// <summary>Keeps the zeros after the decimal point up to DecimalDigit; otherwise they are trimmed.</summary>
+        public bool PreserveTrailingZero { get; set; }
+
         /// <summary>Text shown before editing, restored when the entry is not a number.</summary>
         public string BackupText { get; set; }
 
@@ -95,7 +98,22 @@ namespace Obtato.CommonApp.WPF.Control.Misc
             {
                 return;
             }
-            Text = Value.HasValue ? Value.Value.ToString("N" + DecimalDigit, CultureInfo.CurrentCulture) : string.Empty;
+            if (!Value.HasValue)
+            {
+                Text = string.Empty;
+                return;
+            }
+            string text = Value.Value.ToString("N" + DecimalDigit, CultureInfo.CurrentCulture);
+            string separator = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+            if (!PreserveTrailingZero && DecimalDigit > 0)
+            {
+                text = text.TrimEnd('0');
+                if (text.EndsWith(separator))
+                {
+                    text = text.Substring(0, text.Length - separator.Length);
+                }
+            }
+            Text = text;
         }
     }
 
