@@ -86,6 +86,7 @@ namespace Obtato.Elvevio.Presentation.Tests
         {
             UnitySingleton.Container.Resolve<IHanbaiSDKManager>().Dispose();
             Environment.SetEnvironmentVariable("YHCSK_STORE", null);
+            Directory.Delete(Store, true);
         }
     }
 }
