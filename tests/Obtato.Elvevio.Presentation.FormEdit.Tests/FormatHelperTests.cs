@@ -26,10 +26,13 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             Assert.Equal("0", empty.NumFormatToDisplayString(true, NumberPrefix.None, NumberSuffix.None, NegateFormat.Minus, true));
         }
 
-        [Fact]
-        public void WesternDateDisplayString()
+        [Theory]
+        [InlineData(Era.Western, "yyyy/MM/dd", "2019/05/01")]
+        [InlineData(Era.Japanease, "yyyy/MM/dd", "令和01/05/01")]
+        [InlineData(Era.Japanease, "yyyy/M/d", "令和1/5/1")]
+        public void DateDisplayStrings(Era era, string format, string expected)
         {
-            Assert.Equal("2019/05/01", FormatHelper.DateFormatToDisplayString(new DateTime(2019, 5, 1), Era.Western, "yyyy/MM/dd"));
+            Assert.Equal(expected, FormatHelper.DateFormatToDisplayString(new DateTime(2019, 5, 1), era, format));
         }
 
         [Theory]

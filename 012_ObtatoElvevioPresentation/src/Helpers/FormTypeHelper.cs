@@ -82,23 +82,23 @@ namespace Obtato.Elvevio.Presentation.Helpers
 
             switch (formType)
             {
-                case FormType.見積:
+                case FormType.Quote:
                     return statics.LastQuoteLayout;
                 // Waybill and shipping notice share one slot and therefore one standard layout.
-                case FormType.送り状:
-                case FormType.出荷案内:
+                case FormType.Waybill:
+                case FormType.Delivery:
                     return statics.LastDeliveryLayout;
-                case FormType.請求書:
+                case FormType.Invoice:
                     return statics.LastInvoiceLayout;
-                case FormType.納品書明細:
+                case FormType.Detailed:
                     return statics.LastDetailedLayout;
-                case FormType.納品書合計:
+                case FormType.Total:
                     return statics.LastTotalLayout;
-                case FormType.売上伝票:
+                case FormType.SalesTicket:
                     return statics.LastReciptLayout;
-                case FormType.宛先ラベル:
+                case FormType.AddressLabel:
                     return statics.LastAddressLabelLayout;
-                // Types such as 統合伝票 and 注文書 have an icon but no slot, so GetStandardLayout throws
+                // Types such as IntegratedSlip and Order have an icon but no slot, so GetStandardLayout throws
                 // for them.
                 default:
                     throw new NotSupportedException();
@@ -120,38 +120,38 @@ namespace Obtato.Elvevio.Presentation.Helpers
             Uri? resultUri = null;
             switch (formType)
             {
-                case FormType.送り状:
-                case FormType.出荷案内:
+                case FormType.Waybill:
+                case FormType.Delivery:
                     // The paths are relative with a leading slash, so they resolve against the
                     // application's resources, not the file system.
                     resultUri = new Uri("/Resources/Images/DetailViewDelivery.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.納品書明細:
-                case FormType.納品書合計:
-                case FormType.統合伝票:
-                case FormType.納品書B6横一面:
+                case FormType.Detailed:
+                case FormType.Total:
+                case FormType.IntegratedSlip:
+                case FormType.DeliveryB6Landscape:
                     resultUri = new Uri("/Resources/Images/DetailViewDetailed.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.請求書:
+                case FormType.Invoice:
                     resultUri = new Uri("/Resources/Images/DetailViewInvoice.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.見積:
+                case FormType.Quote:
                     resultUri = new Uri("/Resources/Images/DetailViewQuote.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.売上伝票:
+                case FormType.SalesTicket:
                     resultUri = new Uri("/Resources/Images/DetailViewReceipt.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.納品書B540R欠品WEB標準:
+                case FormType.DeliveryB5WebShortage:
                     resultUri = new Uri("/Resources/Images/DetailViewWaybill.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.注文書:
+                case FormType.Order:
                     resultUri = new Uri("/Resources/Images/DetailViewOrder.ico", UriKind.RelativeOrAbsolute);
                     break;
-                case FormType.注文請書:
+                case FormType.OrderAcknowledgment:
                     resultUri = new Uri("/Resources/Images/DetailViewOrderAcknowledgment.ico", UriKind.RelativeOrAbsolute);
                     break;
                 // Address labels have no icon, so callers must handle a null URI.
-                case FormType.宛先ラベル:
+                case FormType.AddressLabel:
                     return null;
                 default:
                     // Any form type not listed above throws, including values added to FormType

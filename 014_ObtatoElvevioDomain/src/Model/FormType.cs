@@ -80,5 +80,20 @@ namespace Obtato.Elvevio.Domain.Model
         /// </summary>
         All = -1,
 
+        /// <summary>
+        /// 統合伝票
+        /// </summary>
+        IntegratedSlip = 7,
+
+        /// <summary>
+        /// 納品書B6横一面
+        /// </summary>
+        DeliveryB6Landscape = 15,
+
+        /// <summary>
+        /// 納品書B540R欠品WEB標準
+        /// </summary>
+        DeliveryB5WebShortage = 16,
+
     }
 }

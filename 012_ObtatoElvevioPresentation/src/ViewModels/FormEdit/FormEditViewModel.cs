@@ -17,7 +17,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
         ViewScreen _viewScreen;
         ILayout _layout;
         /// <summary>
-        /// Billing is the type used until InitializeEditLayout copies the type from the layout.
+        /// Invoice is the type used until InitializeEditLayout copies the type from the layout.
         /// </summary>
         FormType _formType = FormType.Invoice;
         readonly ObservableCollection<IForm> _forms = new ObservableCollection<IForm>();
@@ -650,7 +650,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             // unchanged.
             this.ViewScreen = ViewScreen.LayoutEditor;
             this.Layout = layout;
-            // The form type is copied from the layout. Billing is only the starting value, and
+            // The form type is copied from the layout. Invoice is only the starting value, and
             // when the types are equal OnFormTypeChanged is not called.
             this.FormType = layout.FormType;
             // Layout must already be set, because saving the data editor later reopens the editor

@@ -24,6 +24,7 @@ using Obtato.Elvevio.Presentation.ViewModels.Arguments;
 using Resources = Obtato.Elvevio.Presentation.Properties.Resources;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit;
 using Application = System.Windows.Forms.Application;
+using FormTypeHelper = Obtato.Elvevio.Domain.Helpers.FormTypeHelper;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.Menu.LayoutTemplate
 {
