@@ -8,17 +8,8 @@ namespace Obtato.Elvevio.Presentation
     [Serializable]
     public class PresentationException : Exception
     {
-        public PresentationException()
-        {
-        }
-
         public PresentationException(string message)
             : base(message)
-        {
-        }
-
-        public PresentationException(string message, Exception innerException)
-            : base(message, innerException)
         {
         }
     }

@@ -19,9 +19,7 @@ namespace Obtato.Elvevio.Domain
 		public static void Initialize(IUnityContainer container)
 		{
 			_instance = container.Resolve<IEnvironmentImpl>();
-			// The layouter's start registers no loader; then the root-based paths stay unset.
-			if (container.IsRegistered<IEnvironmentLoader>())
-				_instance.Loader = container.Resolve<IEnvironmentLoader>();
+			_instance.Loader = container.Resolve<IEnvironmentLoader>();
 		}
 
 		/// <summary>

@@ -139,8 +139,6 @@ namespace Infragistics.Windows.DataPresenter
         public DataRecord Record { get; }
 
         public Field Field { get; }
-
-        public object Value => Record.DataItem?.GetType().GetProperty(Field.Name)?.GetValue(Record.DataItem);
     }
 
     public class CellCollection
@@ -278,7 +276,7 @@ namespace Infragistics.Windows.DataPresenter
 
         public SelectedItemHolder SelectedItems { get; } = new SelectedItemHolder();
 
-        public bool IsInEditMode { get; private set; }
+        private bool IsInEditMode { get; set; }
 
         public Record ActiveRecord
         {
@@ -330,22 +328,6 @@ namespace Infragistics.Windows.DataPresenter
 
         protected virtual void OnEditModeEnded(EditModeEndedEventArgs args)
         {
-        }
-
-        /// <summary>Sorts the records by the given field, the way a click on its header does.</summary>
-        public void SortBy(Field field)
-        {
-            var layout = DefaultFieldLayout;
-            if (layout == null || field == null) { return; }
-            var current = layout.SortedFields.FirstOrDefault(s => s.Field == field || s.FieldName == field.Name);
-            var sorting = new SortingEventArgs(field, current);
-            OnSorting(sorting);
-            if (sorting.Cancel) { return; }
-            var direction = current != null && current.Direction == ListSortDirection.Ascending ? ListSortDirection.Descending : ListSortDirection.Ascending;
-            layout.SortedFields.Clear();
-            layout.SortedFields.Add(new FieldSortDescription { Field = field, FieldName = field.Name, Direction = direction });
-            ApplySort();
-            OnSorted(new SortedEventArgs(field));
         }
 
         private void OnDataSourceChanged()

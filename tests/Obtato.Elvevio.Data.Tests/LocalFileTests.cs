@@ -18,14 +18,14 @@ namespace Obtato.Elvevio.Data.Tests
             {
                 var parser = host.Container.Resolve<IXmlParser<Setting>>();
                 var setting = new Setting();
-                setting.UserInfo.BusinessName = "弥生商店";
+                setting.UserInfo.BusinessName = "山田商店";
                 var file = Path.Combine(host.Store, "Setting.dat");
 
                 parser.Write(new[] { setting }, file);
 
-                Assert.DoesNotContain("弥生商店", File.ReadAllText(file));
+                Assert.DoesNotContain("山田商店", File.ReadAllText(file));
                 Assert.DoesNotContain("<", File.ReadAllText(file));
-                Assert.Equal("弥生商店", parser.Read(file).Single().UserInfo.BusinessName);
+                Assert.Equal("山田商店", parser.Read(file).Single().UserInfo.BusinessName);
             }
         }
 

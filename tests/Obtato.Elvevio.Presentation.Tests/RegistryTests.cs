@@ -22,6 +22,7 @@ namespace Obtato.Elvevio.Presentation.Tests
             var container = UnitySingleton.Container;
             container.RegisterType<Slf.ILogger, ElvevioLogger>();
             container.RegisterType<IEnvironmentImpl, EnvironmentImpl>();
+            container.RegisterType<IEnvironmentLoader, EnvironmentLoader>();
             container.RegisterType<IRegistoryService, RegistoryService>();
             ElvevioEnvironment.Initialize(container);
 

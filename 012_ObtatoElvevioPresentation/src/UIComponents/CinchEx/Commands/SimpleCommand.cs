@@ -61,11 +61,5 @@ namespace Obtato.Elvevio.Presentation.UIComponents.CinchEx.Commands
                 CommandCompleted.Invoke(parameter);
             }
         }
-
-        /// <summary>Asks WPF to query CanExecute again.</summary>
-        public void RaiseCanExecuteChanged()
-        {
-            CommandManager.InvalidateRequerySuggested();
-        }
     }
 }
