@@ -66,11 +66,11 @@ namespace Obtato.CommonApp.CCProxy.Communication.Communicate
     /// <summary>
     /// The message server: notices of its own, each delivered to the products it names (none
     /// named: to all), with personal notices for a signed-in user only. An empty product list is
-    /// refused with code ERROR. Read receipts are logged; the notices it serves keep their flags.
+    /// refused with code ERROR. A notice whose read receipt it has taken is served as read.
     /// </summary>
     internal static class MessageServer
     {
-        private static readonly List<string> receipts = new List<string>();
+        private static readonly HashSet<string> receipts = new HashSet<string>();
 
         private static IEnumerable<DeliveryMessageDto> Delivery()
         {
@@ -116,14 +116,21 @@ namespace Obtato.CommonApp.CCProxy.Communication.Communicate
                 new PersonalMessageDto { id = "P-0001", heading = "ご契約の更新時期です", message_type = 0, priority = 1, delivery_start_date = "2026-05-01", read_flag = 0 },
             };
 
+            var delivery = Delivery()
+                .Where(m => m.product_id == null || m.product_id.Any(p => p.HasValue && ids.Contains(p.Value)))
+                .ToList();
+            lock (receipts)
+            {
+                delivery.Where(m => receipts.Contains("delivery:" + m.id)).ToList().ForEach(m => m.read_flag = 1);
+                personal?.Where(m => receipts.Contains("personal:" + m.id)).ToList().ForEach(m => m.read_flag = 1);
+            }
+
             return new MessagesResponseDto
             {
                 Code = "OK",
                 DeliveryMessages = new DeliveryMessagesDto
                 {
-                    delivery_message = Delivery()
-                        .Where(m => m.product_id == null || m.product_id.Any(p => p.HasValue && ids.Contains(p.Value)))
-                        .ToList(),
+                    delivery_message = delivery,
                     personal_message = personal,
                 },
             };

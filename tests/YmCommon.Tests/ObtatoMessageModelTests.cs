@@ -28,6 +28,12 @@ namespace YmCommon.Tests
             Assert.NotSame(messages[1], again[1]);
             Assert.True(again.Single(m => m.id == 102).IsAlreadyRead);
             Assert.False(again.Single(m => m.id == 101).IsAlreadyRead);
+
+            // The read receipt reached the server: a fresh model (a cleared cache) gets it read.
+            var fresh = new ObtatoMessageModel();
+            fresh.Refresh(new[] { 1336 });
+            Assert.True(fresh.Messages.Single(m => m.id == 102).IsAlreadyRead);
+            Assert.False(fresh.Messages.Single(m => m.id == 101).IsAlreadyRead);
         }
 
         [Fact]
