@@ -1,15 +1,21 @@
 // Stand-in for Infragistics.Windows.DataPresenter (InfragisticsWPF4.DataPresenter): the data grid
-// types the layouter uses. Records wrap the items of DataSource, fields are the items' public
-// properties, and selection, active cell, sorting and edit mode are kept as plain state.
+// types the layouter uses. Records wrap the items of DataSource, fields are the declared ones (an
+// UnboundField reads its BindingPath) or else the items' public properties, and selection, active
+// cell, sorting and edit mode are kept as plain state. It draws a header of the visible fields'
+// labels and each record as a DataRecordCellArea of CellValuePresenters; a click selects the
+// record (Ctrl adds or removes it, Shift selects the range from the active record).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Input;
+using System.Windows.Media;
 using Infragistics.Windows.DataPresenter.Events;
 
 namespace Infragistics.Windows.DataPresenter
@@ -69,6 +75,9 @@ namespace Infragistics.Windows.DataPresenter
             set { _visibility = value; OnPropertyChanged(nameof(Visibility)); }
         }
 
+        /// <summary>Property path of the field's value in a record's data item.</summary>
+        internal virtual string ValuePath => Name;
+
         /// <summary>Sizes the field to its label.</summary>
         public void PerformAutoSize()
         {
@@ -79,6 +88,14 @@ namespace Infragistics.Windows.DataPresenter
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
         }
+    }
+
+    /// <summary>Field whose value is read from the data item at BindingPath.</summary>
+    public class UnboundField : Field
+    {
+        public PropertyPath BindingPath { get; set; }
+
+        internal override string ValuePath => BindingPath?.Path ?? Name;
     }
 
     public class FieldCollection : ObservableCollection<Field>
@@ -241,16 +258,23 @@ namespace Infragistics.Windows.DataPresenter
     public class DataPresenterBase : Control
     {
         public static readonly DependencyProperty DataSourceProperty =
-            DependencyProperty.Register("DataSource", typeof(IEnumerable), typeof(DataPresenterBase), new PropertyMetadata(null, (d, e) => ((DataPresenterBase)d).OnDataSourceChanged()));
+            DependencyProperty.Register("DataSource", typeof(IEnumerable), typeof(DataPresenterBase), new PropertyMetadata(null, (d, e) => ((DataPresenterBase)d).OnDataSourceReplaced(e)));
 
         private readonly RecordCollection _records = new RecordCollection();
         private Cell _activeCell;
         private Record _activeRecord;
+        private Panel _rows;
 
         public DataPresenterBase()
         {
             RecordManager = new RecordManager(_records);
-            SelectedItems.Records.CollectionChanged += (s, e) => OnSelectedItemsChanged(new SelectedItemsChangedEventArgs());
+            SelectedItems.Records.CollectionChanged += (s, e) => { OnSelectedItemsChanged(new SelectedItemsChangedEventArgs()); ShowSelection(); };
+            var rows = new FrameworkElementFactory(typeof(StackPanel), "PART_Rows");
+            rows.SetValue(Grid.IsSharedSizeScopeProperty, true);
+            var view = new FrameworkElementFactory(typeof(ScrollViewer));
+            view.SetValue(ScrollViewer.HorizontalScrollBarVisibilityProperty, ScrollBarVisibility.Auto);
+            view.AppendChild(rows);
+            Template = new ControlTemplate(typeof(DataPresenterBase)) { VisualTree = view };
             CommandBindings.Add(new CommandBinding(DataPresenterCommands.ClearAllSelected, (s, e) => SelectedItems.Records.Clear()));
             CommandBindings.Add(new CommandBinding(DataPresenterCommands.StartEditMode, (s, e) => BeginEdit()));
             CommandBindings.Add(new CommandBinding(DataPresenterCommands.EndEditModeAndCommitRecord, (s, e) => EndEdit()));
@@ -298,6 +322,36 @@ namespace Infragistics.Windows.DataPresenter
             }
         }
 
+        public override void OnApplyTemplate()
+        {
+            base.OnApplyTemplate();
+            _rows = GetTemplateChild("PART_Rows") as Panel;
+            ShowRecords();
+        }
+
+        /// <summary>A click on a record selects it; Ctrl adds or removes it, Shift selects the range from the active record.</summary>
+        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        {
+            base.OnPreviewMouseLeftButtonDown(e);
+            var area = Ancestor<DataRecordCellArea>(e.OriginalSource as DependencyObject);
+            if (area == null) { return; }
+            var selected = SelectedItems.Records;
+            var control = (Keyboard.Modifiers & ModifierKeys.Control) != 0;
+            if ((Keyboard.Modifiers & ModifierKeys.Shift) != 0 && _records.Contains(ActiveRecord))
+            {
+                var from = Math.Min(_records.IndexOf(ActiveRecord), _records.IndexOf(area.Record));
+                var to = Math.Max(_records.IndexOf(ActiveRecord), _records.IndexOf(area.Record));
+                if (!control) { selected.Clear(); }
+                selected.AddRange(_records.Skip(from).Take(to - from + 1).ToArray());
+                return;
+            }
+            if (!control) { selected.Clear(); }
+            if (!selected.Remove(area.Record)) { selected.Add(area.Record); }
+            var cell = Ancestor<CellValuePresenter>(e.OriginalSource as DependencyObject);
+            if (cell != null) { ActiveCell = area.Record.Cells[cell.Field]; }
+            else { ActiveRecord = area.Record; }
+        }
+
         public void BringRecordIntoView(Record record)
         {
         }
@@ -330,6 +384,71 @@ namespace Infragistics.Windows.DataPresenter
         {
         }
 
+        private static T Ancestor<T>(DependencyObject element) where T : DependencyObject
+        {
+            while (element != null && !(element is T)) { element = element is Visual ? VisualTreeHelper.GetParent(element) : null; }
+            return (T)element;
+        }
+
+        private void OnDataSourceReplaced(DependencyPropertyChangedEventArgs e)
+        {
+            if (e.OldValue is INotifyCollectionChanged old) { old.CollectionChanged -= OnItemsChanged; }
+            if (e.NewValue is INotifyCollectionChanged items) { items.CollectionChanged += OnItemsChanged; }
+            OnDataSourceChanged();
+        }
+
+        private void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => OnDataSourceChanged();
+
+        private void OnFieldChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (e.PropertyName == nameof(Field.Visibility)) { ShowRecords(); }
+        }
+
+        /// <summary>Draws the header of the visible fields' labels and a DataRecordCellArea of their cells per record.</summary>
+        private void ShowRecords()
+        {
+            if (_rows == null) { return; }
+            var fields = DefaultFieldLayout?.Fields.ToList() ?? new List<Field>();
+            fields.ForEach(f => { f.PropertyChanged -= OnFieldChanged; f.PropertyChanged += OnFieldChanged; });
+            fields.RemoveAll(f => f.Visibility != Visibility.Visible);
+            _rows.Children.Clear();
+            _rows.Children.Add(Row(fields, f => new LabelPresenter { Field = f, Content = f.Label, FontWeight = FontWeights.Bold }));
+            foreach (var record in _records.OfType<DataRecord>())
+            {
+                _rows.Children.Add(new DataRecordCellArea { Record = record, Content = Row(fields, f =>
+                {
+                    var cell = new CellValuePresenter { Record = record, Field = f };
+                    cell.SetBinding(ContentControl.ContentProperty, new Binding(f.ValuePath) { Source = record.DataItem });
+                    return cell;
+                }) });
+            }
+            ShowSelection();
+        }
+
+        private static Grid Row(List<Field> fields, Func<Field, FrameworkElement> presenter)
+        {
+            var row = new Grid { Background = Brushes.Transparent };
+            for (var i = 0; i < fields.Count; i++)
+            {
+                row.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto, SharedSizeGroup = "F" + i });
+                var element = presenter(fields[i]);
+                element.Margin = new Thickness(4, 1, 4, 1);
+                Grid.SetColumn(element, i);
+                row.Children.Add(element);
+            }
+            return row;
+        }
+
+        private void ShowSelection()
+        {
+            if (_rows == null) { return; }
+            foreach (var area in _rows.Children.OfType<DataRecordCellArea>())
+            {
+                ((Grid)area.Content).Background = area.Record.IsSelected ? SystemColors.HighlightBrush : Brushes.Transparent;
+                area.Foreground = area.Record.IsSelected ? SystemColors.HighlightTextBrush : SystemColors.ControlTextBrush;
+            }
+        }
+
         private void OnDataSourceChanged()
         {
             SelectedItems.Records.Clear();
@@ -353,6 +472,7 @@ namespace Infragistics.Windows.DataPresenter
                 _records.Add(new DataRecord(item) { Owner = this });
             }
             ApplySort();
+            ShowRecords();
         }
 
         private void ApplySort()
@@ -363,8 +483,8 @@ namespace Infragistics.Windows.DataPresenter
             IOrderedEnumerable<DataRecord> ordered = null;
             foreach (var description in layout.SortedFields)
             {
-                var name = description.Field?.Name ?? description.FieldName;
-                Func<DataRecord, object> key = r => r.DataItem?.GetType().GetProperty(name)?.GetValue(r.DataItem);
+                var path = (description.Field ?? layout.Fields[description.FieldName])?.ValuePath ?? description.FieldName;
+                Func<DataRecord, object> key = r => path.Split('.').Aggregate(r.DataItem, (o, name) => o?.GetType().GetProperty(name)?.GetValue(o));
                 var comparer = Comparer<object>.Default;
                 if (ordered == null)
                 {
