@@ -10,6 +10,8 @@
 //               new-layouter flag (0/1)
 //   forms\<serial>.xml   the layout file of each line
 //   images.txt  one image a line: id, file name;  images\<id>  the image file
+// The folder store\ beside this file is a store set up for a first start: user "user" with
+// password "pass", grade 3 (no old forms listed) and one layout template with its layout file.
 using System;
 using System.Collections.Generic;
 using System.IO;
