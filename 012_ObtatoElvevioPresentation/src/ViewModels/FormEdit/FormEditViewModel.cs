@@ -17,9 +17,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
         ViewScreen _viewScreen;
         ILayout _layout;
         /// <summary>
-        /// Invoice is the type used until InitializeEditLayout copies the type from the layout.
+        /// All (a filter value, never a layout's type) is used until InitializeEditLayout copies the layout's type.
         /// </summary>
-        FormType _formType = FormType.Invoice;
+        FormType _formType = FormType.All;
         readonly ObservableCollection<IForm> _forms = new ObservableCollection<IForm>();
         readonly ObservableCollection<MainContentViewModel> _formViewModels = new ObservableCollection<MainContentViewModel>();
 
@@ -650,7 +650,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             // unchanged.
             this.ViewScreen = ViewScreen.LayoutEditor;
             this.Layout = layout;
-            // The form type is copied from the layout. Invoice is only the starting value, and
+            // The form type is copied from the layout. All is only the starting value, and
             // when the types are equal OnFormTypeChanged is not called.
             this.FormType = layout.FormType;
             // Layout must already be set, because saving the data editor later reopens the editor

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.Windows;
 using System.Windows.Data;
+using System.Windows.Media;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverters.DataEditer;
 
@@ -163,6 +164,22 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.LocalData
                 return width == 0 ? Visibility.Collapsed : Visibility.Visible;
             }
             return width == 0 ? double.NaN : width;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotImplementedException();
+        }
+    }
+
+    /// <summary>
+    /// 色の文字列をブラシに変換するコンバータです。ブラシはそのまま返します。
+    /// </summary>
+    public class StringToBrushConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            return value is string text ? new BrushConverter().ConvertFromString(text) : value;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
