@@ -184,7 +184,11 @@ namespace Obtato.MessageCenter.Client
             Thread.Sleep(1000*10);
             // The event is raised on a thread-pool thread, so handlers that touch UI must marshal
             // to the UI thread themselves.
-            this.RegistryTreeChanged(this, e);
+            EventHandler handler = this.RegistryTreeChanged;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
         }
 
         /// <summary>
@@ -197,12 +201,21 @@ namespace Obtato.MessageCenter.Client
             Action<EventArgs> proc
                 = ((ar as AsyncResult).AsyncDelegate as Action<EventArgs>);
 
-            // The flag is reset only after EndInvoke returns, so new notifications are accepted
+            // The flag is reset only after EndInvoke completes, so new notifications are accepted
             // only once the handler has finished.
-            proc.EndInvoke(ar);
-            lock (this.lockObject)
+            try
             {
-                this.isInvokeEvent = true;
+                proc.EndInvoke(ar);
+            }
+            catch
+            {
+            }
+            finally
+            {
+                lock (this.lockObject)
+                {
+                    this.isInvokeEvent = true;
+                }
             }
         }
         #endregion
