@@ -77,6 +77,16 @@ namespace Obtato.YmCommon.BizLogic.IO
                     // ストリームからバイナリを取り出す
                     byte[] data = memory.ToArray();
 
+                    // 暗号文が最低サイズと同じ長さの場合、1ブロック分長くして作り直す
+                    if (cryptFile.minimumFileSize > 0 && data.Length == cryptFile.minimumFileSize)
+                    {
+                        using (MemoryStream extra = new MemoryStream())
+                        {
+                            Serialize(extra, cryptFile, key, iv, true);
+                            data = extra.ToArray();
+                        }
+                    }
+
                     memory.Close();
 
                     // ファイルに書き込む
@@ -93,7 +103,7 @@ namespace Obtato.YmCommon.BizLogic.IO
                     for (int writedSize = 0; writedSize < data.Length; writedSize += size)
                     {
                         size = data.Length - writedSize > FileBufferSize ? FileBufferSize : data.Length - writedSize;
-                        file.WriteBytes(data, 0, size);
+                        file.WriteBytes(data, writedSize, size);
                     }
                 }
             }
@@ -168,6 +178,12 @@ namespace Obtato.YmCommon.BizLogic.IO
         private static void Serialize<T>(Stream stream, T cryptFile, byte[] key, byte[] iv)
             where T : CryptFile
         {
+            Serialize(stream, cryptFile, key, iv, false);
+        }
+
+        private static void Serialize<T>(Stream stream, T cryptFile, byte[] key, byte[] iv, bool extraBlock)
+            where T : CryptFile
+        {
             XmlWriterSettings settings = new XmlWriterSettings();
             settings.Indent = true;
             settings.NewLineChars = Environment.NewLine;
@@ -184,6 +200,11 @@ namespace Obtato.YmCommon.BizLogic.IO
                     writer.WriteEndDocument();
                     writer.Flush();
                     writer.Close();
+                    if (extraBlock)
+                    {
+                        byte[] spaces = Enumerable.Repeat((byte)' ', encryptor.InputBlockSize).ToArray();
+                        crstream.Write(spaces, 0, spaces.Length);
+                    }
                 }
             }
         }
