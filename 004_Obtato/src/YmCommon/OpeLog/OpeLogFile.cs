@@ -30,6 +30,12 @@ namespace Obtato.YmCommon.OpeLog
         private const int FileBufferSize = 1024;
 
         /// <summary>
+        /// CreateFile内での読み戻し中かどうか
+        /// </summary>
+        [ThreadStatic]
+        private static bool isReadingBack;
+
+        /// <summary>
         /// Guidの読み込みメソッド（製品操作ログ）
         /// </summary>
         /// <returns></returns>
@@ -94,15 +100,15 @@ namespace Obtato.YmCommon.OpeLog
                 if (getGuidValue == string.Empty ||
                     !Regex.IsMatch(getGuidValue, @"\A[a-fA-F0-9]{8}-[a-fA-F0-9]{4}-[a-fA-F0-9]{4}-[a-fA-F0-9]{4}-[a-fA-F0-9]{12}\Z"))
                 {
-                    // Reached when the text is empty or is not exactly the 8-4-4-4-12 hex form. In
-                    // that case a new GUID replaces the stored one.
-                    return CreateFile();
+                    // Reached when the text is empty or is not exactly the 8-4-4-4-12 hex form. Unless
+                    // called back from CreateFile, a new GUID then replaces the stored one.
+                    return isReadingBack ? string.Empty : CreateFile();
                 }
             }
             catch 
             {
                 // ファイルの読み込みに失敗したとき
-                return CreateFile();
+                return isReadingBack ? string.Empty : CreateFile();
             }
 
             // OpeLogファイルから取得したGUID
@@ -169,7 +175,16 @@ namespace Obtato.YmCommon.OpeLog
             }
 
             // 作成したファイルからGUIDを読み込む
-            string useGuidValue = ReadOpeLogGuid();
+            string useGuidValue;
+            isReadingBack = true;
+            try
+            {
+                useGuidValue = ReadOpeLogGuid();
+            }
+            finally
+            {
+                isReadingBack = false;
+            }
             // The value is read back from disk, so the caller gets the GUID as it is stored in the
             // file.
             return useGuidValue;
