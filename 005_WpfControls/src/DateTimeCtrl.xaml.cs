@@ -118,6 +118,7 @@ namespace WpfControls
         private static void OnHourChanged(System.Windows.DependencyObject d, System.Windows.DependencyPropertyChangedEventArgs e)
         {
             DateTimeCtrl ctrl = (DateTimeCtrl)d;
+            ctrl.txtHour.Text = ((int)e.NewValue).ToString("00");
             System.Windows.RoutedPropertyChangedEventArgs<int> prev = new System.Windows.RoutedPropertyChangedEventArgs<int>((int) e.OldValue, (int) e.NewValue, HourChangedEvent);
             ctrl.OnHourChanged(prev);
         }
@@ -179,6 +180,7 @@ namespace WpfControls
         private static void OnMinuteChanged(System.Windows.DependencyObject d, System.Windows.DependencyPropertyChangedEventArgs e)
         {
             DateTimeCtrl ctrl = (DateTimeCtrl)d;
+            ctrl.txtMinute.Text = ((int)e.NewValue).ToString("00");
             System.Windows.RoutedPropertyChangedEventArgs<int> prev = new System.Windows.RoutedPropertyChangedEventArgs<int>((int) e.OldValue, (int) e.NewValue, MinuteChangedEvent);
             ctrl.OnMinuteChanged(prev);
         }
@@ -252,7 +254,7 @@ namespace WpfControls
             System.Windows.Input.RoutedCommand createcommand(string cmd, System.Windows.Input.Key key, CommandHandler method) 
             {
                 var result = new System.Windows.Input.RoutedCommand(cmd, typeof(DateTimeCtrl));
-                System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(DateTimeCtrl), new System.Windows.Input.CommandBinding(result, method));
+                this.CommandBindings.Add(new System.Windows.Input.CommandBinding(result, method));
                 // The same command is bound on both boxes, so arrow keys act on whichever box has
                 // focus.
                 txtHour.InputBindings.Add(new System.Windows.Input.InputBinding(result, new System.Windows.Input.KeyGesture(key)));
