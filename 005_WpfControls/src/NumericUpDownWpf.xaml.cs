@@ -84,8 +84,8 @@ namespace WpfControls
                 // SetValue runs CoereceValue first, so a value outside Minimum..Maximum throws
                 // here and the text box is left unchanged.
                 SetValue(ValueProperty, value);
-                // The text is written only through this CLR setter; a binding or a direct SetValue
-                // updates Value without refreshing the text box.
+                // OnValueChanged also writes the text, so a binding or a direct SetValue refreshes
+                // the text box as well.
                 this.exText.Text = value.ToString();
             }
         }
@@ -142,6 +142,7 @@ namespace WpfControls
             NumericUpDownWpf numUpDown = (NumericUpDownWpf)d;
             // Both values are boxed ints because the property is registered as typeof(int), so
             // these casts cannot fail for this property.
+            numUpDown.exText.Text = ((int) e.NewValue).ToString();
             System.Windows.RoutedPropertyChangedEventArgs<int> prev = new System.Windows.RoutedPropertyChangedEventArgs<int>((int) e.OldValue, (int) e.NewValue, ValueChangedEvent);
             numUpDown.OnValueChanged(prev);
         }
