@@ -97,13 +97,13 @@ namespace WpfControls
                 tmp = tmp.Substring(0, position) + e.Text + ((position < this.Text.Length) ? tmp.Substring(position) : String.Empty);
                 ++position;
 
-                // A MaxLength of 0 means no limit on a TextBox, but this check then rejects every
-                // character.
-                if (tmp.Length <= MaxLength)
+                // A MaxLength of 0 means no limit on a TextBox, and is treated the same way here.
+                int number;
+                if (MaxLength == 0 || tmp.Length <= MaxLength)
                 {
                     // when valid area is set.
                     if (((RangeCheck == false)) ||
-                      ( (Convert.ToInt32(tmp) >= Minimum) && (Convert.ToInt32(tmp) <= Maximum)) )
+                      ( int.TryParse(tmp, out number) && (number >= Minimum) && (number <= Maximum)) )
                     {
                         // Correct the Position
                         if (position > tmp.Length)
@@ -143,8 +143,8 @@ namespace WpfControls
             // Remove space
             value = value.Trim();
 
-            // Int64 accepts a wider range than the Int32 conversions used elsewhere, so a pasted
-            // value can later make ToInt32 throw.
+            // Int64 accepts a wider range than the Int32 range used elsewhere, so a pasted
+            // value may fall outside it.
             try
             {
                 // Convert to int
