@@ -103,8 +103,13 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl.Linq
                     // element; an empty result gives null rather than an exception.
                     if(methodExpression != null && methodExpression.Method.ReturnType == typeof(T))
                     {
-                        // SingleOrDefault throws if more than one row came back, which is possible
-                        // when there is no ID condition.
+                        // First takes the first row, since several can come back when there is
+                        // no ID condition; other methods such as Single keep the one-row rule.
+                        if(methodExpression.Method.Name.StartsWith("First", StringComparison.Ordinal))
+                        {
+                            return value.FirstOrDefault();
+                        }
+
                         return value.SingleOrDefault();
                     }
                     else
