@@ -92,7 +92,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
         /// <returns>指定した消費税区分の課税対象情報</returns>
         public bool IsTaxableTypeId(string Id)
         {
-            var taxType = TaxTypeList.DefinedTaxType.AsQueryable().FirstOrDefault(o => o.ID.ToString() == Id);
+            var taxType = TaxTypeList.DefinedTaxType.AsQueryable().FirstOrDefault(o => string.Equals(o.ID.ToString(), Id, StringComparison.OrdinalIgnoreCase));
             return taxType == null || taxType.IsTaxable;
         }
     }
