@@ -84,6 +84,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
         public void WriteAllText(string path, string contents)
         {
             // やよいドライブ転送時に創成日が残らないため、ファイル日付等を保持する
+            bool fileExisted = File.Exists(path);
             DateTime creationTime = File.GetCreationTime(path);
             // The times are read before writing because File.WriteAllText changes the last-write
             // time.
@@ -92,8 +93,11 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             File.WriteAllText(path, contents);
 
             // 作成日を設定する
-            File.SetCreationTime(path, creationTime);
-            File.SetLastWriteTime(path, lastWriteTime);
+            if (fileExisted)
+            {
+                File.SetCreationTime(path, creationTime);
+                File.SetLastWriteTime(path, lastWriteTime);
+            }
         }
 
         /// <summary>
