@@ -38,7 +38,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 {
                     // The "as string" cast yields null when the value is absent or is not a string
                     // value, such as a DWORD.
-                    return key.GetValue("WorkDirectory") as string;
+                    return key?.GetValue("WorkDirectory") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -59,7 +59,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 {
                     // Returns null when the value is missing or not a string.
                     // TryGet11SettingCurrentData relies on that null.
-                    return key.GetValue("CurrentData") as string;
+                    return key?.GetValue("CurrentData") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -106,7 +106,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 {
                     // Folder uses ToString rather than "as string", so a non-string registry value
                     // still comes back as text.
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -124,7 +124,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 {
                     // DataSource uses "as string" and returns null for a missing or non-string
                     // value, unlike Folder above.
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -141,7 +141,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern as the 13.0 readers, applied to version 14.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "14.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -157,7 +157,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "14.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -174,7 +174,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 15.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "15.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -190,7 +190,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "15.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -207,7 +207,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 16.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "16.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -223,7 +223,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "16.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -241,7 +241,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 17.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "17.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -257,7 +257,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "17.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -274,7 +274,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 18.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "18.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -290,7 +290,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "18.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -307,7 +307,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 19.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "19.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -323,7 +323,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "19.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -340,7 +340,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 20.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "20.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -356,7 +356,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "20.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -373,7 +373,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 21.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "21.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -389,7 +389,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "21.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -406,7 +406,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 22.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "22.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -422,7 +422,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "22.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -439,7 +439,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 23.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "23.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -455,7 +455,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "23.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -472,7 +472,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 24.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "24.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -488,7 +488,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "24.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -505,7 +505,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 25.0.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "25.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -521,7 +521,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "25.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
@@ -538,7 +538,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // Same pattern, version 26.0, the newest version read here.
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "26.0")))
                 {
-                    return key.GetValue("Folder").ToString();
+                    return key?.GetValue("Folder")?.ToString();
                 }
             }
             catch (DataServiceException DSEx)
@@ -554,7 +554,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
             {
                 using (var key = Registry.CurrentUser.OpenSubKey(string.Format(DATA_KEY_PATH, "26.0")))
                 {
-                    return key.GetValue("DataSource") as string;
+                    return key?.GetValue("DataSource") as string;
                 }
             }
             catch (DataServiceException DSEx)
