@@ -203,7 +203,7 @@ namespace Obtato.Elvevio.Data.DataAccess.Linq
             {
                 // With only the ID condition left there was nothing else to search by, so an empty
                 // list comes back rather than every form.
-                if(criterias.Count > 1)
+                if(criterias.Count > 0)
                 {
                     foreach (var entity in result)
                     {
