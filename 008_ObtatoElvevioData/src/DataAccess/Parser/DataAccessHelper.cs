@@ -27,8 +27,8 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
         }
 
         /// <summary>
-        /// Writes UTF-8 XML on one line: indenting is off and line breaks are replaced by an empty
-        /// string.
+        /// Writes UTF-8 XML without indenting; line breaks inside content are kept, with those a
+        /// reader would normalize written as character entities.
         /// </summary>
         private static XmlWriterSettings CreateXmlWriterSettings()
         {
@@ -38,7 +38,7 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
                 ConformanceLevel = ConformanceLevel.Document,
                 Indent = false,
             NewLineChars = "",
-            NewLineHandling = System.Xml.NewLineHandling.Replace
+            NewLineHandling = System.Xml.NewLineHandling.Entitize
             };
         }
     }
