@@ -215,11 +215,13 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 						}
 						_pathMap[updating] = newInfo;
 						Directory.CreateDirectory(Path.GetDirectoryName(newInfo.FilePath));
-						// Only the links that differ are touched. For example, a changed customer
+						// Only the links that differ are touched, unless the file moved, in which case
+						// every link is recreated to target the new path. For example, a changed customer
 						// name drops that one link and adds one, while the type and ID links stay.
-						var remove = oldInfo.LinkFilePathes.Except(newInfo.LinkFilePathes);
+						var fileMoved = _fileNameDirty.Contains(updating);
+						var remove = oldInfo.LinkFilePathes.Where(p => fileMoved || !newInfo.LinkFilePathes.Contains(p));
 						FileService.DeleteAll(remove);
-						var add = newInfo.LinkFilePathes.Except(oldInfo.LinkFilePathes);
+						var add = newInfo.LinkFilePathes.Where(p => fileMoved || !oldInfo.LinkFilePathes.Contains(p));
 						foreach (var target in add)
 						{
 							FileService.CreateLink(target, newInfo.FilePath);
@@ -247,12 +249,13 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 					{
 						var info = new FormPathInfo(adding);
 						Directory.CreateDirectory(Path.GetDirectoryName(info.FilePath));
-						_proxyMap.Add(info.FilePath, new FormProxy(new FormLoader(adding))
+						var proxy = new FormProxy(new FormLoader(adding))
 						                             {
 						                             	DateCreated = adding.DateCreated, 
 						                             	DateUpdated = adding.DateUpdated,
 						                             	FormDate = adding.FormDate.GetValueOrDefault()
-						                             });
+						                             };
+						_proxyMap.Add(info.FilePath, proxy);
 						_pathMap.Add(adding, info);
 						foreach (var target in info.LinkFilePathes)
 						{
@@ -264,6 +267,15 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 						File.SetCreationTime(info.FilePath, adding.DateCreated);
 						// The form is hooked for later edits only after its file is written, so a
 						// failed add leaves it unregistered.
+						adding.PropertyChanged += (sender, e) =>
+						                          {
+						                          	if (e.PropertyName == "DateCreated"
+						                          		|| e.PropertyName == "DateUpdated"
+						                          		|| e.PropertyName == "FormDate")
+						                          	{
+						                          		proxy.RefreshDateProxyValue();
+						                          	}
+						                          };
 						adding.ValueChanged += this.form_ValueChanged;
 						_exists.Add(adding);
 					});
@@ -271,6 +283,12 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
 				catch
 				{
 					uncommitedAdding.Add(adding);
+					FormPathInfo failedInfo;
+					if (_pathMap.TryGetValue(adding, out failedInfo))
+					{
+						_pathMap.Remove(adding);
+						_proxyMap.Remove(failedInfo.FilePath);
+					}
 				}
 			}
 
