@@ -167,7 +167,7 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
             }
 
             // A save before the first read loads the file first so that its entries are not
-            // overwritten; a failed read is treated as an empty file.
+            // overwritten; a failed read of a missing file is treated as an empty file.
             if (!this._isInitialized)
             {
                 try
@@ -176,6 +176,10 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
                 }
                 catch
                 {
+                    if (File.Exists(FilePath))
+                    {
+                        throw;
+                    }
                     //ファイルが無かったことにして続ける
                 }
             }
