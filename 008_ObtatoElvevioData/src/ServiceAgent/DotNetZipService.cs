@@ -36,6 +36,8 @@ namespace Obtato.Elvevio.Data.ServiceAgent
                 File.Move(archiveFileName, active);
             }
 
+            var saved = false;
+
             try
             {
 
@@ -54,6 +56,7 @@ namespace Obtato.Elvevio.Data.ServiceAgent
                     // -1 turns off parallel deflate for every entry size.
                     zip.ParallelDeflateThreshold = -1; // parallel deflate disabled
                     zip.Save(); // 失敗するとExceptionが送出される
+                    saved = true;
 
                 }
 
@@ -87,8 +90,11 @@ namespace Obtato.Elvevio.Data.ServiceAgent
                 try
                 {   
                     // On success this removes the old archive kept in temp; on failure it is
-                    // already moved back, so there is nothing left to delete.
-                    System.IO.File.Delete(active);
+                    // left alone so an original that could not be moved back is not lost.
+                    if (saved)
+                    {
+                        System.IO.File.Delete(active);
+                    }
                 }
                 catch
                 {
