@@ -91,9 +91,9 @@ namespace Obtato.Seikyu.Model
                 if (this._companyAddress1 != value)
                 {
                     this._companyAddress1 = value;
-                    // The event name differs from the property name, so bindings on
-                    // CompanyAddress1 are not refreshed by this notification.
-                    this.OnPropertyChanged("CompanyaAddress1");
+                    // The event name matches the property name, so bindings on
+                    // CompanyAddress1 are refreshed by this notification.
+                    this.OnPropertyChanged("CompanyAddress1");
                 }
             }
         }
@@ -112,9 +112,9 @@ namespace Obtato.Seikyu.Model
                 if (this._companyAddress2 != value)
                 {
                     this._companyAddress2 = value;
-                    // Same mismatch as CompanyAddress1, so listeners filtering on
-                    // "CompanyAddress2" never see this change.
-                    this.OnPropertyChanged("CompanyaAddress2");
+                    // Same as CompanyAddress1, so listeners filtering on
+                    // "CompanyAddress2" see this change.
+                    this.OnPropertyChanged("CompanyAddress2");
                 }
             }
         }
