@@ -102,9 +102,8 @@ namespace Obtato.Seikyu.Model.Helpers
             if (layoutBase.GetFirstPageControls().OfType<TablePanel>().Any(x => x.ItemFooterRows.Any(f => f.ItemFooterType == footerType)))
                 return true;
 
-            // RestPage is dereferenced without a null check, so a section layout reaching this
-            // line must carry a RestPage.
-            if (layoutBase is SectionLayout section && section.RestPage.IsEnable && layoutBase.GetSecondPageControls().OfType<TablePanel>().Any(x => x.ItemFooterRows.Any(f => f.ItemFooterType == footerType)))
+            // A section layout without a RestPage has no rest-page footers to check.
+            if (layoutBase is SectionLayout section && section.RestPage != null && section.RestPage.IsEnable && layoutBase.GetSecondPageControls().OfType<TablePanel>().Any(x => x.ItemFooterRows.Any(f => f.ItemFooterType == footerType)))
                 return true;
 
             return false;
