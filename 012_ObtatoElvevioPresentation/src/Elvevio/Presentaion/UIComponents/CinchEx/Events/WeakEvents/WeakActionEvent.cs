@@ -18,6 +18,7 @@ namespace Elvevio.Presentaion.UIComponents.CinchEx.Events.WeakEvents
         private readonly MethodInfo _method;
         private readonly Type _delegateType;
         public WeakReference TargetObject { get; private set; }
+        internal bool IsStatic { get { return _method.IsStatic; } }
 
         public WeakEventAction(object target, MethodInfo method, Type parameterType)
         {
@@ -37,6 +38,8 @@ namespace Elvevio.Presentaion.UIComponents.CinchEx.Events.WeakEvents
         {
             // Target is read twice, so a collection between the check and the bind can still pass
             // null to CreateDelegate.
+            if (_method.IsStatic)
+                return Delegate.CreateDelegate(_delegateType, _method);
             if (this.TargetObject.Target != null)
             {
                 return Delegate.CreateDelegate(_delegateType, this.TargetObject.Target, _method);
@@ -126,7 +129,7 @@ namespace Elvevio.Presentaion.UIComponents.CinchEx.Events.WeakEvents
             for (int i = this._delegates.Count - 1; i > -1; i--)
             {
                 WeakEventAction item = this._delegates[i];
-                if (!item.TargetObject.IsAlive)
+                if (!item.IsStatic && !item.TargetObject.IsAlive)
                     this._delegates.RemoveAt(i); //remove the method info
                 else
                 {
