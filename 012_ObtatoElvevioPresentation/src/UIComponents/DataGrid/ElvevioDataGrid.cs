@@ -473,6 +473,10 @@ namespace Obtato.Elvevio.Presentation.UIComponents.DataGrid
             LabelPresenter eventTarget = DependencyObjectHelper.GetParentObject<LabelPresenter>((DependencyObject)e.OriginalSource);
             if (eventTarget != null && IsFieldHeaderContextMenuEnabled)
             {
+                if (_fieldHeaderContextMenu == null)
+                {
+                    _fieldHeaderContextMenu = CreateFieldHeaderContextMenu();
+                }
                 ContextMenu = _fieldHeaderContextMenu;
                 foreach (var item in ContextMenu.Items)
                 {
@@ -780,7 +784,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.DataGrid
         private ContextMenu CreateFieldHeaderContextMenu()
         {
             // Returning null leaves ContextMenu null in the Loaded handler, and
-            // OnContextMenuOpening would then use a null menu.
+            // OnContextMenuOpening builds the menu again when a header is clicked.
             if (FieldLayouts.Count == 0) { return null; }
 
             ContextMenu contextMenu = new ContextMenu();
