@@ -207,9 +207,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents
         {
             // The line runs along the vertical centre: with ActualHeight 10 it sits at y = 5.
             var leftPoint = new Point(0, this.ActualHeight / 2);
-            // The right end uses Width, not ActualWidth; when Width is unset it is NaN and the end
-            // point is not a usable coordinate.
-            var rightPoint = new Point(this.Width, this.ActualHeight / 2);
+            // The right end uses ActualWidth, so the line spans the laid-out width even when Width
+            // is unset.
+            var rightPoint = new Point(this.ActualWidth, this.ActualHeight / 2);
 
             drawingContext.DrawLine(GetPen(), leftPoint, rightPoint);
         }
