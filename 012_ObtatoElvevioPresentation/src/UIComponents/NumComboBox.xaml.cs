@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -66,8 +67,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents
             if (args.NewValue != null)
             {
                 // Round-trips through the string form because the text box holds a decimal; a
-                // double such as NaN or infinity has no decimal form and makes Parse throw.
-                c.CustomTextBox.Value = decimal.Parse(args.NewValue.ToString());
+                // double such as NaN or infinity has no decimal form and leaves the text box empty.
+                decimal parsed;
+                c.CustomTextBox.Value = decimal.TryParse(args.NewValue.ToString(), NumberStyles.Float, CultureInfo.CurrentCulture, out parsed) ? parsed : (decimal?)null;
             }
             else
             {
