@@ -30,9 +30,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents
         public new void Add(object item)
         {
             base.Add(item);
-            // IndexOf returns the first match, so with a duplicate item the reported index can be
-            // earlier than where the item was placed.
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, IndexOf(item)));
+            // The item is appended, so the reported index is the last position.
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, Count - 1));
         }
 
         public new void Clear()
@@ -44,7 +43,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
         public new void Insert(int index, object item)
         {
             base.Insert(index, item);
-            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, IndexOf(item)));
+            OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, item, index));
         }
 
         public new void Remove(object item)
