@@ -254,7 +254,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 
         private void DisplayStamp()
         {
-            if (string.IsNullOrEmpty(DisplayText))
+            if (string.IsNullOrEmpty(DisplayText) || DisplayText.Length > 6)
             {
                 return;
             }
