@@ -119,9 +119,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx {
             });
 
             foreach (var item in this.undoAttachList) {
-                // This is a reference comparison on boxed values, so any newly read value counts
-                // as a change.
-                if (item.Key.Value != item.Value) {
+                // Values are compared with Equals, so equal boxed values do not count as a change.
+                if (!object.Equals(item.Key.Value, item.Value)) {
                     this.redoAttachList.Add(item.Key, item.Key.Value);
                 }
             }
