@@ -56,9 +56,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx {
                     return false;
                 }
 
-                // Only the number of children is compared, so swapping one child for another with
-                // the count unchanged is not seen as a change.
-                return undoElementList.Count != redoElementList.Count;
+                // The children are compared element by element in order, so a replaced or
+                // reordered child is seen as a change.
+                return !undoElementList.SequenceEqual(redoElementList);
             }
         }
 
