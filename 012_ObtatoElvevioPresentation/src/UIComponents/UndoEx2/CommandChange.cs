@@ -104,7 +104,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                         // are enough to restore them.
                         if (p.PropertyType.IsValueType || p.PropertyType.IsEnum || p.PropertyType == typeof(string)) {
                             // 値型, Enum, string型はUndo情報として追加
-                            this.undoInfoList.Add(p, p.GetValue(currentElement, null));
+                            if (p.CanWrite) {
+                                this.undoInfoList.Add(p, p.GetValue(currentElement, null));
+                            }
                         }
                         else if (IsIListType(p.PropertyType)) {
                             // A read-only list property cannot be reassigned, so only its contents
