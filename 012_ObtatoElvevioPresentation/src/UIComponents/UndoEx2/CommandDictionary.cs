@@ -67,7 +67,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
         /// </summary>
         public override bool IsChanged {
             get {
-                if (undoElementList == null || redoElementList == null) {
+                if ((undoElementList == null || redoElementList == null) && (innerCommand == null || !innerCommand.IsChanged)) {
                     return false;
                 }
                 if ((undoElementList != null && redoElementList != null) || (innerCommand != null && innerCommand.IsChanged)) {
@@ -90,23 +90,24 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                     // Enumerating an IDictionary yields entry objects, so undoElementList keeps
                     // the pairs and not only the keys.
                     this.undoElementList.Add(elem);
-                    // A nested list or dictionary gets its own command, and any other entry is
+                    // A nested list or dictionary value gets its own command, and any other value is
                     // followed as an object. Objects already on the parent chain are skipped.
-                    if (!Inspection(elem)) {
-                        if (IsIListType(elem.GetType())) {
-                            IList elementList = elem as IList;
+                    object value = elem.GetType().GetProperty("Value").GetValue(elem, null);
+                    if (value != null && !Inspection(value)) {
+                        if (IsIListType(value.GetType())) {
+                            IList elementList = value as IList;
                             if (elementList != null && !Inspection(elementList)) {
                                 cmdCollection.CommandList.Add(new CommandList(this, elementList, isListOrder));
                             }
                         }
-                        else if (IsIDictionaryType(elem.GetType())) {
-                            IDictionary elementList = elem as IDictionary;
+                        else if (IsIDictionaryType(value.GetType())) {
+                            IDictionary elementList = value as IDictionary;
                             if (elementList != null && !Inspection(elementList)) {
                                 cmdCollection.CommandList.Add(new CommandDictionary(this, elementList, isListOrder));
                             }
                         }
                         else {
-                            cmdCollection.CommandList.Add(new CommandChange(this, elem));
+                            cmdCollection.CommandList.Add(new CommandChange(this, value));
                         }
                     }
                 }
@@ -127,9 +128,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                     if (this.undoElementList.Count > this.parentList.Count) {
                         // 突合にて、削除された項目があるか
                         isDeleted = true;
-                        // Contains on an IDictionary checks keys, so each stored entry is looked
-                        // up the way the dictionary compares keys.
-                        redoElementList = this.undoElementList.FindAll(elem => { return !this.parentList.Contains(elem); }).ToList();
+                        // Contains on an IDictionary checks keys, so the key of each stored entry
+                        // is looked up the way the dictionary compares keys.
+                        redoElementList = this.undoElementList.FindAll(elem => { return !this.parentList.Contains(GetEntryKey(elem)); }).ToList();
                     }
                     else if (this.undoElementList.Count < this.parentList.Count) {
                         // 突合にて、追加された項目があるか
@@ -146,7 +147,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                         isDeleted = null;
                         bool isChanged = true;
                         for (int index = 0; index < parentList.Count; index++) {
-                            if (this.undoElementList[index] != parentList[index]) {
+                            if (!ContainsEntry(parentList, this.undoElementList[index])) {
                                 isChanged = false;
                                 break;
                             }
@@ -176,8 +177,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                     else {
                         // 内容に違いがあるか
                         bool isChanged = false;
-                        for (int index = 0; index < parentList.Count; index++) {
-                            if (this.undoElementList[index] != parentList[index]) {
+                        int index = 0;
+                        foreach (var elem in parentList) {
+                            if (!object.Equals(this.undoElementList[index++], elem)) {
                                 isChanged = true;
                                 break;
                             }
@@ -225,7 +227,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                         }
                         else {
                             foreach (var elem in redoElementList) {
-                                parentList.Remove(elem);
+                                parentList.Remove(GetEntryKey(elem));
                             }
                         }
                     }
@@ -241,6 +243,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                         }
                         parentList.Add(propKey.GetValue(elem, null), propValue.GetValue(elem, null));
                     });
+                }
+                if (innerCommand != null) {
+                    innerCommand.Undo();
                 }
             }
             catch (NotSupportedException) {
@@ -260,7 +265,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                         // Redo applies the same difference in the opposite direction to Undo.
                         if ((bool)isDeleted) {
                             foreach (var elem in redoElementList) {
-                                parentList.Remove(elem);
+                                parentList.Remove(GetEntryKey(elem));
                             }
                         }
                         else {
@@ -286,6 +291,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                         parentList.Add(propKey.GetValue(elem, null), propValue.GetValue(elem, null));
                     });
                 }
+                if (innerCommand != null) {
+                    innerCommand.Redo();
+                }
             }
             catch (NotSupportedException) {
                 // readonlyの場合は解除されない
@@ -295,6 +303,15 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
         public override bool Inspection(object element) {
             // Matches when the element is this dictionary itself or anything on the parent chain.
             return Parent.Inspection(element) || parentList == element;
+        }
+
+        private static object GetEntryKey(object entry) {
+            return entry.GetType().GetProperty("Key").GetValue(entry, null);
+        }
+
+        private static bool ContainsEntry(IDictionary dictionary, object entry) {
+            object key = GetEntryKey(entry);
+            return dictionary.Contains(key) && object.Equals(dictionary[key], entry.GetType().GetProperty("Value").GetValue(entry, null));
         }
 
         #region IDisposable メンバ
