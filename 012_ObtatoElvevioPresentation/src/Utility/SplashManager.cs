@@ -40,14 +40,22 @@ namespace Obtato.Elvevio.Presentation.Utility
         private static void ThreadMethod(object managerObj)
         {
             SplashManager manager = managerObj as SplashManager;
-            // Modal state is set before Worker runs and cleared only after Finishied returns.
+            // Modal state is set before Worker runs and cleared after Finishied returns or the work fails.
             Mediator.Instance.NotifyColleagues("SetModalStateMessage", true);
-            // Both events need a subscriber before Show. With none, or if Worker throws, the reset
-            // below is never reached.
-            manager.Worker();
-            manager.Finishied();
-
-            Mediator.Instance.NotifyColleagues("SetModalStateMessage", false);
+            // Both events may have no subscriber. The reset below runs even if Worker throws.
+            try
+            {
+                manager.Worker?.Invoke();
+                manager.Finishied?.Invoke();
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Trace.WriteLine(ex);
+            }
+            finally
+            {
+                Mediator.Instance.NotifyColleagues("SetModalStateMessage", false);
+            }
         }
     }
 }
