@@ -505,8 +505,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
         public IEnumerable<TableContentViewModel> GetTableContents()
         {
             // Each table yields its row objects and then that row's cells, in the order header,
-            // footer, item row. Footer cells are read only where TableFooterRow is not null. The
-            // footer row itself is yielded for every table.
+            // footer, item row. The footer row and its cells are read only where TableFooterRow
+            // is not null.
             var tables = GetChildControls().OfType<TableViewModel>();
 
             foreach (var c in tables)
@@ -517,7 +517,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
             {
                 yield return c;
             }
-            foreach (var c in tables)
+            foreach (var c in tables.Where(t => t.TableFooterRow != null))
             {
                 yield return c.TableFooterRow;
             }
