@@ -45,6 +45,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
             // and Layout unassigned.
             IEnumerable<IForm> forms = Model as IEnumerable<IForm>;
 
+            Forms.Clear();
+
             if (forms == null)
             {
                 return;
