@@ -46,9 +46,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                 if (_formatString != value)
                 {
                     _formatString = value;
-                    // Setting the format does not refresh DisplayString here; only
-                    // OnFormatStringChanged or a data change does.
+                    // Setting the format refreshes DisplayString through
+                    // OnFormatStringChanged, as a data change does.
                     NotifyPropertyChanged(_formatStringChangeArgs);
+                    OnFormatStringChanged();
                 }
             }
         }
@@ -166,10 +167,11 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         /// </summary>
         private bool IsInvisible()
         {
-            // Only these five control types are supported; any other type throws
-            // NotSupportedException when a value is present.
+            // A fixed date box has no print switch and is never hidden. Only these control types
+            // are supported; any other type throws NotSupportedException when a value is present.
             switch (LayoutControlType)
             {
+                case LayoutControlType.DateTextBox: return false;
                 case LayoutControlType.DeliveryDueDate: return !ParentContent.IsDeliveryDueDateVisible;
                 case LayoutControlType.FormDate: return !ParentContent.IsFormDateVisible;
                 case LayoutControlType.CutoffDate: return !ParentContent.IsCutoffDateVisible;
@@ -208,7 +210,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         /// <summary>
         /// テキストボックスのViewModelクラスを生成する。
         /// </summary>
-        public DateInputItemBaseViewModel() { }
+        public DateInputItemBaseViewModel() { _data.ValueChanged += DataValueChanged; }
         #endregion
     }
 }
