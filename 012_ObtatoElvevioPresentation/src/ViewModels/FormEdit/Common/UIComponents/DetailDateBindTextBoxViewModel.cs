@@ -25,6 +25,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                 {
                     _data = value;
                     NotifyPropertyChanged(_dataChangeArgs);
+                    OnDataChanged();
                 }
             }
         }
@@ -41,6 +42,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                 {
                     _formatString = value;
                     NotifyPropertyChanged(_formatStringChangeArgs);
+                    OnFormatStringChanged();
                 }
             }
         }
