@@ -104,6 +104,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 				{
 					_isDisplayComma = value;
 					NotifyPropertyChanged(_isDisplayCommaChangeArgs);
+					OnIsDisplayCommaChanged();
 				}
 			}
 		}
@@ -142,6 +143,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 				{
 					_numberPrefix = value;
 					NotifyPropertyChanged(_numberPrefixChangeArgs);
+					OnNumberPrefixChanged();
 				}
 			}
 		}
@@ -161,6 +163,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 				{
 					_numberSuffix = value;
 					NotifyPropertyChanged(_numberSuffixChangeArgs);
+					OnNumberSuffixChanged();
 				}
 			}
 		}
@@ -180,6 +183,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 				{
 					_numberNegate = value;
 					NotifyPropertyChanged(_numberNegateChangeArgs);
+					OnNumberNegateChanged();
 				}
 			}
 		}
