@@ -35,9 +35,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                 {
                     _model = value;
                     // Assigning the model loads it into this view model at once, before the Model
-                    // change is raised. Load reads Model without a null check, so assigning null
-                    // here goes into Load with no model.
-                    Load();
+                    // change is raised. Load reads Model without a null check, so it is only
+                    // called when a model is assigned.
+                    if (_model != null)
+                    {
+                        Load();
+                    }
                     NotifyPropertyChanged(_modelChangeArgs);
                 }
             }
