@@ -397,6 +397,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 					return !ParentContent.IsConsumptionTax1Visible;
 				case LayoutControlType.ConsumptionTax2:
 					return !ParentContent.IsConsumptionTax2Visible;
+				case LayoutControlType.GensenZeigaku:
+					return false;
 				default:
 					throw new NotSupportedException();
 			}
