@@ -78,13 +78,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             get { return _stringPrefix; }
             set
             {
-                // Changing the prefix only raises PropertyChanged; it does not rebuild
-                // DisplayString. OnStringPrefixChanged does that, and it runs only when something
-                // calls it.
+                // Changing the prefix raises PropertyChanged and then calls OnStringPrefixChanged,
+                // which rebuilds DisplayString.
                 if (_stringPrefix != value)
                 {
                     _stringPrefix = value;
                     NotifyPropertyChanged(_stringPrefixChangeArgs);
+                    OnStringPrefixChanged();
                 }
             }
         }
@@ -97,12 +97,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             get { return _stringSuffix; }
             set
             {
-                // As with the prefix, setting the suffix alone leaves DisplayString unchanged
-                // until OnStringSuffixChanged or UpdateDisplayString runs.
+                // As with the prefix, setting the suffix calls OnStringSuffixChanged, which
+                // rebuilds DisplayString.
                 if (_stringSuffix != value)
                 {
                     _stringSuffix = value;
                     NotifyPropertyChanged(_stringSuffixChangeArgs);
+                    OnStringSuffixChanged();
                 }
             }
         }
@@ -223,9 +224,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         private bool IsInvisible()
         {
             // Each control type maps to exactly one visibility switch on ParentContent. The item
-            // counts as invisible when that switch is off.
+            // counts as invisible when that switch is off. A fixed text box has no switch and is
+            // never hidden.
             switch (LayoutControlType)
             {
+                case LayoutControlType.StringTextBox:
+                    return false;
                 case LayoutControlType.Title:
                     return !ParentContent.IsTitleVisible; 
                 case LayoutControlType.FormNo:
