@@ -42,8 +42,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             {
                 if (this.BackgroundStripe.Background != value)
                 {
-                    this.OnBackgroundChanging(this.BackgroundStripe.Background, value);
+                    var oldValue = this.BackgroundStripe.Background;
                     this.BackgroundStripe.Background = value;
+                    this.OnBackgroundChanging(oldValue, value);
                     NotifyPropertyChanged(_backgroundChangeArgs);
                 }
             }
