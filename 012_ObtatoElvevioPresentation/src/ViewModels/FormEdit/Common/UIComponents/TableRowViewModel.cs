@@ -391,7 +391,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             // For a model without row info, the method returns here, leaving TableRowLayout and
             // TableCells as they were.
             if (model == null)
+            {
+                IsLoading = false;
                 return;
+            }
 
             // The layout is created before any cell, because InitializeChild hands each cell this
             // instance. Cells therefore share the row's layout object by reference.
