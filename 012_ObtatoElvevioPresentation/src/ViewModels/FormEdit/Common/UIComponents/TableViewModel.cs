@@ -1295,11 +1295,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             {
                 var newCell = new TableCellViewModel();
                 InitializeRowChild(row, newCell);
-                newCell.Column = new TableColumnViewModel()
-                {
-                    ColumnIndex = cell.Column.ColumnIndex,
-                    ColumnWidth = cell.Column.ColumnWidth
-                };
+                newCell.Column = cell.Column;
                 newCell.ColumnWidth = cell.ColumnWidth;
                 newCell.SectionIndex = cell.SectionIndex;
                 newCell.IsInItemRowFooter = true;
@@ -1498,36 +1494,38 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
         /// <summary>
         /// Adds a 3 cm footer column at the clicked position. One new footer column object is
-        /// created per section and added to TableFooterColumns. The main table's rightmost column
+        /// created, shared by the new cell of every section, and added to TableFooterColumns. The main table's rightmost column
         /// is then widened by the same 3 cm, so the total width still covers the footer.
         /// </summary>
         private void FooterLeftColumnAdd(TableCellViewModel param)
         {
             TableLayout.FooterColumnCount++;
             var index = param.Column.ColumnIndex;
-            // Shifting goes through each cell's Column. A column shared by several section cells
-            // is therefore incremented once per cell.
-            foreach (var cell in TableFooterRow.TableCells)
+            // Shifting goes through the distinct Column objects of the cells, so a column shared by
+            // several section cells is incremented once.
+            foreach (var column in TableFooterRow.TableCells.Select(c => c.Column).Distinct().ToList())
             {
-                if (cell.Column.ColumnIndex >= index)
-                    cell.Column.ColumnIndex++;
+                if (column.ColumnIndex >= index)
+                    column.ColumnIndex++;
             }
+            var newColumn = new TableFooterColumnViewModel();
+            newColumn.ColumnWidth = DoubleHelper.CmToPixcel(3);
+            newColumn.ColumnIndex = index;
+            TableFooterColumns.Add(newColumn);
             for (int i = 0; i < TableFooterRow.TableRowLayout.SectionCount; i++)
             {
                 var emptyFooterCell = (StaticLabelViewModel)LayoutControlTypeHelper.ToViewModel(LayoutControlType.Label);
                 var cell = emptyFooterCell.LayoutControlType.ToCellViewModel();
                 InitializeRowChild(TableFooterRow, cell);
                 cell.SectionIndex = i;
-                cell.Column = new TableFooterColumnViewModel();
-                cell.Column.ColumnWidth = cell.ColumnWidth = DoubleHelper.CmToPixcel(3);
-                cell.Column.ColumnIndex = index;
+                cell.Column = newColumn;
+                cell.ColumnWidth = DoubleHelper.CmToPixcel(3);
                 cell.IsInFooter = false;
                 InitializeChild(emptyFooterCell);
                 cell.InputControl = emptyFooterCell;
                 emptyFooterCell.Parent = cell;
                 InitializeCellByControl(cell, emptyFooterCell);
                 TableFooterRow.TableCells.Add(cell);
-                TableFooterColumns.Add(cell.Column);
             }
             // The rightmost column is found where ColumnIndex == Count-1, so this relies on the
             // indexes being contiguous. If there are no columns, SingleOrDefault gives null and
@@ -1562,28 +1560,29 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
         {
             TableLayout.FooterColumnCount++;
             var index = param.Column.ColumnIndex;
-            foreach (var cell in TableFooterRow.TableCells)
+            foreach (var column in TableFooterRow.TableCells.Select(c => c.Column).Distinct().ToList())
             {
-                if (cell.Column.ColumnIndex > index)
-                    cell.Column.ColumnIndex++;
+                if (column.ColumnIndex > index)
+                    column.ColumnIndex++;
             }
+            var newColumn = new TableFooterColumnViewModel();
+            newColumn.ColumnWidth = DoubleHelper.CmToPixcel(3);
+            newColumn.ColumnIndex = index + 1;
+            TableFooterColumns.Add(newColumn);
             for (int i = 0; i < TableFooterRow.TableRowLayout.SectionCount; i++)
             {
                 var emptyFooterCell = (StaticLabelViewModel)LayoutControlTypeHelper.ToViewModel(LayoutControlType.Label);
                 var cell = emptyFooterCell.LayoutControlType.ToCellViewModel();
                 InitializeRowChild(TableFooterRow, cell);
                 cell.SectionIndex = i;
-                cell.Column = new TableFooterColumnViewModel();
-                cell.Column.ColumnWidth = cell.ColumnWidth =
-                    DoubleHelper.CmToPixcel(3);
-                cell.Column.ColumnIndex = index + 1;
+                cell.Column = newColumn;
+                cell.ColumnWidth = DoubleHelper.CmToPixcel(3);
                 cell.IsInFooter = false;
                 InitializeChild(emptyFooterCell);
                 cell.InputControl = emptyFooterCell;
                 emptyFooterCell.Parent = cell;
                 InitializeCellByControl(cell, emptyFooterCell);
                 TableFooterRow.TableCells.Add(cell);
-                TableFooterColumns.Add(cell.Column);
             }
             var rightEnd = TableColumns.Where(col => col.ColumnIndex == TableColumns.Count - 1);
             var rightEndColumn = rightEnd.SingleOrDefault();
@@ -1851,8 +1850,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
         /// <summary>
         /// The row pools below are created on first access under a lock and then reused on every
-        /// refresh. They size themselves from RowCount when first built, so a larger RowCount later
-        /// is not reflected, and they may hold null if TableLayout was null at that point.
+        /// refresh. The item and item footer pools are rebuilt when the requested count grows past
+        /// them; the empty-row pool sizes itself from RowCount when first built, so a larger
+        /// RowCount later is not reflected there. They may hold null if TableLayout was null at that point.
         /// </summary>
         private List<TableItemRowViewModel> ItemRows
         {
@@ -1860,7 +1860,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             {
                 lock (_lockItemRows)
                 {
-                    if (_itemRows == null)
+                    if (_itemRows == null || _itemRows.Count < TableLayout.RowCount)
                         InitializeItemRows();
                     return _itemRows;
                 }
@@ -1873,7 +1873,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             {
                 lock (_lockItemFooterRows)
                 {
-                    if (_itemFooterRows == null)
+                    if (_itemFooterRows == null || _itemFooterRows.Count < TableLayout.ItemFooterRowCount)
                         InitializeDisplayItemFooterRows();
                     return _itemFooterRows;
                 }
@@ -1988,8 +1988,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             var rows = ItemRows.GetEnumerator();
             foreach (var usedRow in dataEditor.FormItems.Skip(usedRowCount).Take(TableLayout.RowCount))
             {
-                // The pool's enumerator is not checked. If there are more items than pooled rows,
-                // Current is null and the next line throws.
+                // The pool holds at least RowCount rows, so every item taken here gets a row.
                 rows.MoveNext();
                 var tableRow = rows.Current;
                 tableRow.Data = usedRow;
