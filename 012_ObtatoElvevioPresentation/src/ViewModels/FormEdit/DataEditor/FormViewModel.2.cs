@@ -247,10 +247,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
             foreach (var item in CutFormItems.ToArray())
                 item.IsCutting = false;
 
-            // IsRowCopying and IsRowCutting are not recomputed here. Callers that need them
-            // current call UpdateCopyCutStatus.
+            // IsRowCopying and IsRowCutting are recomputed after both lists are cleared.
             CopyFormItems.Clear();
             CutFormItems.Clear();
+            UpdateCopyCutStatus();
         }
 
         public List<FormItemRowDataViewModel> CopyFormItems { get { return this._copyFormItems; } }
