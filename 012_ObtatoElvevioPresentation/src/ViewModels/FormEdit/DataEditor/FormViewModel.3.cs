@@ -547,8 +547,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 var address = GetNewAddressFromZip(OwnZip.Value, OwnAddress1.Value);
                 // The address is replaced only when a lookup result exists and the current address
                 // does not already begin with it. This keeps street details the user typed after
-                // the looked-up prefix. OwnAddress1.Value is read without a null check.
-                if (!string.IsNullOrEmpty(address) && !OwnAddress1.Value.StartsWith(address))
+                // the looked-up prefix. A null OwnAddress1.Value counts as empty.
+                if (!string.IsNullOrEmpty(address) && !(OwnAddress1.Value ?? string.Empty).StartsWith(address))
                 {
                     OwnAddress1.Value = address;
                 }
@@ -590,8 +590,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.DataEditor
                 var address = GetNewAddressFromZip(CustomerZip.Value, CustomerAddress1.Value);
                 // The address is replaced only when a lookup result exists and the current address
                 // does not already begin with it. This leaves addresses that were already
-                // completed untouched. CustomerAddress1.Value is read without a null check.
-                if (!string.IsNullOrEmpty(address) && !CustomerAddress1.Value.StartsWith(address))
+                // completed untouched. A null CustomerAddress1.Value counts as empty.
+                if (!string.IsNullOrEmpty(address) && !(CustomerAddress1.Value ?? string.Empty).StartsWith(address))
                 {
                     CustomerAddress1.Value = address;
                 }
