@@ -193,10 +193,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             // ダミーのヘッダー・明細を作る
             this.CreateDummyForm();
 
-            // ViewScreen is OR-ed in rather than assigned, so an earlier LayoutEditor bit stays
-            // set after switching to the data editor. The same happens the other way round in
-            // ShowLayoutEditView, so code that reads ViewScreen should test each flag on its own.
-            this.ViewScreen |= ViewScreen.DataEditor;
+            // ViewScreen is assigned rather than OR-ed in, so an earlier LayoutEditor bit is
+            // cleared when switching to the data editor. ShowLayoutEditView does the same the
+            // other way round.
+            this.ViewScreen = ViewScreen.DataEditor;
 
             // オブジェクトを後で片付けるために、このコレクションに格納
             AddTidyList();
@@ -244,7 +244,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
         }
 
         private void ShowLayoutEditView(ILayout editLayout) {
-            this.ViewScreen |= ViewScreen.LayoutEditor;
+            this.ViewScreen = ViewScreen.LayoutEditor;
 
             // オブジェクトを後で片付けるために、このコレクションに格納
             AddTidyList();
@@ -646,7 +646,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit {
             ClearImageRepository();
             this.HanbaiLayoutTemplateInfo = info;
             // ViewScreen is assigned outright here, which clears any earlier flags.
-            // ShowLayoutEditView then ORs in the same LayoutEditor bit, leaving the value
+            // ShowLayoutEditView then assigns the same LayoutEditor value, leaving it
             // unchanged.
             this.ViewScreen = ViewScreen.LayoutEditor;
             this.Layout = layout;
