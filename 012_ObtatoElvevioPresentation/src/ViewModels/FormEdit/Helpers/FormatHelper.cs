@@ -101,7 +101,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
         {
             // Only the integer part is taken from this grouped pattern, because "#,0.####" would
             // round away digits past the fourth decimal.
-            string res = string.Format("{0:#,0.####}", Math.Abs(d));
+            string res = string.Format("{0:#,0.####}", Math.Truncate(Math.Abs(d)));
             if (res.IndexOf(".") >= 0)
             {
                 res = res.Substring(0, res.IndexOf("."));
