@@ -228,7 +228,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                     // switched off. The checkbox is set back to true through the dispatcher so the
                     // revert runs after the current change has finished and the view picks it up.
                     // Returning here leaves every selected element untouched.
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetLeftLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { var wasLoading = IsLoading; IsLoading = true; this.IsSetLeftLine = true; IsLoading = wasLoading; }));
                     return;
                 }
 
@@ -278,7 +278,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetTopLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { var wasLoading = IsLoading; IsLoading = true; this.IsSetTopLine = true; IsLoading = wasLoading; }));
                     return;
                 }
 
@@ -324,7 +324,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetRightLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { var wasLoading = IsLoading; IsLoading = true; this.IsSetRightLine = true; IsLoading = wasLoading; }));
                     return;
                 }
 
@@ -368,7 +368,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetBottomLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { var wasLoading = IsLoading; IsLoading = true; this.IsSetBottomLine = true; IsLoading = wasLoading; }));
                     return;
                 }
 
@@ -415,7 +415,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetTopLeftCornerLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { var wasLoading = IsLoading; IsLoading = true; this.IsSetTopLeftCornerLine = true; IsLoading = wasLoading; }));
                     return;
                 }
 
@@ -461,7 +461,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 }
                 else
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetTopRightCornerLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { var wasLoading = IsLoading; IsLoading = true; this.IsSetTopRightCornerLine = true; IsLoading = wasLoading; }));
                     return;
                 }
 
