@@ -59,7 +59,12 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // still updating; the borders are left untouched.
                 if (!(IsBrushEquals((theme as SolidColorBrush), (this.BottomRightCornerLineBrush as SolidColorBrush)) && this.LineType.Equals(this.BottomRightCornerLineType)))
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetBottomRightCornerLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() =>
+                    {
+                        this.IsLoading = true;
+                        this.IsSetBottomRightCornerLine = true;
+                        this.IsLoading = false;
+                    }));
                     return;
                 }
                 // A cleared line is stored as black with NoLine, the same values the uncheck
