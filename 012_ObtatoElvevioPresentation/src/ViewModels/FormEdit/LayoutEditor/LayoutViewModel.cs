@@ -333,7 +333,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             // Deleted items leave the selection, except supply-form items, which are never removed
             // and so stay selected. The new sequence is assigned, so the property popup receives
             // the reduced selection.
-            this.SelectedControls = this.SelectedControls.Where(c =>
+            this.SelectedControls = this.SelectedControls?.Where(c =>
                 items.Contains(c as LayoutControlViewModel) == false ||
                 (c as LayoutControlViewModel) is { IsSupplyForm: true });
 
