@@ -769,8 +769,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels
             // タブの作成時にログを出力
             Logger.Info("タブを作成します。<{0}>", args.InsertWorkspace.DisplayName);
 
-            // The new tab goes directly to the right of the target. The index was taken before any
-            // duplicate was closed.
+            // The new tab goes directly to the right of the target. The index is taken again after
+            // any duplicate was closed.
+            index = Workspaces.IndexOf(args.TargetWorkspace);
             Workspaces.Insert(index + 1, args.InsertWorkspace);
 
             CurrentWorkspace = args.InsertWorkspace;
