@@ -63,8 +63,15 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.Behaviors
             var rows = GetRows(target);
             var cols = GetCols(target);
             // This needs an adorner layer above the target. If none exists yet, for example before
-            // the target is in the visual tree, this returns null and the next line throws.
+            // the target is in the visual tree, this returns null and the adorner is added once the
+            // target is loaded.
             var layer = AdornerLayer.GetAdornerLayer(target);
+            if (layer == null)
+            {
+                target.Loaded -= OnTargetLoaded;
+                target.Loaded += OnTargetLoaded;
+                return;
+            }
 
             // Removes every adorner on the target, not only tile-cut ones, so a change never
             // stacks duplicate guides.
@@ -78,6 +85,16 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.Behaviors
             // target.
             var adorner = new TileCutlineAdorner(target) { Rows = rows, Cols = cols, IsHitTestVisible = false };
             layer.Add(adorner);
+        }
+
+        /// <summary>
+        /// ロード後にTileCutlineAdornerを付加する
+        /// </summary>
+        private static void OnTargetLoaded(object sender, RoutedEventArgs e)
+        {
+            var target = (FrameworkElement)sender;
+            target.Loaded -= OnTargetLoaded;
+            SetAdorner(target);
         }
 
         #endregion
