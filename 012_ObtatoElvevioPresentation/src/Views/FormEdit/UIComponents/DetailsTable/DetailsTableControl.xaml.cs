@@ -445,6 +445,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             this.Unloaded -= DetailsTableControl_Unloaded;
             this.TableInfo = null;
             this.ItemRows = null;
+            var tableVm = this.DataContext as TableViewModel;
+            if (tableVm != null)
+            {
+                tableVm.LayoutUpdated -= Table_LayoutUpdated;
+            }
             this.DataContext = null;
             this.Content = null;
             // Uses the cached fields, not the lazy properties, so a part never looked up stays
@@ -467,8 +472,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
         {
             // Called on the view model's LayoutUpdated; drops the cell highlight for the tracked
             // row and resets the panel's current cell after a relayout.
-            tempItemTable.ClearSelectCell(itemRowIndex);
-            tempItemTable.ResetCurrentCell();
+            TempItemTable.ClearSelectCell(itemRowIndex);
+            TempItemTable.ResetCurrentCell();
         }
 
         /// <summary>
@@ -912,6 +917,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 }
                 else
                 {
+                    itemGrid.RowDefinitions[0].Height = new GridLength(0);
                     this.HeaderOffset = 0;
                 }
             }
