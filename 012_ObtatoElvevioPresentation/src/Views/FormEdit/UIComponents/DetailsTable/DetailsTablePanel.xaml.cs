@@ -794,6 +794,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
                 }
             }
 
+            if (layer == null) {
+                return;
+            }
+
             InnerLineAdorner lineAdorner = new InnerLineAdorner(this, this.TableInfo);
             // Not hit-testable, so clicks pass through the line overlay to the cells beneath it.
             lineAdorner.IsHitTestVisible = false;
@@ -824,6 +828,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
                         }
                     }
                 }
+            }
+
+            if (layer == null) {
+                return;
             }
 
             EditLineAdorner lineAdorner = new EditLineAdorner(this, this.TableInfo);
