@@ -753,7 +753,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             }
             // These label types only display values, so a cell holding one is never a keyboard
             // stop.
-            if (tblCellVm.InputControl == null ||
+            if (tblCellVm == null || tblCellVm.InputControl == null ||
                 tblCellVm.InputControl is StaticLabelViewModel ||
                 tblCellVm.InputControl is PageNumLabelViewModel ||
                 tblCellVm.InputControl is NumBindLabelViewModel)
