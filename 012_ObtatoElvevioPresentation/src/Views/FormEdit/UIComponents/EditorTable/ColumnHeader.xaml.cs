@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -333,7 +334,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             // Deletes grid columns from the end, together with every child placed in them, so the
             // remaining children keep valid column indexes.
             for (int i = CustomBaseGrid.ColumnDefinitions.Count - 1;
-                i >= this.TableInfo.TableColumns.Count; i--)
+                i > this.TableInfo.TableColumns.Count; i--)
             {
                 for (int j = CustomBaseGrid.Children.Count - 1; j >= 0; j--)
                 {
@@ -605,28 +606,19 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                 control.DisplayGridInit();
             }
 
+            var oldTable = args.OldValue as TableViewModel;
+            if (oldTable != null)
+            {
+                oldTable.TableColumns.CollectionChanged -= control.TableColumns_CollectionChanged;
+            }
+
             if (control.TableInfo != null)
             {
-                var oldTable = args.OldValue as TableViewModel;
-                if (oldTable != null)
-                {
-                    oldTable.TableColumns.CollectionChanged -= (s, a) =>
-                    {
-                        control.DisplayGridInit();
-                    };
-                }
-
                 var table = args.NewValue as TableViewModel;
                 if (table != null)
                 {
-                    table.TableColumns.CollectionChanged -= (s, a) =>
-                    {
-                        control.DisplayGridInit();
-                    };
-                    table.TableColumns.CollectionChanged += (s, a) =>
-                    {
-                        control.DisplayGridInit();
-                    };
+                    table.TableColumns.CollectionChanged -= control.TableColumns_CollectionChanged;
+                    table.TableColumns.CollectionChanged += control.TableColumns_CollectionChanged;
                 }
 
             }
@@ -651,6 +643,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
         private void OnTableInfoChanged(RoutedPropertyChangedEventArgs<TableViewModel> args)
         {
             RaiseEvent(args);
+        }
+
+        private void TableColumns_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            this.DisplayGridInit();
         }
 
         /// <summary>TableInfo を取得または設定します。</summary>
