@@ -77,20 +77,23 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             HandleActualSizeChange();
         }
 
+        private EventHandler _actualWidthChanged;
+        private EventHandler _actualHeightChanged;
+
         /// <summary>
         /// Pushes the rendered size back into the view model so the model knows the table's real
         /// width and height; nothing is written when DataContext is not a TableViewModel.
         /// </summary>
         private void HandleActualSizeChange()
         {
-            DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualWidthProperty, this.GetType()).AddValueChanged(this, (d, e) =>
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualWidthProperty, this.GetType()).AddValueChanged(this, _actualWidthChanged = (d, e) =>
             {
                 var viewModel = DataContext as TableViewModel;
                 if (viewModel == null) return;
                 viewModel.Width = ActualWidth;
             });
 
-            DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualHeightProperty, this.GetType()).AddValueChanged(this, (d, e) =>
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualHeightProperty, this.GetType()).AddValueChanged(this, _actualHeightChanged = (d, e) =>
             {
                 var viewModel = DataContext as TableViewModel;
                 if (viewModel == null) return;
@@ -135,6 +138,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             (DataContext as TableViewModel).LayoutUpdated -= Table_LayoutUpdated;
             Loaded -= EditorTableControl_Loaded;
             Unloaded -= EditorTableControl_Unloaded;
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualWidthProperty, this.GetType()).RemoveValueChanged(this, _actualWidthChanged);
+            DependencyPropertyDescriptor.FromProperty(FrameworkElement.ActualHeightProperty, this.GetType()).RemoveValueChanged(this, _actualHeightChanged);
 
             // Clearing TableInfo raises TableInfoChanged with a null new value, but no refresh
             // runs because the control is unloading.
