@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Windows;
@@ -53,24 +54,24 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             {
                 control.DisplayGridInit();
             }
+            //行幅再描画用イベント
+            TableViewModel oldTableVm = args.OldValue as TableViewModel;
+            if (oldTableVm != null)
+            {
+                // The column collection of the new table triggers a rebuild of the rows
+                // whenever it changes.
+                oldTableVm.TableColumns.CollectionChanged -=
+                    control.TableColumns_CollectionChanged;
+            }
             if (control.TableInfo != null)
             {
-                //行幅再描画用イベント
-                TableViewModel oldTableVm = args.OldValue as TableViewModel;
-                if (oldTableVm != null)
-                {
-                    // The column collection of the new table triggers a rebuild of the rows
-                    // whenever it changes.
-                    oldTableVm.TableColumns.CollectionChanged -=
-                        (s, a) => { control.DisplayGridInit(); };
-                }
                 TableViewModel newTableVm = args.NewValue as TableViewModel;
                 if (newTableVm != null)
                 {
                     newTableVm.TableColumns.CollectionChanged -=
-                        (s, a) => { control.DisplayGridInit();  };
+                        control.TableColumns_CollectionChanged;
                     newTableVm.TableColumns.CollectionChanged +=
-                        (s, a) => { control.DisplayGridInit(); };
+                        control.TableColumns_CollectionChanged;
                 }
             }
             // Re-raises the change as the bubbling TableInfoChanged routed event so parents can
@@ -79,6 +80,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                 new RoutedPropertyChangedEventArgs<TableViewModel>(
                     (TableViewModel)args.OldValue, (TableViewModel)args.NewValue, TableInfoChangedEvent);
             control.OnTableInfoChanged(_eventArg);
+        }
+
+        private void TableColumns_CollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            DisplayGridInit();
         }
 
         /// <summary>
@@ -765,15 +771,15 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             //ヘッダー
             Border borderTarget = FindTarget(index++);
             // Header, detail header and footer borders get their menu only once. Because of the
-            // null check, a rebuild keeps an existing menu and DataContext.
+            // null check, a rebuild keeps an existing menu.
             if (borderTarget.ContextMenu == null)
             {
                 // Removing before adding keeps a border from ever holding the handler twice.
                 borderTarget.PreviewMouseRightButtonDown -= ContextMenu_PreviewMouseRightButtonDown;
                 borderTarget.PreviewMouseRightButtonDown += ContextMenu_PreviewMouseRightButtonDown;
                 borderTarget.ContextMenu = CreateHeaderContextMenu();
-                borderTarget.DataContext = TableInfo.TableHeaderRow;
             }
+            borderTarget.DataContext = TableInfo.TableHeaderRow;
 
             //明細ヘッダー
             borderTarget = FindTarget(index++);
@@ -782,8 +788,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                 borderTarget.PreviewMouseRightButtonDown -= ContextMenu_PreviewMouseRightButtonDown;
                 borderTarget.PreviewMouseRightButtonDown += ContextMenu_PreviewMouseRightButtonDown;
                 borderTarget.ContextMenu = CreateDetailHeaderContextMenu();
-                borderTarget.DataContext = TableInfo.TableItemRowLayout;
             }
+            borderTarget.DataContext = TableInfo.TableItemRowLayout;
 
             // 明細フッター以外の明細行はコンテキストメニューを解除
             for (int i = TableInfo.TableItemFooterRows.Count; i < TableInfo.TableLayout.RowCount - 1; i++)
@@ -815,13 +821,13 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
             if (TableInfo.TableLayout.IsShowFooter)
             {
                 borderTarget = FindTarget(index);
-                if (borderTarget.ContextMenu == null)
+                if (borderTarget.ContextMenu == null || borderTarget.ContextMenu != this.footerContextMenu)
                 {
                     borderTarget.PreviewMouseRightButtonDown -= ContextMenu_PreviewMouseRightButtonDown;
                     borderTarget.PreviewMouseRightButtonDown += ContextMenu_PreviewMouseRightButtonDown;
                     borderTarget.ContextMenu = CreateFooterContextMenu();
-                    borderTarget.DataContext = TableInfo.TableFooterRow;
                 }
+                borderTarget.DataContext = TableInfo.TableFooterRow;
             }
 
         }
