@@ -1120,7 +1120,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
 
             Point mousePoint = pos;
             // グリッドスナップ時は位置調整する
-            if(IsShowGridLine ^ IsAltPressing)
+            if(IsSnapToGrid ^ IsAltPressing)
             {
                 mousePoint = AdjustMousePoint(pos);
             }
