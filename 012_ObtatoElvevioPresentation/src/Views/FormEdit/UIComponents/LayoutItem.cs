@@ -224,7 +224,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
             if (!IsSelected)
             {
                 // GetCanvas may return null if the item is not inside a LayoutCanvas.
-                GetCanvas().SelectOnly(this);
+                GetCanvas()?.SelectOnly(this);
             }
         }
         protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
