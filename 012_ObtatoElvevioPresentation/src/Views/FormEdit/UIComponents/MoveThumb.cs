@@ -93,6 +93,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
 
         private void MoveThumb_DragCompleted(object sender, DragCompletedEventArgs e)
         {
+            if (_item is null || _canvas is null)
+            {
+                return;
+            }
             // Snapping happens only at the end of a drag that actually moved, so a click with no
             // movement leaves positions untouched.
             if (e.VerticalChange != 0 || e.HorizontalChange != 0)
