@@ -148,6 +148,9 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
         /// footer give 75. Width is the sum of all column widths.
         /// </summary>
         public void RichBorderResize() {
+            if (TableInfo == null) {
+                return;
+            }
 
             // ---- ヘッダー＆行＆フッター取得----
             var fHeight = TableInfo.TableHeaderRow.TableRowLayout.RowHeight;                     //ヘッダー行高さ
@@ -208,7 +211,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
             base.OnRender(drawingContext);
 
             // The border is sized again on every render, so row height or column width changes in
-            // TableInfo take effect without a property change. If TableInfo is null this throws.
+            // TableInfo take effect without a property change. If TableInfo is null the resize is skipped.
             RichBorderResize();
         }
 
@@ -280,7 +283,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
                 IsHitTestVisible = false,
             };
 
-            if (aLyr != null) {
+            if (aLyr != null && TableInfo != null) {
                 aLyr.Add(adn);
             }
         }
