@@ -107,6 +107,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
         /// </summary>
         private void ResizeThumb_DragCompleted(object sender, DragCompletedEventArgs e)
         {
+            if (_item == null)
+            {
+                return;
+            }
+
             foreach (LayoutItem li in _canvas.Selection)
             {
                 Canvas.SetLeft(li, AdjustPosision(Canvas.GetLeft(li)));
