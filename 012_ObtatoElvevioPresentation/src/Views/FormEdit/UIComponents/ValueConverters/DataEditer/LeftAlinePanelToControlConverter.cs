@@ -157,10 +157,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                 {
                     layoutRoot = layoutRoot.Parent as FrameworkElement;
                 }
-                if (layoutRoot != null)
+                if (layoutRoot?.TemplatedParent is FrameworkElement templatedParent)
                 {
-                    // If that ContentControl has no templated parent, null is passed here.
-                    Panel.SetZIndex(layoutRoot.TemplatedParent as FrameworkElement, int.MaxValue);
+                    // If that ContentControl has no templated parent, nothing is raised.
+                    Panel.SetZIndex(templatedParent, int.MaxValue);
                 }
             };
         }
