@@ -309,6 +309,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
 
             // 入力欄以外の枠線のスタイルを追加
             AddVisibleFormatStyle(style, border.DataContext);
+            border.Style = style;
 
             return border;
         }
@@ -430,7 +431,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             {
                 adjustText.FontSize = ifaceTextStyle.FontSize;
                 adjustText.FontFamily = ifaceTextStyle.FontFamily;
-                adjustText.Foreground = ifaceTextStyle.Foreground;
+                style.Setters.Add(new Setter(TextBlock.ForegroundProperty, ifaceTextStyle.Foreground));
 
                 // ボールド、イタリック、アンダーラインの入力有無
                 adjustText.FontWeight = ifaceTextStyle.IsBold == true ? FontWeights.Bold : FontWeights.Normal;
@@ -449,10 +450,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
             if(IsInTableCell(dataContext as FormChildViewModel))
             {
                 AddVisibleFormatStyle(style, adjustText.DataContext);
-                if (IsVisibleGensenZeigakuTypeStyle(dataContext as FormItemViewModel)
-                    || IsVisiblePageOnlyStyle(dataContext as FormItemViewModel))
+                if (!IsVisibleGensenZeigakuTypeStyle(dataContext as FormItemViewModel)
+                    || !IsVisiblePageOnlyStyle(dataContext as FormItemViewModel))
                     adjustText.Text = string.Empty;
             }
+            adjustText.Style = style;
             return adjustText;
         }
 
