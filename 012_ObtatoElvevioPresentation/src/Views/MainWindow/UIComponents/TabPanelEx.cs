@@ -40,7 +40,7 @@ namespace Obtato.Elvevio.Presentation.Views.MainWindow.UIComponents
 
             var tabElement = this.GetElementByDock(TabPanelDock.Tab);
 
-            tabElement.Measure(new Size(availableSize.Width - desiredWidth, availableSize.Height));
+            tabElement.Measure(new Size(Math.Max(0, availableSize.Width - desiredWidth), availableSize.Height));
 
             desiredWidth += tabElement.DesiredSize.Width;
 
@@ -48,7 +48,7 @@ namespace Obtato.Elvevio.Presentation.Views.MainWindow.UIComponents
             // 230.
             var remnantElement = this.GetElementByDock(TabPanelDock.Remnant);
 
-            remnantElement.Measure(new Size(availableSize.Width - desiredWidth, availableSize.Height));
+            remnantElement.Measure(new Size(Math.Max(0, availableSize.Width - desiredWidth), availableSize.Height));
 
             desiredWidth += remnantElement.DesiredSize.Width;
 
