@@ -16,12 +16,12 @@ namespace Obtato.Elvevio.Domain.Logic
         public static void SetFrecency<T>(ICollection<T> list)
                 where T : IFrecency
         {
-            // Every item is rescored. An item whose UsedDates is empty makes GetFrecencyScore
-            // divide by zero.
+            // Every item is rescored. An item whose UsedDates is empty would make GetFrecencyScore
+            // divide by zero, so it scores 0 directly.
             foreach (IFrecency frecency in list)
             {
                 // スコアをセットする
-                frecency.FrecencyScore = GetFrecencyScore(frecency);
+                frecency.FrecencyScore = frecency.UsedDates.Count == 0 ? 0 : GetFrecencyScore(frecency);
             }
         }
 
