@@ -48,9 +48,8 @@ namespace Obtato.Elvevio.Domain.Model
                         this._sealList.CollectionChanged += new NotifyCollectionChangedEventHandler((s, e) =>
                         {
                             this.OnValueChanged("SealList");
-                            // Only inner lists added after this collection is assigned get a hook.
-                            // Inner lists already present at assignment report nothing when their
-                            // own contents change.
+                            // Inner lists added after this collection is assigned are hooked here.
+                            // Inner lists already present at assignment are hooked after this handler.
                             e.ForEachNewItems<ObservableCollection<SalesPersonSeal>>(seal =>
                             {
                                 seal.CollectionChanged += new NotifyCollectionChangedEventHandler((ss, ee) =>
@@ -68,6 +67,34 @@ namespace Obtato.Elvevio.Domain.Model
                                 });
                             });
                         });
+                        foreach (ObservableCollection<SalesPersonSeal> inner in this._sealList)
+                        {
+                            if (inner == null)
+                            {
+                                continue;
+                            }
+                            inner.CollectionChanged += new NotifyCollectionChangedEventHandler((ss, ee) =>
+                            {
+                                this.OnValueChanged("SealList");
+                                ee.ForEachNewItems<SalesPersonSeal>(aSeal =>
+                                {
+                                    aSeal.ValueChanged += (sss, eee) =>
+                                    {
+                                        this.OnValueChanged("SealList");
+                                    };
+                                });
+                            });
+                            foreach (SalesPersonSeal aSeal in inner)
+                            {
+                                if (aSeal != null)
+                                {
+                                    aSeal.ValueChanged += (sss, eee) =>
+                                    {
+                                        this.OnValueChanged("SealList");
+                                    };
+                                }
+                            }
+                        }
                     }
                 }
             }
@@ -1462,9 +1489,9 @@ namespace Obtato.Elvevio.Domain.Model
                             // PropertyChanged. A binding on Items is not refreshed by edits inside
                             // an item.
                             this.OnValueChanged("Items");
-                            // Only items added after the collection is assigned get a ValueChanged
-                            // hook. Items already in the collection at assignment are not hooked
-                            // here. An item's own property name is dropped and reported as
+                            // Items added after the collection is assigned are hooked here. Items
+                            // already in the collection at assignment are hooked after this
+                            // handler. An item's own property name is dropped and reported as
                             // "Items".
                             e.ForEachNewItems<FormItemBaseHanbaiClassic>(o =>
                             {
@@ -1474,6 +1501,16 @@ namespace Obtato.Elvevio.Domain.Model
                                 });
                             });
                         });
+                        foreach (FormItemBaseHanbaiClassic o in this._items)
+                        {
+                            if (o != null)
+                            {
+                                o.ValueChanged += new EventHandler<ValueChangedEventArgs>((ss, ee) =>
+                                {
+                                    this.OnValueChanged("Items");
+                                });
+                            }
+                        }
                     }
                     this.OnPropertyChanged("Items");
                     this.OnValueChanged("Items");
