@@ -168,9 +168,9 @@ namespace Obtato.Elvevio.Domain.Model
                         _images.CollectionChanged += (sender, e) =>
                         {
                             OnValueChanged(nameof(Images));
-                            // Only images added after the collection is assigned get a handler.
-                            // Images already in the collection when it is assigned report no
-                            // changes of their own.
+                            // Images added after the collection is assigned get a handler here.
+                            // Images already in the collection when it is assigned are hooked
+                            // below.
                             e.ForEachNewItems<HanbaiExportImage>(o =>
                             {
                                 // A property change on any added image is raised as a change of
@@ -178,6 +178,10 @@ namespace Obtato.Elvevio.Domain.Model
                                 o.ValueChanged += (ss, ee) => OnValueChanged(nameof(Images));
                             });
                         };
+                        foreach (var image in _images)
+                        {
+                            image.ValueChanged += (ss, ee) => OnValueChanged(nameof(Images));
+                        }
                     }
 
                     OnPropertyChanged(nameof(Images));
