@@ -371,7 +371,7 @@ namespace Obtato.Elvevio.Domain.Model
 
                             // Only added items get a ValueChanged hook; removed items are not
                             // unhooked and keep raising "Controls". Items already in the
-                            // collection when it is assigned are never hooked.
+                            // collection when it is assigned are hooked below.
                             ModelHelper.ForEachNewItems<ILayoutControl>(e, (o) =>
                             {
                                 o.ValueChanged += (ss, ee) =>
@@ -380,6 +380,14 @@ namespace Obtato.Elvevio.Domain.Model
                                 };
                             });
                         };
+
+                        foreach (ILayoutControl o in _controls)
+                        {
+                            o.ValueChanged += (ss, ee) =>
+                            {
+                                OnValueChanged("Controls");
+                            };
+                        }
                     }
 
                     OnPropertyChanged("Controls");
