@@ -75,9 +75,12 @@ namespace Obtato.Elvevio.Domain.Model
                     _columns = value;
                     if (_columns != null)
                     {
-                        // Only items added after this point get a ValueChanged hook. Items already
-                        // in the assigned collection are not hooked, so edits inside them raise
-                        // nothing here.
+                        // Items already in the assigned collection are hooked here; later items
+                        // are hooked as they are added.
+                        foreach (var item in _columns)
+                        {
+                            item.ValueChanged += (ss, ee) => { OnValueChanged("Columns"); };
+                        }
                         _columns.CollectionChanged += (sender, e) =>
                         {
                             OnValueChanged("Columns");
@@ -99,8 +102,8 @@ namespace Obtato.Elvevio.Domain.Model
         }
 
         /// <summary>
-        /// Same hooking rules as Columns: earlier collections stay hooked, items present at
-        /// assignment are not hooked, and re-added items are hooked again.
+        /// Earlier collections stay hooked, items present at assignment are not hooked, and
+        /// re-added items are hooked again.
         /// </summary>
         public ObservableCollection<TableFooterColumnInfo> FooterColumns
         {
@@ -172,7 +175,7 @@ namespace Obtato.Elvevio.Domain.Model
         }
 
         /// <summary>
-        /// Same hooking rules as Columns. The constructor leaves this null, so callers must assign
+        /// Same hooking rules as FooterColumns. The constructor leaves this null, so callers must assign
         /// it before adding rows.
         /// </summary>
         public ObservableCollection<TableItemFooterRowInfo> ItemFooterRows
