@@ -26,12 +26,14 @@ namespace Obtato.Invoice.Proxy.Communicate
 
             try
             {
-                // The whole stream is buffered in memory; its Length must be available, must fit
-                // in an int, and reading starts at the stream's current position.
-                byte[] fileData = new byte[fs.Length];
-                // A single Read may return fewer bytes than requested, and the return value is not
-                // checked here.
-                fs.Read(fileData, 0, (int)fs.Length);
+                // The stream is buffered in memory, reading from the stream's current position
+                // to its end.
+                byte[] fileData;
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    fs.CopyTo(ms);
+                    fileData = ms.ToArray();
+                }
 
                 RequestInfo reqInfo = new RequestInfo()
                 {
