@@ -37,8 +37,25 @@ namespace Obtato.Invoice.Proxy.Util
         /// Sends synchronously. The data lpData points to only has to stay valid until the call
         /// returns.
         /// </summary>
+        public static int SendMessage(IntPtr hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam)
+        {
+            NATIVE_COPYDATASTRUCT native = new NATIVE_COPYDATASTRUCT();
+            native.dwData = new IntPtr(lParam.dwData);
+            native.cbData = lParam.cbData;
+            native.lpData = lParam.lpData;
+            return SendMessageNative(hWnd, Msg, wParam, ref native);
+        }
+
         [DllImport("User32.dll", EntryPoint = "SendMessage")]
-        public static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, ref COPYDATASTRUCT lParam);
+        private static extern int SendMessageNative(IntPtr hWnd, int Msg, int wParam, ref NATIVE_COPYDATASTRUCT lParam);
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct NATIVE_COPYDATASTRUCT
+        {
+            public IntPtr dwData;
+            public int cbData;
+            public IntPtr lpData;
+        }
 
         /// <summary>
         /// cbData is the byte count at lpData. The receiving process copies the data during the
@@ -47,8 +64,8 @@ namespace Obtato.Invoice.Proxy.Util
         public struct COPYDATASTRUCT
         {
             /// <summary>
-            /// dwData is declared int, so it is 32 bits here, while the native field is
-            /// pointer-sized on 64-bit.
+            /// dwData is declared int, so it is 32 bits here; SendMessage widens it to the
+            /// pointer-sized native field.
             /// </summary>
             public int dwData;
             public int cbData;
