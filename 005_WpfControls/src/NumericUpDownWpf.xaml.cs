@@ -9,8 +9,7 @@ namespace WpfControls
     public partial class NumericUpDownWpf
     {
         /// <summary>
-        /// Static fields shared by every instance; each new control overwrites them, and the class
-        /// command bindings registered in InitializeCommands are never removed.
+        /// Static fields shared by every instance; each new control overwrites them.
         /// </summary>
         private static System.Windows.Input.RoutedCommand _increaseCommand;
         private static System.Windows.Input.RoutedCommand _decreaseCommand;
@@ -395,9 +394,8 @@ namespace WpfControls
             System.Windows.Input.RoutedCommand createcommand(string cmd, System.Windows.Input.Key key, CommandHandler  method) 
             {
                 System.Windows.Input.RoutedCommand result = new System.Windows.Input.RoutedCommand(cmd, typeof(NumericUpDownWpf));
-                // Registered per type, but called by every constructor, so each new instance adds
-                // another class binding for its own new command.
-                System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(NumericUpDownWpf), new System.Windows.Input.CommandBinding(result, method));
+                // Bound on this instance, so each control handles only its own commands.
+                this.CommandBindings.Add(new System.Windows.Input.CommandBinding(result, method));
                 // The key gesture is bound on the inner text box, so Up and Down step the value
                 // only while the text box has focus.
                 exText.InputBindings.Add(new System.Windows.Input.InputBinding(result, new System.Windows.Input.KeyGesture(key)));
