@@ -481,8 +481,9 @@ namespace WpfControls
         private void ValueAdd(int addValue)
         {
             // An empty box counts as 0, so Up on an empty box gives 1. Non-digit text cannot be
-            // typed into TextBoxEx, but a value too large for int makes ToInt32 throw.
-            int tmp = (this.exText.Text == "") ? addValue : System.Convert.ToInt32(this.exText.Text) + addValue;
+            // typed into TextBoxEx, and a number outside the int range is taken as Maximum.
+            int number;
+            int tmp = (this.exText.Text == "") ? addValue : (int.TryParse(this.exText.Text, out number) ? number + addValue : Maximum);
             // Clamps at the limits rather than wrapping. With Maximum 99, Up on 99 stays 99;
             // compare DateTimeCtrl, which wraps.
             tmp = (Minimum > tmp) ? Minimum : ( (Maximum < tmp) ? Maximum : tmp);
