@@ -310,10 +310,14 @@ namespace Obtato.Invoice.Proxy.Impl
         {
             try
             {
-                // The whole file is loaded into memory. The cast to int limits it to about 2 GB,
-                // and a single Read call is trusted to fill the buffer.
-                byte[] postData = new byte[fs.Length];
-                fs.Read(postData, 0, (int)fs.Length);
+                // The whole file is loaded into memory, from the stream's current position to its
+                // end.
+                byte[] postData;
+                using (MemoryStream ms = new MemoryStream())
+                {
+                    fs.CopyTo(ms);
+                    postData = ms.ToArray();
+                }
 
                 // 通信設定
                 RequestInfo reqInfo = new RequestInfo()
