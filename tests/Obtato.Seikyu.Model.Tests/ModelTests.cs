@@ -188,5 +188,13 @@ namespace Obtato.Seikyu.Model.Tests
             Assert.Equal(5m, invoice.Total);
             Assert.Same(((FormQuoteDeliveryInvoice)form).Items, invoice.Items);
         }
+
+        [Fact]
+        public void TaxFieldsOfASectionLayoutWithoutRestPageAreHidden()
+        {
+            var form = new FormQuoteDeliveryInvoice { Layout = new SectionLayout { RestPage = null } };
+            Assert.False(form.IsConsumptionTaxControlVisible());
+            Assert.False(form.IsTotalWithoutTaxControlVisible());
+        }
     }
 }
