@@ -196,5 +196,16 @@ namespace Obtato.Seikyu.Model.Tests
             Assert.False(form.IsConsumptionTaxControlVisible());
             Assert.False(form.IsTotalWithoutTaxControlVisible());
         }
+
+        [Fact]
+        public void CompanyAddressChangesAreRaisedUnderTheirPropertyNames()
+        {
+            var header = new Header();
+            var raised = new List<string>();
+            header.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            header.CompanyAddress1 = "a";
+            header.CompanyAddress2 = "b";
+            Assert.Equal(new[] { "CompanyAddress1", "CompanyAddress2" }, raised);
+        }
     }
 }
