@@ -18,6 +18,23 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
         public double Y { get; set; }
     }
 
+    // A sheet whose controls are kept by name, in a plain and an ordered dictionary.
+    [Hierarchy(StatusType = TargetType.Advance)]
+    public class Sheet
+    {
+        public Dictionary<string, Control> Named { get; } = new Dictionary<string, Control>();
+        [Hierarchy(StatusType = TargetType.Advance, IsListOrder = true)]
+        public Dictionary<string, Control> Ordered { get; } = new Dictionary<string, Control>();
+    }
+
+    // A control with a computed, read-only edge.
+    [Hierarchy(StatusType = TargetType.Advance)]
+    public class Box
+    {
+        public double X { get; set; }
+        public double? Right => X + 10;
+    }
+
     public class UndoTests
     {
         private static CommandManager Manager(Page page) => new CommandManager(page) { MaxCount = 50 };
@@ -114,6 +131,62 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             }
             Assert.Equal(50, undone);
             Assert.Equal(1d, control.X);
+        }
+
+        [Fact]
+        public void DictionaryRemoveAndMoveAreUndone()
+        {
+            var sheet = new Sheet();
+            var a = new Control { X = 10 };
+            var b = new Control { X = 20 };
+            sheet.Named.Add("a", a);
+            sheet.Named.Add("b", b);
+            var manager = new CommandManager(sheet) { MaxCount = 50 };
+
+            manager.Begin();
+            sheet.Named.Remove("a");
+            manager.End();
+            manager.Begin();
+            b.X = 30;
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(20d, b.X);
+            manager.Undo();
+            Assert.Equal(new[] { "a", "b" }, new SortedSet<string>(sheet.Named.Keys));
+            manager.Redo();
+            manager.Redo();
+            Assert.Equal(new[] { "b" }, sheet.Named.Keys);
+            Assert.Equal(30d, b.X);
+        }
+
+        [Fact]
+        public void UntouchedDictionaryLeavesNoStep()
+        {
+            var sheet = new Sheet();
+            sheet.Named.Add("a", new Control());
+            sheet.Ordered.Add("b", new Control());
+            var manager = new CommandManager(sheet) { MaxCount = 50 };
+
+            manager.Begin();
+            manager.End();
+            Assert.False(manager.CanUndo);
+        }
+
+        [Fact]
+        public void MoveWithReadOnlyEdgeIsUndone()
+        {
+            var box = new Box { X = 5 };
+            var manager = new CommandManager(box) { MaxCount = 50 };
+
+            manager.Begin();
+            box.X = 15;
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(5d, box.X);
+            manager.Redo();
+            Assert.Equal(15d, box.X);
         }
     }
 }
