@@ -1850,9 +1850,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
         /// <summary>
         /// The row pools below are created on first access under a lock and then reused on every
-        /// refresh. The item and item footer pools are rebuilt when the requested count grows past
-        /// them; the empty-row pool sizes itself from RowCount when first built, so a larger
-        /// RowCount later is not reflected there. They may hold null if TableLayout was null at that point.
+        /// refresh. Each pool is rebuilt when the requested count grows past it. They may hold null
+        /// if TableLayout was null at that point.
         /// </summary>
         private List<TableItemRowViewModel> ItemRows
         {
@@ -1886,7 +1885,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             {
                 lock (_lockEmptyRows)
                 {
-                    if (_emptyRows == null)
+                    if (_emptyRows == null || _emptyRows.Count < TableLayout.RowCount)
                         InitializeEmptyRows();
                     return _emptyRows;
                 }
