@@ -1626,10 +1626,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                     TableFooterRow.TableCells.RemoveAt(i);
                 }
             }
-            for (int i = TableFooterRow.TableCells.Count - 1; i >= 0; i--)
+            foreach (var column in TableFooterRow.TableCells.Select(c => c.Column).Distinct().ToList())
             {
-                if (TableFooterRow.TableCells[i].Column.ColumnIndex > index)
-                    TableFooterRow.TableCells[i].Column.ColumnIndex--;
+                if (column.ColumnIndex > index)
+                    column.ColumnIndex--;
             }
             OnLayoutUpdated();
         }
