@@ -120,7 +120,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // asynchronously.
                 if (!(IsBrushEquals((theme as SolidColorBrush), (this.BottomLeftCornerLineBrush as SolidColorBrush)) && this.LineType.Equals(this.BottomLeftCornerLineType)))
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetBottomLeftCornerLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsLoading = true; this.IsSetBottomLeftCornerLine = true; this.IsLoading = false; }));
                     return;
                 }
                 this.BottomLeftCornerLineBrush = Brushes.Black;
@@ -171,7 +171,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // vertical line differs from the common brush and type.
                 if (!(IsBrushEquals((theme as SolidColorBrush), (this.VerticalLineBrush as SolidColorBrush)) && this.LineType.Equals(this.VerticalLineType)))
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetVerticalLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsLoading = true; this.IsSetVerticalLine = true; this.IsLoading = false; }));
                     return;
                 }
                 this.VerticalLineBrush = Brushes.Black;
@@ -229,7 +229,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // common settings keeps its check.
                 if (!(IsBrushEquals((theme as SolidColorBrush), (this.HeaderBottomLineBrush as SolidColorBrush)) && this.LineType.Equals(this.HeaderBottomLineType)))
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetHeaderBottomLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsLoading = true; this.IsSetHeaderBottomLine = true; this.IsLoading = false; }));
                     return;
                 }
                 this.HeaderBottomLineBrush = Brushes.Black;
@@ -275,7 +275,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // the common settings keeps its check.
                 if (!(IsBrushEquals((theme as SolidColorBrush), (this.ItemHorizontalLineBrush as SolidColorBrush)) && this.LineType.Equals(this.ItemHorizontalLineType)))
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetItemHorizontalLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsLoading = true; this.IsSetItemHorizontalLine = true; this.IsLoading = false; }));
                     return;
                 }
                 this.ItemHorizontalLineBrush = Brushes.Black;
@@ -321,7 +321,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
                 // settings keeps its check.
                 if (!(IsBrushEquals((theme as SolidColorBrush), (this.FooterTopLineBrush as SolidColorBrush)) && this.LineType.Equals(this.FooterTopLineType)))
                 {
-                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsSetFooterTopLine = true; }));
+                    Application.Current.Dispatcher.BeginInvoke(new Action(() => { this.IsLoading = true; this.IsSetFooterTopLine = true; this.IsLoading = false; }));
                     return;
                 }
                 this.FooterTopLineBrush = Brushes.Black;
