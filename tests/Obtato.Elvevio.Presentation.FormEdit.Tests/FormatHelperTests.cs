@@ -18,6 +18,15 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             Assert.Equal(expected, number.NumFormatToDisplayString(comma, prefix, suffix, negate, true));
         }
 
+        [Theory]
+        [InlineData(1234.99999, NegateFormat.Minus, "1,234.99999")]
+        [InlineData(-0.99999, NegateFormat.Bracket, "(0.99999)")]
+        public void CommaFormatKeepsTheIntegerPartOfLongFractions(double value, NegateFormat negate, string expected)
+        {
+            decimal? number = (decimal)value;
+            Assert.Equal(expected, number.NumFormatToDisplayString(true, NumberPrefix.None, NumberSuffix.None, negate, true));
+        }
+
         [Fact]
         public void ZeroAndEmptyAreHiddenUnlessZeroIsShown()
         {
