@@ -194,7 +194,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
         /// <summary>
         /// Removes the local Z order from the hosting item found above the enclosing
         /// ContentControl, returning it to its normal stacking after editing. Expects the element
-        /// to sit inside a ContentControl with a templated parent.
+        /// to sit inside a ContentControl; without a templated parent nothing is cleared.
         /// </summary>
         public static void ClearZIndex(FrameworkElement element)
         {
@@ -205,7 +205,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                 targetElement = targetElement.Parent as FrameworkElement;
             }
 
-            targetElement.TemplatedParent.ClearValue(Panel.ZIndexProperty);
+            targetElement.TemplatedParent?.ClearValue(Panel.ZIndexProperty);
         }
 
         /// <summary>
@@ -467,7 +467,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
 
                 // Raising the hosting item to the top Z order keeps the enlarged editor above
                 // neighbouring fields; ClearZIndex undoes it.
-                Panel.SetZIndex(parent.TemplatedParent as FrameworkElement, int.MaxValue);
+                if (parent.TemplatedParent is FrameworkElement templatedParent)
+                {
+                    Panel.SetZIndex(templatedParent, int.MaxValue);
+                }
             };
         }
 
