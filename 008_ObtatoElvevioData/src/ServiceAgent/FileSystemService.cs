@@ -41,18 +41,22 @@ namespace Obtato.Elvevio.Data.ServiceAgent
 		public void WriteAllText(string path, string contents)
 		{
 			// 日付退避
+			bool existed = File.Exists(path);
 			DateTime ctime = File.GetCreationTime(path);
-			// The path must already exist; a missing file gives placeholder times that would then
-			// be stamped onto the new file.
+			// A missing file gives placeholder times; they are not restored, so a new file keeps the
+			// times it is created with.
 			DateTime wtime = File.GetLastWriteTime(path);
 
 			// 書き込み
 			File.WriteAllText(path, contents);
 
 			// 日付復元
-			File.SetCreationTime(path, ctime);
-			// The file keeps its old timestamps even though its contents changed.
-			File.SetLastWriteTime(path, wtime);
+			if (existed)
+			{
+				File.SetCreationTime(path, ctime);
+				// The file keeps its old timestamps even though its contents changed.
+				File.SetLastWriteTime(path, wtime);
+			}
 		}
 	}
 }
