@@ -28,9 +28,11 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 File.Move(archiveFileName, temp);
             }
 
+            var saved = false;
             try
             {
                 ArchiveCore(archiveFileName, targetFile);
+                saved = true;
             }
             catch
             {
@@ -57,9 +59,10 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 // temp は削除する。
                 try
                 {
-                    // Reached on success too, so after a successful archive the previous copy is
-                    // discarded.
-                    File.Delete(temp);
+                    // Only after a successful archive is the previous copy discarded; on failure
+                    // it is left, so an original that could not be moved back is not lost.
+                    if (saved)
+                        File.Delete(temp);
                 }
                 catch
                 {
