@@ -15,8 +15,7 @@ namespace Obtato.Seikyu.Model.Logic
         public static void SetFrecency<T>(ICollection<T> list)
                 where T : IFrecency
         {
-            // Every item is rescored. An item whose UsedDates is empty makes GetFrecencyScore
-            // divide by zero.
+            // Every item is rescored. An item whose UsedDates is empty scores 0.
             foreach (IFrecency frecency in list)
             {
                 // スコアをセットする
@@ -136,6 +135,12 @@ namespace Obtato.Seikyu.Model.Logic
         /// </summary>
         public static int GetFrecencyScore(IFrecency frecency)
         {
+            // With no use dates the average below would be 0/0, so the score is 0.
+            if (frecency.UsedDates.Count == 0)
+            {
+                return 0;
+            }
+
             // ここで指定された使用基準日別スコアは検討済みの数字を参考にしています
             double useSum = 0; // 使用日合算値
             foreach (DateTime useDate in frecency.UsedDates)
@@ -169,9 +174,6 @@ namespace Obtato.Seikyu.Model.Logic
                     useSum = useSum + 10;
                 }
             }
-            // When UsedDates is empty, 0/0 gives NaN and casting it to int gives an undefined
-            // value. Callers that zero out UsedCount == 0 first avoid this only if the dates are
-            // empty exactly when the count is 0.
             return (int)(frecency.UsedCount * (useSum / frecency.UsedDates.Count));
         }
 
