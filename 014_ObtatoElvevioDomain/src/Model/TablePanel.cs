@@ -102,8 +102,8 @@ namespace Obtato.Elvevio.Domain.Model
         }
 
         /// <summary>
-        /// Earlier collections stay hooked, items present at assignment are not hooked, and
-        /// re-added items are hooked again.
+        /// Same hooking rules as Columns: earlier collections stay hooked, items present at
+        /// assignment are hooked, and re-added items are hooked again.
         /// </summary>
         public ObservableCollection<TableFooterColumnInfo> FooterColumns
         {
@@ -115,6 +115,10 @@ namespace Obtato.Elvevio.Domain.Model
                     _footerColumns = value;
                     if (_footerColumns != null)
                     {
+                        foreach (var item in _footerColumns)
+                        {
+                            item.ValueChanged += (ss, ee) => { OnValueChanged("FooterColumns"); };
+                        }
                         _footerColumns.CollectionChanged += (sender, e) =>
                         {
                             OnValueChanged("FooterColumns");
@@ -188,6 +192,10 @@ namespace Obtato.Elvevio.Domain.Model
                     _itemFooterRows = value;
                     if (_itemFooterRows != null)
                     {
+                        foreach (var item in _itemFooterRows)
+                        {
+                            item.ValueChanged += (ss, ee) => { OnValueChanged("ItemFooterRows"); };
+                        }
                         _itemFooterRows.CollectionChanged += (sender, e) =>
                         {
                             OnValueChanged("ItemFooterRows");
