@@ -59,6 +59,16 @@ namespace Obtato.Seikyu.BizLogic.Data.Tests
         }
 
         [Fact]
+        public void TaxableByIdTextIgnoresCase()
+        {
+            DataFile.StartLayer();
+            var taxTypes = DataFile.Container.Resolve<ITaxTypeUtility>();
+            Assert.False(taxTypes.IsTaxableTypeId("67C2F160-6F0C-4C49-871C-E90EE61E5B68"));
+            Assert.False(taxTypes.IsTaxableTypeId("0aa9a466-66ed-4a9c-891f-1015e4e57556"));
+            Assert.True(taxTypes.IsTaxableTypeId(Kazei.ToString().ToUpperInvariant()));
+        }
+
+        [Fact]
         public void ProductNameDecidesTheTaxRate()
         {
             DataFile.OpenWithSetting();
