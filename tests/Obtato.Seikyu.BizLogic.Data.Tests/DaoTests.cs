@@ -59,6 +59,18 @@ namespace Obtato.Seikyu.BizLogic.Data.Tests
         }
 
         [Fact]
+        public void FirstOverSeveralRowsTakesOneRow()
+        {
+            DataFile.OpenWithSetting();
+            var dao = DataFile.Dao.GetDao<ICustomerDao>(true);
+            dao.Create(new Customer { CustomerName = "a" });
+            dao.Create(new Customer { CustomerName = "b" });
+
+            Assert.NotNull(DataFile.Dao.GetDao<ICustomerDao>(true).GetQuery().First());
+            Assert.NotNull(DataFile.Dao.GetDao<ICustomerDao>(true).GetQuery().FirstOrDefault());
+        }
+
+        [Fact]
         public void WriteOutsideTransactionRunsInOneAndFailureIsWrappedAndShown()
         {
             DataFile.OpenWithSetting();
