@@ -82,6 +82,16 @@ namespace Obtato.Seikyu.BizLogic.Data.Tests
         }
 
         [Fact]
+        public void OldVersionReadersGiveNullWithoutTheirKey()
+        {
+            DataFile.StartLayer();
+            var registry = new SeikyuOldVersionRegistryService();
+            Assert.Null(registry.Get11SettingWorkDirectory());
+            Assert.Null(registry.Get13DataFolder());
+            Assert.Null(registry.Get26DataDataSource());
+        }
+
+        [Fact]
         public void RecentFileHistoryIsReadAndFilteredByExtension()
         {
             // Built without its drive service: Mono cannot load DBSService (a WPF Window in a
