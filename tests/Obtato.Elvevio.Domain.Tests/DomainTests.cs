@@ -133,6 +133,14 @@ namespace Obtato.Elvevio.Domain.Tests
             Assert.Equal(0, unused.FrecencyScore);
             Assert.Equal(5, list[2].Rating);
         }
+
+        [Fact]
+        public void UnusedItem_ScoresZero()
+        {
+            var unused = new Product(Guid.NewGuid());
+            FrecencyManager.SetFrecency(new List<Product> { unused, Used(2, 0) });
+            Assert.Equal(0, unused.FrecencyScore);
+        }
     }
 
     public class FormTypeTests
