@@ -143,6 +143,52 @@ namespace Obtato.Elvevio.Domain.Tests
         }
     }
 
+    public class ChangeHookTests
+    {
+        static int Reported(INotifyValueChanged owner, Action edit)
+        {
+            int count = 0;
+            owner.ValueChanged += (s, e) => count++;
+            edit();
+            return count;
+        }
+
+        [Fact]
+        public void ItemsPresentAtAssignment_ReportTheirEdits()
+        {
+            var box = new TextBox();
+            var section = new SectionLayout { Controls = new ObservableCollection<ILayoutControl> { box } };
+            Assert.NotEqual(0, Reported(section, () => box.X = 5));
+
+            var column = new TableColumnInfo();
+            var footer = new TableFooterColumnInfo();
+            var footerRow = new TableItemFooterRowInfo();
+            var table = new TablePanel
+            {
+                Columns = new ObservableCollection<TableColumnInfo> { column },
+                FooterColumns = new ObservableCollection<TableFooterColumnInfo> { footer },
+                ItemFooterRows = new ObservableCollection<TableItemFooterRowInfo> { footerRow },
+            };
+            Assert.NotEqual(0, Reported(table, () => column.ColumnWidth = 10));
+            Assert.NotEqual(0, Reported(table, () => footer.ColumnWidth = 10));
+            Assert.NotEqual(0, Reported(table, () => footerRow.Text = "小計"));
+
+            var image = new HanbaiExportImage();
+            var info = new HanbaiExportLayoutInfo { Images = new ObservableCollection<HanbaiExportImage> { image } };
+            Assert.NotEqual(0, Reported(info, () => image.ImageFileName = "a.png"));
+
+            var item = new FormItemBaseHanbaiClassic();
+            var seal = new SalesPersonSeal();
+            var form = new FormHanbaiClassic(FormType.Invoice)
+            {
+                Items = new ObservableCollection<FormItemBaseHanbaiClassic> { item },
+                SealList = new ObservableCollection<ObservableCollection<SalesPersonSeal>> { new ObservableCollection<SalesPersonSeal> { seal } },
+            };
+            Assert.NotEqual(0, Reported(form, () => item.DetailFormNo = 1));
+            Assert.NotEqual(0, Reported(form, () => seal.SealString = "印"));
+        }
+    }
+
     public class FormTypeTests
     {
         [Fact]
