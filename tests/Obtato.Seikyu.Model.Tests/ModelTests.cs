@@ -208,4 +208,14 @@ namespace Obtato.Seikyu.Model.Tests
             Assert.Equal(new[] { "CompanyAddress1", "CompanyAddress2" }, raised);
         }
     }
+
+    public class FrecencyTests
+    {
+        [Fact]
+        public void UnusedItem_ScoresZero()
+        {
+            var unused = new Customer(Guid.NewGuid());
+            Assert.Equal(0, Obtato.Seikyu.Model.Logic.FrecencyManager.GetFrecencyScore(unused));
+        }
+    }
 }
