@@ -30,6 +30,22 @@ namespace Obtato.Elvevio.Data.Tests
         }
 
         [Fact]
+        public void SettingParser_KeepsLineBreaksInText()
+        {
+            using (var host = new Host())
+            {
+                var parser = host.Container.Resolve<IXmlParser<Setting>>();
+                var setting = new Setting();
+                setting.UserInfo.BusinessName = "山田商店\r\n本店";
+                var file = Path.Combine(host.Store, "Setting.dat");
+
+                parser.Write(new[] { setting }, file);
+
+                Assert.Equal("山田商店\r\n本店", parser.Read(file).Single().UserInfo.BusinessName);
+            }
+        }
+
+        [Fact]
         public void StaticsRepository_SavesAndReloadsThroughTheContext()
         {
             var layoutId = Guid.NewGuid();
