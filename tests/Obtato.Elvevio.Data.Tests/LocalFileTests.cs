@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Obtato.Elvevio.Data.DataAccess.Parser;
 using Obtato.Elvevio.Data.DataManagement;
+using Obtato.Elvevio.Domain;
 using Obtato.Elvevio.Domain.Model;
 using Unity;
 using Xunit;
@@ -66,6 +67,31 @@ namespace Obtato.Elvevio.Data.Tests
                 Assert.True(reloaded.IsOk);
                 Assert.NotSame(created.Object, reloaded.Object);
                 Assert.Equal(layoutId, reloaded.Object.LastQuoteLayout);
+            }
+        }
+
+        [Fact]
+        public void ProductRepository_SaveWhileTheFileCannotBeRead_KeepsItsEntries()
+        {
+            using (var host = new Host())
+            {
+                var repo = host.Container.Resolve<IProductRepository>();
+                var context = host.Container.Resolve<IElvevioContext>();
+                repo.RegisterToContext(context);
+                var kept = new Product(Guid.NewGuid()) { ProductName = "ペン" };
+                repo.Add(kept);
+                context.SaveChanges();
+                context.ClearCache();
+
+                // Another program holds the file so that it cannot be read, though it can be written.
+                repo.Add(new Product(Guid.NewGuid()) { ProductName = "紙" });
+                using (new FileStream(Path.Combine(ElvevioEnvironment.CurrentRootPath, "List", "Products.dat"), FileMode.Open, FileAccess.Read, FileShare.Write))
+                {
+                    Assert.ThrowsAny<Exception>(() => context.SaveChanges());
+                }
+                context.ClearCache();
+
+                Assert.Equal(kept.ID, repo.GetQuery().ToList().Single().ID);
             }
         }
 
