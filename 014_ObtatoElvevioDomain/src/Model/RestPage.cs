@@ -40,8 +40,8 @@ namespace Obtato.Elvevio.Domain.Model
 
                     if (_controls != null)
                     {
-                        // Only items added after assignment are hooked; the constructor's empty
-                        // collection means that covers every item added through it.
+                        // Items added after assignment are hooked here; items already in the
+                        // collection when it is assigned are hooked below.
                         _controls.CollectionChanged += (sender, e) =>
                         {
                             OnValueChanged("Controls");
@@ -54,6 +54,14 @@ namespace Obtato.Elvevio.Domain.Model
                                 };
                             });
                         };
+
+                        foreach (ILayoutControl o in _controls)
+                        {
+                            o.ValueChanged += (ss, ee) =>
+                            {
+                                OnValueChanged("Controls");
+                            };
+                        }
                     }
 
                     OnPropertyChanged("Controls");
