@@ -160,6 +160,10 @@ namespace Obtato.Elvevio.Domain.Tests
             var section = new SectionLayout { Controls = new ObservableCollection<ILayoutControl> { box } };
             Assert.NotEqual(0, Reported(section, () => box.X = 5));
 
+            var copied = new TextBox();
+            var restPage = new RestPage { Controls = new ObservableCollection<ILayoutControl> { copied } };
+            Assert.NotEqual(0, Reported(restPage, () => copied.X = 5));
+
             var column = new TableColumnInfo();
             var footer = new TableFooterColumnInfo();
             var footerRow = new TableItemFooterRowInfo();
