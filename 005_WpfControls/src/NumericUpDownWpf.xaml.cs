@@ -9,8 +9,7 @@ namespace WpfControls
     public partial class NumericUpDownWpf
     {
         /// <summary>
-        /// Static fields shared by every instance; each new control overwrites them, and the class
-        /// command bindings registered in InitializeCommands are never removed.
+        /// Static fields shared by every instance; each new control overwrites them.
         /// </summary>
         private static System.Windows.Input.RoutedCommand _increaseCommand;
         private static System.Windows.Input.RoutedCommand _decreaseCommand;
@@ -84,8 +83,8 @@ namespace WpfControls
                 // SetValue runs CoereceValue first, so a value outside Minimum..Maximum throws
                 // here and the text box is left unchanged.
                 SetValue(ValueProperty, value);
-                // The text is written only through this CLR setter; a binding or a direct SetValue
-                // updates Value without refreshing the text box.
+                // OnValueChanged also writes the text, so a binding or a direct SetValue refreshes
+                // the text box as well.
                 this.exText.Text = value.ToString();
             }
         }
@@ -142,6 +141,7 @@ namespace WpfControls
             NumericUpDownWpf numUpDown = (NumericUpDownWpf)d;
             // Both values are boxed ints because the property is registered as typeof(int), so
             // these casts cannot fail for this property.
+            numUpDown.exText.Text = ((int) e.NewValue).ToString();
             System.Windows.RoutedPropertyChangedEventArgs<int> prev = new System.Windows.RoutedPropertyChangedEventArgs<int>((int) e.OldValue, (int) e.NewValue, ValueChangedEvent);
             numUpDown.OnValueChanged(prev);
         }
@@ -394,9 +394,8 @@ namespace WpfControls
             System.Windows.Input.RoutedCommand createcommand(string cmd, System.Windows.Input.Key key, CommandHandler  method) 
             {
                 System.Windows.Input.RoutedCommand result = new System.Windows.Input.RoutedCommand(cmd, typeof(NumericUpDownWpf));
-                // Registered per type, but called by every constructor, so each new instance adds
-                // another class binding for its own new command.
-                System.Windows.Input.CommandManager.RegisterClassCommandBinding(typeof(NumericUpDownWpf), new System.Windows.Input.CommandBinding(result, method));
+                // Bound on this instance, so each control handles only its own commands.
+                this.CommandBindings.Add(new System.Windows.Input.CommandBinding(result, method));
                 // The key gesture is bound on the inner text box, so Up and Down step the value
                 // only while the text box has focus.
                 exText.InputBindings.Add(new System.Windows.Input.InputBinding(result, new System.Windows.Input.KeyGesture(key)));
@@ -482,8 +481,9 @@ namespace WpfControls
         private void ValueAdd(int addValue)
         {
             // An empty box counts as 0, so Up on an empty box gives 1. Non-digit text cannot be
-            // typed into TextBoxEx, but a value too large for int makes ToInt32 throw.
-            int tmp = (this.exText.Text == "") ? addValue : System.Convert.ToInt32(this.exText.Text) + addValue;
+            // typed into TextBoxEx, and a number outside the int range is taken as Maximum.
+            int number;
+            int tmp = (this.exText.Text == "") ? addValue : (int.TryParse(this.exText.Text, out number) ? number + addValue : Maximum);
             // Clamps at the limits rather than wrapping. With Maximum 99, Up on 99 stays 99;
             // compare DateTimeCtrl, which wraps.
             tmp = (Minimum > tmp) ? Minimum : ( (Maximum < tmp) ? Maximum : tmp);

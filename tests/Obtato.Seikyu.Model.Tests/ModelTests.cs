@@ -188,5 +188,34 @@ namespace Obtato.Seikyu.Model.Tests
             Assert.Equal(5m, invoice.Total);
             Assert.Same(((FormQuoteDeliveryInvoice)form).Items, invoice.Items);
         }
+
+        [Fact]
+        public void TaxFieldsOfASectionLayoutWithoutRestPageAreHidden()
+        {
+            var form = new FormQuoteDeliveryInvoice { Layout = new SectionLayout { RestPage = null } };
+            Assert.False(form.IsConsumptionTaxControlVisible());
+            Assert.False(form.IsTotalWithoutTaxControlVisible());
+        }
+
+        [Fact]
+        public void CompanyAddressChangesAreRaisedUnderTheirPropertyNames()
+        {
+            var header = new Header();
+            var raised = new List<string>();
+            header.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
+            header.CompanyAddress1 = "a";
+            header.CompanyAddress2 = "b";
+            Assert.Equal(new[] { "CompanyAddress1", "CompanyAddress2" }, raised);
+        }
+    }
+
+    public class FrecencyTests
+    {
+        [Fact]
+        public void UnusedItem_ScoresZero()
+        {
+            var unused = new Customer(Guid.NewGuid());
+            Assert.Equal(0, Obtato.Seikyu.Model.Logic.FrecencyManager.GetFrecencyScore(unused));
+        }
     }
 }
