@@ -1073,10 +1073,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             }
 
             // The position is saved so a failed move can put it back.
-            var temp = itemRowIndex;
-            var temp2 = itemColIndex;
-            var temp3 = gridRowIndex;
-            var temp4 = gridColIndex;
+            var savedItemRowIndex = itemRowIndex;
+            var savedItemColIndex = itemColIndex;
+            var savedGridRowIndex = gridRowIndex;
+            var savedGridColIndex = gridColIndex;
 
             // In the data column the first try stays in column 1, so the panel can move within its
             // own cells before focus leaves to the kind combo.
@@ -1101,10 +1101,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             if (!isSuccess)
             {
                 // 取得失敗時、元の値を適用する。
-                itemRowIndex = temp;
-                itemColIndex = temp2;
-                gridRowIndex = temp3;
-                gridColIndex = temp4;
+                itemRowIndex = savedItemRowIndex;
+                itemColIndex = savedItemColIndex;
+                gridRowIndex = savedGridRowIndex;
+                gridColIndex = savedGridColIndex;
                 SetCurrentFocus(Direction.Rest);
             }
         }
@@ -1118,10 +1118,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 return;
             }
 
-            var temp = itemRowIndex;
-            var temp2 = itemColIndex;
-            var temp3 = gridRowIndex;
-            var temp4 = gridColIndex;
+            var savedItemRowIndex = itemRowIndex;
+            var savedItemColIndex = itemColIndex;
+            var savedGridRowIndex = gridRowIndex;
+            var savedGridColIndex = gridColIndex;
 
             // Same scheme as MoveLeft, mirrored: the data column first tries its own cells, then
             // the move steps right up to column 3.
@@ -1143,10 +1143,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             if (!isSuccess)
             {
                 // 取得失敗時、元の値を適用する。
-                itemRowIndex = temp;
-                itemColIndex = temp2;
-                gridRowIndex = temp3;
-                gridColIndex = temp4;
+                itemRowIndex = savedItemRowIndex;
+                itemColIndex = savedItemColIndex;
+                gridRowIndex = savedGridRowIndex;
+                gridColIndex = savedGridColIndex;
                 SetCurrentFocus(Direction.Rest);
             }
         }
@@ -1172,10 +1172,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 return;
             }
 
-            var temp = itemRowIndex;
-            var temp2 = itemColIndex;
-            var temp3 = gridRowIndex;
-            var temp4 = gridColIndex;
+            var savedItemRowIndex = itemRowIndex;
+            var savedItemColIndex = itemColIndex;
+            var savedGridRowIndex = gridRowIndex;
+            var savedGridColIndex = gridColIndex;
 
             // Outside the data column, Up moves one row first; the data panel moves on its own
             // when it is the target.
@@ -1203,10 +1203,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             if (!isSuccess)
             {
                 // 取得失敗時、元の値を適用する。
-                itemRowIndex = temp;
-                itemColIndex = temp2;
-                gridRowIndex = temp3;
-                gridColIndex = temp4;
+                itemRowIndex = savedItemRowIndex;
+                itemColIndex = savedItemColIndex;
+                gridRowIndex = savedGridRowIndex;
+                gridColIndex = savedGridColIndex;
                 SetCurrentFocus(Direction.Rest);
             }
         }
@@ -1231,11 +1231,11 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
                 return;
             }
 
-            var temp = itemRowIndex;
-            var temp2 = itemColIndex;
+            var savedItemRowIndex = itemRowIndex;
+            var savedItemColIndex = itemColIndex;
 
-            var temp3 = gridRowIndex;
-            var temp4 = gridColIndex;
+            var savedGridRowIndex = gridRowIndex;
+            var savedGridColIndex = gridColIndex;
 
             // The step down is skipped once the item row is past RowCount, so the move never goes
             // beyond the footer.
@@ -1261,10 +1261,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             if (!isSuccess)
             {
                 // 取得失敗時、元の値を適用する。
-                itemRowIndex = temp;
-                itemColIndex = temp2;
-                gridRowIndex = temp3;
-                gridColIndex = temp4;
+                itemRowIndex = savedItemRowIndex;
+                itemColIndex = savedItemColIndex;
+                gridRowIndex = savedGridRowIndex;
+                gridColIndex = savedGridColIndex;
                 SetCurrentFocus(Direction.Rest);
             }
         }
