@@ -213,13 +213,13 @@ namespace Obtato.Elvevio.Presentation.UIComponents {
 
             // ActualHeight and ActualWidth are 0 before layout, which gives ratios of 0, a zero
             // stroke and a zero starting font size.
-            double size1 = (double)this.ActualHeight / BASE_SIZE;
-            double size2 = (double)this.ActualWidth / BASE_SIZE;
+            double heightRatio = (double)this.ActualHeight / BASE_SIZE;
+            double widthRatio = (double)this.ActualWidth / BASE_SIZE;
             Ellipse ellipse = GetEllipse();
             // Lengths above six get no ellipse, so this return also keeps the null list from
             // GetTextBlocktList from being used.
             if (ellipse == null) return;
-            ellipse.StrokeThickness = 2 * Math.Min(size1, size2);
+            ellipse.StrokeThickness = 2 * Math.Min(heightRatio, widthRatio);
             // The base grid is kept square, with its side set to the shorter side of the control.
             baseGrid.Width = baseGrid.Height = Math.Min(this.ActualHeight, this.ActualWidth);
             double fontSize = 0;
@@ -240,7 +240,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents {
                 // Only the first character sets the size, including its shrink-to-fit. Every other
                 // character reuses that value so all characters share one size.
                 if (fontSize == 0) {
-                    SetFontSize(txtBlock, Math.Min(size1, size2));
+                    SetFontSize(txtBlock, Math.Min(heightRatio, widthRatio));
                     fontSize = txtBlock.FontSize;
                 }
                 txtBlock.FontSize = fontSize;
