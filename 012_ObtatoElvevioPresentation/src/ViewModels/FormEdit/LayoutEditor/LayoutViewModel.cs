@@ -727,14 +727,14 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             // 初期化
             IRegistoryService registory = UnitySingleton.Container.Resolve<IRegistoryService>();
             // Grid lines and snap both default to on when the registry has no stored value.
-            bool state1 = true;
-            bool state2 = true;
-            registory.TryReadBool(RegistoryKey.StateShowGridLine, out state1);
-            registory.TryReadBool(RegistoryKey.StateSnapGridLine, out state2);
+            bool showGridLine = true;
+            bool snapToGrid = true;
+            registory.TryReadBool(RegistoryKey.StateShowGridLine, out showGridLine);
+            registory.TryReadBool(RegistoryKey.StateSnapGridLine, out snapToGrid);
             // These setters also write the values back to the registry, through the change
             // handlers.
-            this.IsShowGridLine = state1;
-            this.IsSnapToGrid = state2;
+            this.IsShowGridLine = showGridLine;
+            this.IsSnapToGrid = snapToGrid;
 
             // プロパティ
             this.SerialId = info.SerialID;
