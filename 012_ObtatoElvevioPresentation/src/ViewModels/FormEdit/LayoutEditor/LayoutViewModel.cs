@@ -113,16 +113,16 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             {
                 // Only images whose bitmap loaded count. Distinct keeps each image ID once, even
                 // when the same image appears on several pages or several times.
-                List<Guid> favorite = this.GetChildControls().OfType<ImageViewModel>().Where(x => x.IsSuccessBitmap).Select(x => x.Id).Distinct().ToList();
+                List<Guid> imageIds = this.GetChildControls().OfType<ImageViewModel>().Where(x => x.IsSuccessBitmap).Select(x => x.Id).Distinct().ToList();
                 // InputLayoutName returns only Cancel, Update or Insert here. Any other result
                 // would skip both repository calls, but still notify and close as if saved.
                 switch (message)
                 {
                     case ElvevioMessageBoxResult.Update:
-                        repository.Update(this.SerialId, this.Layout, this.LayoutComment, favorite);
+                        repository.Update(this.SerialId, this.Layout, this.LayoutComment, imageIds);
                         break;
                     case ElvevioMessageBoxResult.Insert:
-                        repository.Insert(this.Layout, this.LayoutComment, favorite);
+                        repository.Insert(this.Layout, this.LayoutComment, imageIds);
                         break;
                 }
 
