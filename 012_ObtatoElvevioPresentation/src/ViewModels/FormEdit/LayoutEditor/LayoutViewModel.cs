@@ -974,7 +974,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             }
 
             // tableborder用
-            var setBrush2 = new Action<ITableBorder, LineArgsViewModel>((table, l) =>
+            var setTableBrush = new Action<ITableBorder, LineArgsViewModel>((table, l) =>
             {
                 if (table == null || table.TableBorder == null)
                 {
@@ -1024,18 +1024,18 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
             });
             foreach (var item in this.GetControlsAllWithRecursive().OfType<ITableBorder>())
             {
-                setBrush2(item, item.TableBorder.HeaderTopLine);
-                setBrush2(item, item.TableBorder.HeaderBottomLine);
-                setBrush2(item, item.TableBorder.ItemHorizontalLine);
-                setBrush2(item, item.TableBorder.FooterTopLine);
-                setBrush2(item, item.TableBorder.FooterBottomLine);
-                setBrush2(item, item.TableBorder.LeftLine);
-                setBrush2(item, item.TableBorder.RightLine);
-                setBrush2(item, item.TableBorder.VerticalLine);
-                setBrush2(item, item.TableBorder.LeftTopArcLine);
-                setBrush2(item, item.TableBorder.RightTopArcLine);
-                setBrush2(item, item.TableBorder.LeftBottomArcLine);
-                setBrush2(item, item.TableBorder.RightBottomArcLine);
+                setTableBrush(item, item.TableBorder.HeaderTopLine);
+                setTableBrush(item, item.TableBorder.HeaderBottomLine);
+                setTableBrush(item, item.TableBorder.ItemHorizontalLine);
+                setTableBrush(item, item.TableBorder.FooterTopLine);
+                setTableBrush(item, item.TableBorder.FooterBottomLine);
+                setTableBrush(item, item.TableBorder.LeftLine);
+                setTableBrush(item, item.TableBorder.RightLine);
+                setTableBrush(item, item.TableBorder.VerticalLine);
+                setTableBrush(item, item.TableBorder.LeftTopArcLine);
+                setTableBrush(item, item.TableBorder.RightTopArcLine);
+                setTableBrush(item, item.TableBorder.LeftBottomArcLine);
+                setTableBrush(item, item.TableBorder.RightBottomArcLine);
 
                 // Only TableViewModel instances are re-laid out. Other ITableBorder items just get
                 // new brushes.
