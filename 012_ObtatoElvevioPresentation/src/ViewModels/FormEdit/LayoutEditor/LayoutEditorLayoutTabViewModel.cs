@@ -336,16 +336,16 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor
         {
             // This category is built the same way as the others, with the same guard before its
             // children are added.
-            var formula1 = UnitySingleton.Container.Resolve<DragSourceControlViewModel>();
-            formula1.Parent = this;
-            formula1.IsDirectory = true;
-            formula1.DisplayName = "都度入力欄";
+            var inputText = UnitySingleton.Container.Resolve<DragSourceControlViewModel>();
+            inputText.Parent = this;
+            inputText.IsDirectory = true;
+            inputText.DisplayName = "都度入力欄";
 
             var childTypeList = new List<LayoutControlType>();
 
-            if (childTypeList.Count > 0) AddChild(formula1, childTypeList);
+            if (childTypeList.Count > 0) AddChild(inputText, childTypeList);
 
-            return formula1;
+            return inputText;
         }
 
         /// <summary>
