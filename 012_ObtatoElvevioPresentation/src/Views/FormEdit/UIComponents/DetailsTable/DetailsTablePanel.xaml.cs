@@ -526,9 +526,9 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
         private void PART_ItemRow_CellSelected(object sender, RoutedEventArgs e) {
      
             this.currentRow = sender as DetailsTableRow;
-            CellPointEventArgs setBoard = e as CellPointEventArgs;
+            CellPointEventArgs cellPoint = e as CellPointEventArgs;
 
-            this.colIndex = setBoard.ColumnIndex;
+            this.colIndex = cellPoint.ColumnIndex;
             this.rowIndex = this.currentRow.RowIndex;
 
             this.RaiseRowSelected();
@@ -569,9 +569,9 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
         /// <param name="e">イベント引数</param>
         private void PART_ItemRow_CellEditing(object sender, RoutedEventArgs e) {
             this.currentRow = sender as DetailsTableRow;
-            CellPointEventArgs setBoard = e as CellPointEventArgs;
+            CellPointEventArgs cellPoint = e as CellPointEventArgs;
 
-            this.colIndex = setBoard.ColumnIndex;
+            this.colIndex = cellPoint.ColumnIndex;
             this.rowIndex = this.currentRow.RowIndex;
 
             this.RaiseRowEditing();
