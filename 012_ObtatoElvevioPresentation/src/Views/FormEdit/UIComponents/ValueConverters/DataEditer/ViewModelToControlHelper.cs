@@ -217,12 +217,12 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
         {
             var style = new Style(typeof(Border));
 
-            var viewModelFrowerOver = new Border();
-            viewModelFrowerOver.DataContext = dataContext;
-            viewModelFrowerOver.Margin = _borderMargin;
-            viewModelFrowerOver.Padding = _borderPadding;
-            viewModelFrowerOver.CornerRadius = _borderCornerRadius;
-            viewModelFrowerOver.BorderThickness = _borderThickness;
+            var outerBorder = new Border();
+            outerBorder.DataContext = dataContext;
+            outerBorder.Margin = _borderMargin;
+            outerBorder.Padding = _borderPadding;
+            outerBorder.CornerRadius = _borderCornerRadius;
+            outerBorder.BorderThickness = _borderThickness;
             // Labels get no hover highlight because they are not edited.
             if (IsLabel(dataContext as LayoutControlViewModel) == false)
             {
@@ -231,12 +231,12 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
 
             // The same visibility, withholding-tax and page-only rules are applied to this border,
             // so a hidden field also hides its frame.
-            AddVisibleFormatStyle(style, viewModelFrowerOver.DataContext);
-            AddGensenZeigakuTypeStyle(style, viewModelFrowerOver.DataContext);
-            AddPageOnlyStyle(style, viewModelFrowerOver.DataContext);
+            AddVisibleFormatStyle(style, outerBorder.DataContext);
+            AddGensenZeigakuTypeStyle(style, outerBorder.DataContext);
+            AddPageOnlyStyle(style, outerBorder.DataContext);
 
-            viewModelFrowerOver.Style = style;
-            return viewModelFrowerOver;
+            outerBorder.Style = style;
+            return outerBorder;
         }
 
         /// <summary>
