@@ -190,13 +190,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit
 		/// member of a pair has its own args, so setting one does not refresh the other. Keeping a
 		/// pair in step is up to the setters.
 		/// </summary>
-		static PropertyChangedEventArgs __isTotalTitleByTax1VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalTitleByTax1Visible);
-		static PropertyChangedEventArgs __isTotalTitleByTax2VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalTitleByTax2Visible);
-		static PropertyChangedEventArgs __isConsumptionTaxTitle1VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTaxTitle1Visible);
-		static PropertyChangedEventArgs __isConsumptionTaxTitle2VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTaxTitle2Visible);
-		static PropertyChangedEventArgs __isTotalAmountByTax1VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalAmountByTax1Visible);
-		static PropertyChangedEventArgs __isTotalAmountByTax2VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalAmountByTax2Visible);
-		static PropertyChangedEventArgs __isConsumptionTax1VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTax1Visible);
-		static PropertyChangedEventArgs __isConsumptionTax2VisibleVisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTax2Visible);
+		static PropertyChangedEventArgs _isTotalTitleByTax1VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalTitleByTax1Visible);
+		static PropertyChangedEventArgs _isTotalTitleByTax2VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalTitleByTax2Visible);
+		static PropertyChangedEventArgs _isConsumptionTaxTitle1VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTaxTitle1Visible);
+		static PropertyChangedEventArgs _isConsumptionTaxTitle2VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTaxTitle2Visible);
+		static PropertyChangedEventArgs _isTotalAmountByTax1VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalAmountByTax1Visible);
+		static PropertyChangedEventArgs _isTotalAmountByTax2VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsTotalAmountByTax2Visible);
+		static PropertyChangedEventArgs _isConsumptionTax1VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTax1Visible);
+		static PropertyChangedEventArgs _isConsumptionTax2VisibleChangedArgs = ObservableHelper.CreateArgs<FormEditViewModel>(x => x.IsConsumptionTax2Visible);
 	}
 }
