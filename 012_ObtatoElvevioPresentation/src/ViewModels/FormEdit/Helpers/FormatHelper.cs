@@ -6,7 +6,6 @@ using Obtato.Elvevio.Domain.Model;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Arguments;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
-using Drawing = System.Windows;
 
 namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
 {
