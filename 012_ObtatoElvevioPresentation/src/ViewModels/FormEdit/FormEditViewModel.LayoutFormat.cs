@@ -1,11 +1,4 @@
 using System.Linq;
-using WCF = System.Windows.Controls;
-using WMD = System.Windows.Media;
-using WDC = System.Windows.Data;
-using WI = System.Windows.Input;
-using WM = System.Windows;
-using WIM = System.Windows.Interop;
-using WS = System.Windows.Shapes;
 
 using Obtato.Elvevio.Domain.Model;
 
