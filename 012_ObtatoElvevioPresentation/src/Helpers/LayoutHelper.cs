@@ -60,7 +60,7 @@ namespace Obtato.Elvevio.Presentation.Helpers
             var l = controls.OfType<LeftAlignPanel>().SelectMany(l => l.Controls, (l, c) => c);
             // Header and item rows are read without null checks, so every TablePanel needs them.
             // Only the footer row may be null.
-            var th1 = controls.OfType<TablePanel>().SelectMany(t => t.HeaderRow.Cells, (t, c) => new { t, c })
+            var th = controls.OfType<TablePanel>().SelectMany(t => t.HeaderRow.Cells, (t, c) => new { t, c })
                                             .Where(a => a.c.Control != null)
                                             .Select(a => a.c.Control);
             var tf = controls.OfType<TablePanel>().Where(t => t.FooterRow != null)
@@ -74,7 +74,7 @@ namespace Obtato.Elvevio.Presentation.Helpers
 
             // Union removes duplicates. The order is top-level controls, panel children, then
             // header, footer and item cell controls.
-            return controls.Union(l).Union(th1).Union(tf).Union(ti).ToList();
+            return controls.Union(l).Union(th).Union(tf).Union(ti).ToList();
         }
     }
 }
