@@ -160,17 +160,17 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.LayoutEditor {
             if (!IsUseBackgroundStripe) {
                 return;
             }
-            var layouts2 = SelectedControls.OfType<IBackgroundStripe>().ToList();
-            var isBackgroundStripe = layouts2[0].BackgroundStripe.IsStripe;
-            if (layouts2.All(c => c.BackgroundStripe.IsStripe == isBackgroundStripe)) {
+            var stripeControls = SelectedControls.OfType<IBackgroundStripe>().ToList();
+            var isBackgroundStripe = stripeControls[0].BackgroundStripe.IsStripe;
+            if (stripeControls.All(c => c.BackgroundStripe.IsStripe == isBackgroundStripe)) {
                 this.IsBackgroundStripe = isBackgroundStripe;
             } else {
                 this.IsBackgroundStripe = null;
             }
-            var backgroundStripe = layouts2[0].BackgroundStripe.Stripe;
+            var backgroundStripe = stripeControls[0].BackgroundStripe.Stripe;
             // The stripe brush uses the same SolidColorBrush-cast comparison as the background
             // brush.
-            if (layouts2.All(c => IsBrushEquals(c.BackgroundStripe.Stripe as SolidColorBrush, backgroundStripe as SolidColorBrush))) {
+            if (stripeControls.All(c => IsBrushEquals(c.BackgroundStripe.Stripe as SolidColorBrush, backgroundStripe as SolidColorBrush))) {
                 this.BackgroundStripe = backgroundStripe;
             } else {
                 this.BackgroundStripe = null;
