@@ -63,13 +63,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.Menu
             /*********************
              * 帳票テンプレート
              *********************/
-            IMenuCategory demoCategory = MenuCategoryTypeHelper.RestoreDefaultMenuCategory(MenuCategoryType.LayoutTemplate);
+            IMenuCategory templateCategory = MenuCategoryTypeHelper.RestoreDefaultMenuCategory(MenuCategoryType.LayoutTemplate);
             // CreateMenuContent returns null for categories it does not handle, and GetHelpTopic
             // throws for them. A new category needs a case in both and in OnChangeContent.
-            var demoViewModel = this.CreateMenuContent(demoCategory);
-            demoViewModel.DisplayName = demoCategory.Name;
-            demoViewModel.Topic = GetHelpTopic(demoCategory);
-            this.MenuContents.Add(demoViewModel);
+            var templateContent = this.CreateMenuContent(templateCategory);
+            templateContent.DisplayName = templateCategory.Name;
+            templateContent.Topic = GetHelpTopic(templateCategory);
+            this.MenuContents.Add(templateContent);
 
             //最初に表示させるフォームに最初である帳票テンプレートをセットしている
             this.CurrentContent = this.MenuContents[0];
