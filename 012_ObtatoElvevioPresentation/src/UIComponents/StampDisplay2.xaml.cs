@@ -213,8 +213,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents {
 
             // ActualHeight and ActualWidth are 0 before layout, which gives ratios of 0, a zero
             // stroke and a zero starting font size.
-            double heightRatio = (double)this.ActualHeight / BASE_SIZE;
-            double widthRatio = (double)this.ActualWidth / BASE_SIZE;
+            double heightRatio = this.ActualHeight / BASE_SIZE;
+            double widthRatio = this.ActualWidth / BASE_SIZE;
             Ellipse ellipse = GetEllipse();
             // Lengths above six get no ellipse, so this return also keeps the null list from
             // GetTextBlocktList from being used.
