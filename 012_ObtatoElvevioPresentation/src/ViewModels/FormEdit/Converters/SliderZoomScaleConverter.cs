@@ -43,7 +43,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Converters
 			}
 
 			//2倍にして返す
-			return (double)zoomScale/FACTOR;
+			return zoomScale/FACTOR;
 		}
 
 	}
