@@ -1028,7 +1028,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                         // A width of 0 is replaced with 0.5 cm, the same value as MinWidth, before
                         // binding, so a new cell never shows up as a collapsed column. If several
                         // cells share this index, the last binding wins.
-                        cell.ColumnWidth = cell.ColumnWidth == 0 ? DoubleHelper.CmToPixcel(0.5) : (double)cell.ColumnWidth;
+                        cell.ColumnWidth = cell.ColumnWidth == 0 ? DoubleHelper.CmToPixcel(0.5) : cell.ColumnWidth;
                         colDef.Width = new GridLength(cell.ColumnWidth, GridUnitType.Pixel);
                         Binding colWidthBind = new Binding(nameof(TableCellViewModel.ColumnWidth))
                         {
