@@ -1025,7 +1025,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder
         /// 固定の角の尺寸を識別する依存関係プロパティ。
         /// </summary>
         public static readonly DependencyProperty FixedCornerSizeProperty =
-            DependencyProperty.Register("FixedCornerSize", typeof(double), typeof(RichBorder), new FrameworkPropertyMetadata((double)0.0, OnFixedCornerSizeChanged));
+            DependencyProperty.Register("FixedCornerSize", typeof(double), typeof(RichBorder), new FrameworkPropertyMetadata(0.0, OnFixedCornerSizeChanged));
 
         /// <summary>
         /// 固定の角の尺寸を変更ルーティングイベント。
