@@ -33,7 +33,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
             "IsInEdit",
             typeof(Boolean),
             typeof(DetailsTableControl),
-            new UIPropertyMetadata((Boolean)false, (d, e) =>
+            new UIPropertyMetadata(false, (d, e) =>
             {
             })
         );
@@ -180,7 +180,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable
         public static readonly DependencyProperty IsFullLayoutProperty = DependencyProperty.Register("IsFullLayout",
            typeof(Boolean),
            typeof(DetailsTableControl),
-           new FrameworkPropertyMetadata((Boolean)true, OnIsFullLayoutChanged));
+           new FrameworkPropertyMetadata(true, OnIsFullLayoutChanged));
 
         private static void OnIsFullLayoutChanged(DependencyObject sender, DependencyPropertyChangedEventArgs args)
         {
