@@ -40,9 +40,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.Behaviors
                 // True adds the handler and false removes it; the current IsVisible is not copied
                 // at hook time, so IsVisible stays false until the first change.
                 if ((bool)e.NewValue)
-                    ((UIElement)(object)depObj).IsVisibleChanged += new DependencyPropertyChangedEventHandler(UIElement_IsVisibleChanged);
+                    ((UIElement)depObj).IsVisibleChanged += new DependencyPropertyChangedEventHandler(UIElement_IsVisibleChanged);
                 else
-                    ((UIElement)(object)depObj).IsVisibleChanged -= new DependencyPropertyChangedEventHandler(UIElement_IsVisibleChanged);
+                    ((UIElement)depObj).IsVisibleChanged -= new DependencyPropertyChangedEventHandler(UIElement_IsVisibleChanged);
             }
         }
 
