@@ -28,10 +28,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                 var textBox = (TextBox)model;
                 // The format type picks the kind of editor, and a Bind data type picks the bound
                 // variant of it.
-                switch (((ITextBox)textBox).Data.FormatType)
+                switch (textBox.Data.FormatType)
                 {
                     case BoxFormatType.Date:
-                        if (((ITextBox)textBox).Data.DataType == BoxDataType.DataItem)
+                        if (textBox.Data.DataType == BoxDataType.DataItem)
                         {
                             return new DateBindTextBoxViewModel();
                         }
@@ -40,7 +40,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                             return new DateTextBoxViewModel();
                         }
                     case BoxFormatType.Number:
-                        if (((ITextBox)textBox).Data.DataType == BoxDataType.DataItem)
+                        if (textBox.Data.DataType == BoxDataType.DataItem)
                         {
                             return new NumBindTextBoxViewModel();
                         }
@@ -49,7 +49,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                             return new NumTextBoxViewModel();
                         }
                     case BoxFormatType.String:
-                        if (((ITextBox)textBox).Data.DataType == BoxDataType.DataItem)
+                        if (textBox.Data.DataType == BoxDataType.DataItem)
                         {
                             return new StringBindTextBoxViewModel();
                         }
@@ -68,7 +68,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Helpers
                 var itemBox = (ItemBox)model;
 
                 // Item boxes always get the bound detail variant, whatever their data type.
-                switch (((ITextBox)itemBox).Data.FormatType)
+                switch (itemBox.Data.FormatType)
                 {
                     case BoxFormatType.String:
                         return new DetailStringBindTextBoxViewModel();
