@@ -24,8 +24,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             Domain.Model.TextBox textBox = this.Model as Domain.Model.TextBox;
             // If Model holds any other type, only the values written by the base save are stored.
             if (textBox == null) { return; }
-            ((ITextBox)textBox).Data.Data = this.Data.Value.HasValue ? this.Data.Value.ToString() : null;
-            ((ITextBox)textBox).Data.DataType = BoxDataType.FixedItem;
+            textBox.Data.Data = this.Data.Value.HasValue ? this.Data.Value.ToString() : null;
+            textBox.Data.DataType = BoxDataType.FixedItem;
         }
 
         /// <summary>
@@ -44,17 +44,17 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             decimal value;
             // Text that does not parse, including null, leaves the current Data value as it was
             // instead of clearing it. For example, "1200.50" loads as 1200.50.
-            if(decimal.TryParse(((ITextBox)textBox).Data.Data, out value))
+            if(decimal.TryParse(textBox.Data.Data, out value))
             {
                 this.Data.Value = value;
             }
             // Formatting is read after the value, and each setter raises a change only when the
             // value differs.
-            this.IsDisplayComma = ((ITextBox)textBox).Data.NumberDisplayComma;
-            this.IsDisplayZero = ((ITextBox)textBox).Data.NumberDisplayZero;
-            this.NumberPrefix = ((ITextBox)textBox).Data.NumberPrefix;
-            this.NumberSuffix = ((ITextBox)textBox).Data.NumberSuffix;
-            this.NumberNegate = ((ITextBox)textBox).Data.NumberNegate;
+            this.IsDisplayComma = textBox.Data.NumberDisplayComma;
+            this.IsDisplayZero = textBox.Data.NumberDisplayZero;
+            this.NumberPrefix = textBox.Data.NumberPrefix;
+            this.NumberSuffix = textBox.Data.NumberSuffix;
+            this.NumberNegate = textBox.Data.NumberNegate;
         }
     }
 }
