@@ -145,9 +145,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             base.Save();
             Domain.Model.PageLabel pageNumLabel = this.Model as Domain.Model.PageLabel;
             if (pageNumLabel == null) { return; }
-            ((ITextBox)pageNumLabel).Data.FormatType = BoxFormatType.Page;
-            ((ITextBox)pageNumLabel).Data.DataType = BoxDataType.FixedItem;
-            ((ITextBox)pageNumLabel).Data.FormatString = this.NumberOfPagesFormat.ToString();
+            pageNumLabel.Data.FormatType = BoxFormatType.Page;
+            pageNumLabel.Data.DataType = BoxDataType.FixedItem;
+            pageNumLabel.Data.FormatString = this.NumberOfPagesFormat.ToString();
         }
 
         /// <summary>
@@ -162,7 +162,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             this.DataType = LayoutControlTypeHelper.ToDisplayString(this.LayoutControlType);
             // This relies on FormatString holding a name written by Save. The setter then applies
             // the Current mapping again.
-            this.NumberOfPagesFormat = EnumHelper.Parse<NumberOfPagesFormat>(((ITextBox)pageNumLabel).Data.FormatString);
+            this.NumberOfPagesFormat = EnumHelper.Parse<NumberOfPagesFormat>(pageNumLabel.Data.FormatString);
         }
 
         /// <summary>
