@@ -26,9 +26,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
          if (!(Model is Label item))
             return;
 
-         ((ITextBox)item).Data.Data = DisplayString;
-         ((ITextBox)item).Data.FormatType = BoxFormatType.String;
-         ((ITextBox)item).Data.DataType = BoxDataType.FixedItem;
+         item.Data.Data = DisplayString;
+         item.Data.FormatType = BoxFormatType.String;
+         item.Data.DataType = BoxDataType.FixedItem;
       }
 
       protected override void Load()
@@ -41,7 +41,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
          LayoutControlType = LayoutControlType.Label;
          // DataType shows the display name of the control type, here the label.
          DataType = LayoutControlTypeHelper.ToDisplayString(LayoutControlType);
-         DisplayString = ((ITextBox)item).Data.Data;
+         DisplayString = item.Data.Data;
       }
 
       /// <summary>
