@@ -20,8 +20,8 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
          if (!(Model is Domain.Model.TextBox item))
             return;
 
-         ((ITextBox)item).Data.Data = LayoutControlType.ToString();
-         ((ITextBox)item).Data.DataType = BoxDataType.DataItem;
+         item.Data.Data = LayoutControlType.ToString();
+         item.Data.DataType = BoxDataType.DataItem;
       }
 
       protected override void Load()
@@ -33,10 +33,10 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
 
          // The stored key is parsed back into the control type, so it must match a
          // LayoutControlType name exactly.
-         LayoutControlType = EnumHelper.Parse<LayoutControlType>(((ITextBox)item).Data.Data);
+         LayoutControlType = EnumHelper.Parse<LayoutControlType>(item.Data.Data);
          DataType = LayoutControlTypeHelper.ToDisplayString(LayoutControlType);
-         StringPrefix = ((ITextBox)item).Data.StringPrefix;
-         StringSuffix = ((ITextBox)item).Data.StringSuffix;
+         StringPrefix = item.Data.StringPrefix;
+         StringSuffix = item.Data.StringSuffix;
       }
    }
 }
