@@ -922,9 +922,9 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
             IsLoading = true;
             Width = model.Width;
             Height = model.Height;
-            X = ((ILayoutControl)model).X;
-            Y = ((ILayoutControl)model).Y;
-            Z = ((ILayoutControl)model).Z;
+            X = model.X;
+            Y = model.Y;
+            Z = model.Z;
             IsLoading = false;
         }
 
