@@ -633,13 +633,13 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
             // layout's control list.
             if (Layout is TileLayout tileLayout)
             {
-                ((ILayout)tileLayout).Controls.Clear();
+                tileLayout.Controls.Clear();
                 // Each control's Save runs before its Model is added, so the layout receives the
                 // values that were just edited.
                 foreach (var item in CurrentPage.Controls )
                 {
                     item.Save();
-                    ((ILayout)tileLayout).Controls.Add(item.Model);
+                    tileLayout.Controls.Add(item.Model);
                 }
             }
             
