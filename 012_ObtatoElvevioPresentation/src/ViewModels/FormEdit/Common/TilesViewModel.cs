@@ -145,7 +145,7 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common
             RowCount = tileLayout.TileRowCount;
             TopBottomMargin = tileLayout.TopBottomMargin;
             RightLeftMargin = tileLayout.RightLeftMargin;
-            LoadControls(((ILayout)tileLayout).Controls);
+            LoadControls(tileLayout.Controls);
         }
 
         /// <summary>
