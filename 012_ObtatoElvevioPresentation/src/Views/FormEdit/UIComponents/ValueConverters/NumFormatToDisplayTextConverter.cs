@@ -52,8 +52,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                     // A null num compares false both ways and is never masked.
                     if (num >= max || num <= min)
                     {
-                        var mozihairetu = "************";
-                        return mozihairetu;
+                        return "************";
                     }
                 }
             }
