@@ -1155,8 +1155,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents
 
         public static LayoutCanvas GetCanvasFrom(DependencyObject searchFrom)
         {
-            var canvas = DependencyObjectHelper.GetParentObject<LayoutCanvas>(searchFrom);
-            return canvas;
+            return DependencyObjectHelper.GetParentObject<LayoutCanvas>(searchFrom);
         }
     }
 }
