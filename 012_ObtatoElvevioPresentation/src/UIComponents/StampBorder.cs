@@ -1290,8 +1290,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			IEnumerator contentEnumerator = null;
 			if (this.InnerContents != null)
 			{
-				var sealEnumerator = this.InnerContents.GetEnumerator();
-				contentEnumerator = sealEnumerator;
+				contentEnumerator = this.InnerContents.GetEnumerator();
 			}
 
 			// Every column receives the same star weight, 1/n. For example, 4 columns gives 0.25*
