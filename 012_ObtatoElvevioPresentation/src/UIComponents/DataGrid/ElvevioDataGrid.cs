@@ -930,7 +930,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.DataGrid
                 var nextRecord = GetEditTargetRecord(nextField, forward);
 
                 // 移動先セルをアクティブセルに登録
-                ActiveCell = ActiveCell = ((DataRecord)nextRecord).Cells[nextField];
+                ActiveCell = ((DataRecord)nextRecord).Cells[nextField];
 
                 //選択項目の移動
                 BringCellIntoView(ActiveCell);
