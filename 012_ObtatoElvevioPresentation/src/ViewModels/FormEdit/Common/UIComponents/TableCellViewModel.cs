@@ -973,7 +973,6 @@ namespace Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents
                 {
                     Background = useBackgroundControl.Background;
 
-                    // #7 修正
                     IsUseBackgroundTheme = useBackgroundControl.IsUseBackgroundTheme;
                 }
 
