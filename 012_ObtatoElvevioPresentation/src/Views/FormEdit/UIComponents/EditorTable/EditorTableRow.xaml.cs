@@ -1134,7 +1134,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                     // 明細表フッター行はコンテキストメニューを追加する
                     if (IsFooterRow)
                     {
-                        // DataContextは下の行で.FirstOrDefault()しちゃうと当たった行（たぶん１行目）で上書きしてしまってver20.4のサポ依256で不具合が起きるので頭に持ってきた
+                        // DataContextは下の行で.FirstOrDefault()しちゃうと当たった行（たぶん１行目）で上書きしてしまい不具合が起きるので頭に持ってきた
                         // .FirstOrDefault()で取得してbodrer.DataContextが上書きされてしまった場合は下の供給書式が参照できなくなるので
                         border.DataContext = TableRowInfo.TableCells.Where(c => c.Column.ColumnIndex == i && c.SectionIndex == j).FirstOrDefault();
                         // For a new Grid, DataContext is assigned before this check, because the
@@ -1151,7 +1151,7 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.EditorTable
                     }
                     else
                     {
-                        // DataContextは下の行で.FirstOrDefault()しちゃうと当たった行（たぶん１行目）で上書きしてしまってver20.4のサポ依256で不具合が起きるので頭に持ってきた
+                        // DataContextは下の行で.FirstOrDefault()しちゃうと当たった行（たぶん１行目）で上書きしてしまい不具合が起きるので頭に持ってきた
                         // .FirstOrDefault()で取得してbodrer.DataContextが上書きされてしまった場合は下の供給書式が参照できなくなるので
                         border.DataContext = TableRowInfo.TableCells.Where(c => c.Column.ColumnIndex == i && c.SectionIndex == j).FirstOrDefault();
                         var innerControl = (border.DataContext as TableCellViewModel).InputControl as LayoutControlViewModel;
