@@ -241,7 +241,6 @@ namespace Obtato.Elvevio.Presentation.Dialog
             return result;
         }
 
-        // 製品化対応 960 レイアウト、テンプレートのファイル名による名前入力ダイアログ--ここから
         /// <summary>
         /// 名前入力ダイアログ表示指示
         /// </summary>
@@ -273,7 +272,6 @@ namespace Obtato.Elvevio.Presentation.Dialog
             }
             return ElvevioMessageBoxResult.Cancel;
         }
-        // 製品化対応 960 レイアウト、テンプレートのファイル名による名前入力ダイアログ--ここまで
 
         /// <summary>
         /// 対象外レイアウトプロパティ設定ダイアログ表示指示
