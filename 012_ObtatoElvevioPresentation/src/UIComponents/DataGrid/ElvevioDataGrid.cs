@@ -877,7 +877,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.DataGrid
             //マルチ選択背景変更用　フォーカス取得
             ((UIElement)this).Focus();
 
-            //親のActiveRecordではなく、selectedRecordsを参照する。192を参照
+            //親のActiveRecordではなく、selectedRecordsを参照する。
             var editor = this.ActiveCell.Record.DataItem as IEditableObject;
             // This cancels on the active cell's data item only. Base handling of Escape still
             // follows.
