@@ -5,7 +5,7 @@ namespace Obtato.Elvevio.Presentation
 {
     public class WindowSetupManager : IWindowSetupManager
     {
-        /// <summary>UNGM0010054対応 </summary>
+        /// <summary>メインウィンドウを最前面に出し、最前面属性を解除する。</summary>
         public void Setup()
         {
             // ウィンドウを最前面に表示すると同時に最前面ウィンドウの属性を解除する。
