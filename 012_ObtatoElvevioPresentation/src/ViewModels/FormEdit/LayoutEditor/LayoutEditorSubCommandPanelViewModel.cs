@@ -1,7 +1,6 @@
 using Microsoft.Win32;
 using System.ComponentModel;
 using System.Linq.Expressions;
-using System.Management.Instrumentation;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
