@@ -169,10 +169,9 @@ namespace Obtato.Elvevio.Data.ServiceAgent
             {
                 zip.TempFileFolder = System.IO.Path.GetTempPath();
                 int minIndex = 0;
-                // Despite the name setMax, this tracks the shortest entry name seen so far.
                 int minLength = 0;
 
-                Action<int, int> setMax = (aIndex, aLength) =>
+                Action<int, int> setMin = (aIndex, aLength) =>
                {
                    minIndex = aIndex;
                    minLength = aLength;
@@ -185,7 +184,7 @@ namespace Obtato.Elvevio.Data.ServiceAgent
                     // The first entry seeds the minimum; ties keep the earlier entry.
                     if (i == 0 || minLength > zip.Entries.ToList()[i].FileName.Length)
                     {
-                        setMax(i, (zip.Entries.ToList()[i].FileName.Length));
+                        setMin(i, (zip.Entries.ToList()[i].FileName.Length));
                     }
                 }
                 // An empty archive throws here because index 0 does not exist. A directory entry
