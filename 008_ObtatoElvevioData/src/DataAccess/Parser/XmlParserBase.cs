@@ -57,20 +57,19 @@ namespace Obtato.Elvevio.Data.DataAccess.Parser
     }
 
     /// <summary>
-    /// Reads a plain, unencrypted XML file. The variable name does not mean a decryption step is
-    /// applied.
+    /// Reads a plain, unencrypted XML file.
     /// </summary>
     protected static T DeserializeFile<T>(string filepath) where T : class
     {
-      string decryptedData = null;
+      string xmlText = null;
       using (StreamReader sr = new StreamReader(filepath))
       {
-        decryptedData = sr.ReadToEnd();
+        xmlText = sr.ReadToEnd();
       }
 
       var serializer = new ElvevioSerializerManager(typeof(T));
 
-      using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(decryptedData)))
+      using (var stream = new MemoryStream(Encoding.UTF8.GetBytes(xmlText)))
       {
         return serializer.Deserialize(stream) as T;
       }
