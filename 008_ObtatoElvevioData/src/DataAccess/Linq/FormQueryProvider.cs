@@ -301,10 +301,10 @@ namespace Obtato.Elvevio.Data.DataAccess.Linq
                 {
                     var pathSet = new HashSet<string>();
 
-                    var linkpath4Chic = paths.SelectMany(linkDir => this._fileService.GetFilesWithoutThrown(linkDir, "*.lnk"));
+                    var linkPaths = paths.SelectMany(linkDir => this._fileService.GetFilesWithoutThrown(linkDir, "*.lnk"));
 
                     // ファイルへのショートカット時.
-                    foreach (string linkpath in linkpath4Chic)
+                    foreach (string linkpath in linkPaths)
                     {
                         string shortcutTargetPath = this._fileService.GetTargetPathFromLinkPath(linkpath);
 
