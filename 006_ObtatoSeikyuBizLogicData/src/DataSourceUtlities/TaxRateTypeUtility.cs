@@ -125,18 +125,18 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 			}
 			// Picks the row with the latest FromDate on or before baseDate. It is null when every
 			// row starts after baseDate.
-			TaxRateType taxRateType3 = (from x in (from x in enumerable
+			TaxRateType latestTaxRateType = (from x in (from x in enumerable
 					where x.FromDate <= baseDate && x.TaxType == taxTypeId
 					orderby x.FromDate descending
 					select x.TaxRateType).AsEnumerable()
 				select x).FirstOrDefault();
 			// Falls back to the default tax type once. The recursive call passes the default ID,
 			// so this branch cannot repeat.
-			if (taxRateType3 == null && taxTypeId != TaxTypeUtility.GetDefaultTaxType().ID && taxTypeId != GetTaxExemptionTaxRateType(useCache).TaxTypeID)
+			if (latestTaxRateType == null && taxTypeId != TaxTypeUtility.GetDefaultTaxType().ID && taxTypeId != GetTaxExemptionTaxRateType(useCache).TaxTypeID)
 			{
-				taxRateType3 = GetDefaultTaxRateType(baseDate, TaxTypeUtility.GetDefaultTaxType().ID);
+				latestTaxRateType = GetDefaultTaxRateType(baseDate, TaxTypeUtility.GetDefaultTaxType().ID);
 			}
-			return taxRateType3 ?? GetTaxExemptionTaxRateType(useCache);
+			return latestTaxRateType ?? GetTaxExemptionTaxRateType(useCache);
 		}
 
 		public TaxRateType[] GetRecentAndPreviousTaxRateType(DateTime baseDate, bool useCache = false)
