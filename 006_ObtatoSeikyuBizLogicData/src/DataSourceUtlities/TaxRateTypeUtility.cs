@@ -146,7 +146,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 			// Rows whose ID equals exemptionTaxTypeID are dropped before the join.
 			IEnumerable<TaxRateType> first = cachedTaxRateTypeList.Where((TaxRateType o) => !IsReductionType(o.ID));
 			IEnumerable<TaxType> second = list;
-			List<(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType)> list2 = (from b in (from trt in first
+			List<(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType)> taxableRates = (from b in (from trt in first
 						join tt in second on trt.TaxTypeID equals tt.ID
 						select new
 						{
@@ -156,24 +156,24 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 					select (b.tt.ID, b.trt.FromDate, b.trt)).ToList<(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType)>();
 			// Null when no taxable rows remain, so callers must handle null as well as the
 			// two-element array.
-			if (list2.Count == 0)
+			if (taxableRates.Count == 0)
 			{
 				return null;
 			}
 			// Rows from two or more taxable tax types give null, because "previous" is only
 			// defined within a single tax type.
-			if (list2.GroupBy((o) => o.TaxTypeID).Count() >= 2)
+			if (taxableRates.GroupBy((o) => o.TaxTypeID).Count() >= 2)
 			{
 				return null;
 			}
-			(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType) current = (from o in (from o in list2.GroupBy((o) => (int)Math.Abs((o.FromDate.Date - baseDate.Date).TotalDays))
+			(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType) current = (from o in (from o in taxableRates.GroupBy((o) => (int)Math.Abs((o.FromDate.Date - baseDate.Date).TotalDays))
 					orderby o.Key
 					select o).First()
 				orderby o.FromDate
 				select o).Last();
-			// IndexOf finds the tuple by value equality. list2 is sorted by FromDate, so index - 1
+			// IndexOf finds the tuple by value equality. taxableRates is sorted by FromDate, so index - 1
 			// is the next-older row.
-			int index = list2.IndexOf(current);
+			int index = taxableRates.IndexOf(current);
 			// When the chosen row is the earliest one, there is no real predecessor. A zero-rate
 			// placeholder with a fresh Guid stands in for it, and it is never saved or cached.
 			if (index == 0)
@@ -189,7 +189,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 			}
 			return new TaxRateType[2]
 			{
-				list2[index - 1].TaxRateType,
+				taxableRates[index - 1].TaxRateType,
 				current.TaxRateType
 			};
 		}
