@@ -142,10 +142,10 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 		public TaxRateType[] GetRecentAndPreviousTaxRateType(DateTime baseDate, bool useCache = false)
 		{
 			List<TaxRateType> cachedTaxRateTypeList = (useCache ? CachedTaxRateTypeList : DaoManager.GetDao<ITaxRateTypeDao>().GetQuery().ToList());
-			List<TaxType> list = (useCache ? CachedTaxTypeList : TaxTypeList.DefinedTaxType);
+			List<TaxType> taxTypeList = (useCache ? CachedTaxTypeList : TaxTypeList.DefinedTaxType);
 			// Rows whose ID equals exemptionTaxTypeID are dropped before the join.
 			IEnumerable<TaxRateType> first = cachedTaxRateTypeList.Where((TaxRateType o) => !IsReductionType(o.ID));
-			IEnumerable<TaxType> second = list;
+			IEnumerable<TaxType> second = taxTypeList;
 			List<(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType)> taxableRates = (from b in (from trt in first
 						join tt in second on trt.TaxTypeID equals tt.ID
 						select new
