@@ -178,14 +178,14 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 			// placeholder with a fresh Guid stands in for it, and it is never saved or cached.
 			if (index == 0)
 			{
-				TaxRateType taxRateType = new TaxRateType
+				TaxRateType placeholder = new TaxRateType
 				{
 					TaxRate = 0m,
 					ID = Guid.NewGuid(),
 					OrderNo = 0
 				};
 				TaxRateType taxRateType2 = current.TaxRateType;
-				return new TaxRateType[2] { taxRateType, taxRateType2 };
+				return new TaxRateType[2] { placeholder, taxRateType2 };
 			}
 			return new TaxRateType[2]
 			{
