@@ -145,9 +145,8 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 			List<TaxType> taxTypeList = (useCache ? CachedTaxTypeList : TaxTypeList.DefinedTaxType);
 			// Rows whose ID equals exemptionTaxTypeID are dropped before the join.
 			IEnumerable<TaxRateType> first = cachedTaxRateTypeList.Where((TaxRateType o) => !IsReductionType(o.ID));
-			IEnumerable<TaxType> second = taxTypeList;
 			List<(Guid TaxTypeID, DateTime FromDate, TaxRateType TaxRateType)> taxableRates = (from b in (from trt in first
-						join tt in second on trt.TaxTypeID equals tt.ID
+						join tt in taxTypeList on trt.TaxTypeID equals tt.ID
 						select new
 						{
 							trt = trt,
