@@ -183,8 +183,7 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSourceUtlities
 					ID = Guid.NewGuid(),
 					OrderNo = 0
 				};
-				TaxRateType taxRateType2 = current.TaxRateType;
-				return new TaxRateType[2] { placeholder, taxRateType2 };
+				return new TaxRateType[2] { placeholder, current.TaxRateType };
 			}
 			return new TaxRateType[2]
 			{
