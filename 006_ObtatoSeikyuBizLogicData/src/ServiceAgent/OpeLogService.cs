@@ -143,7 +143,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
                 case "宛名ラベル":
                     return;
                 default:
-                    identity = identifiers.TryGetValue(nameNotIndex, out var value0) ? value0 : string.Empty;
+                    identity = identifiers.TryGetValue(nameNotIndex, out var identifier) ? identifier : string.Empty;
                     break;
             }
             // 操作ログに取得結果を書き込みます
