@@ -24,12 +24,12 @@ namespace Obtato.Seikyu.BizLogic.Data.Compatibility
 
                 // Only one leading and one trailing % are stripped; other wildcards stay as
                 // literal text, so "%abc%" searches for "abc".
-                var text1 = Regex.Replace(args[0].ToString(), "^%(.*)%$", "$1");
-                var text2 = args[1].ToString();
+                var pattern = Regex.Replace(args[0].ToString(), "^%(.*)%$", "$1");
+                var value = args[1].ToString();
                 const CompareOptions options = CompareOptions.IgnoreCase | CompareOptions.IgnoreKanaType | CompareOptions.IgnoreWidth;
-                // Argument order follows SQLite, which passes the pattern first, so text1 is
-                // searched for inside text2.
-                return CultureInfo.CurrentCulture.CompareInfo.IndexOf(text2, text1, options) >= 0;
+                // Argument order follows SQLite, which passes the pattern first, so pattern is
+                // searched for inside value.
+                return CultureInfo.CurrentCulture.CompareInfo.IndexOf(value, pattern, options) >= 0;
             }
             catch
             {
