@@ -150,10 +150,10 @@ namespace Obtato.MessageCenter.Client
                 bool isFirstSet = false;
                 lock (this.lockObject)
                 {
-                    if (this.isInvokeEvent == true)
+                    if (this.canScheduleEvent == true)
                     {
                         isFirstSet = true;
-                        this.isInvokeEvent = false;
+                        this.canScheduleEvent = false;
                     }
                 }
 
@@ -170,7 +170,7 @@ namespace Obtato.MessageCenter.Client
         }
 
         private object lockObject = new object();
-        private bool isInvokeEvent = true;
+        private bool canScheduleEvent = true;
 
         /// <summary>
         /// 変更されたイベントを実行する為のラッパーメソッド
@@ -214,7 +214,7 @@ namespace Obtato.MessageCenter.Client
             {
                 lock (this.lockObject)
                 {
-                    this.isInvokeEvent = true;
+                    this.canScheduleEvent = true;
                 }
             }
         }
