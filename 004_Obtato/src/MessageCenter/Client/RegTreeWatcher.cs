@@ -160,11 +160,11 @@ namespace Obtato.MessageCenter.Client
                 if (isFirstSet == true)
                 {
                     Action<EventArgs> action = this.InvokeEvent;
-                    AsyncCallback se = new AsyncCallback(this.InvokeEventCallback);
+                    AsyncCallback callback = new AsyncCallback(this.InvokeEventCallback);
 
                     // The delayed raise runs on a thread-pool thread so the WMI event thread is
                     // not held for 10 seconds.
-                    action.BeginInvoke(e, se, null);
+                    action.BeginInvoke(e, callback, null);
                 }
             }
         }
