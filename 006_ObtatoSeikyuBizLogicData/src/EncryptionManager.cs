@@ -108,12 +108,12 @@ namespace Obtato.Seikyu.BizLogic.Data
         {
             lock (_createdKeyCache)
             {
-                byte[][] bss;
+                byte[][] keyAndIv;
 
-                if (_createdKeyCache.TryGetValue(password, out bss))
+                if (_createdKeyCache.TryGetValue(password, out keyAndIv))
                 {
-                    key = bss[0];
-                    iv = bss[1];
+                    key = keyAndIv[0];
+                    iv = keyAndIv[1];
 
                     return;
                 }
