@@ -15,12 +15,12 @@ namespace Obtato.Elvevio.Data.ServiceAgent.Internal
         {
             lock (CreatedKeyCache)
             {
-                byte[][] bss;
+                byte[][] keyAndIv;
 
-                if (CreatedKeyCache.TryGetValue(password, out bss))
+                if (CreatedKeyCache.TryGetValue(password, out keyAndIv))
                 {
-                    key = bss[0];
-                    iv = bss[1];
+                    key = keyAndIv[0];
+                    iv = keyAndIv[1];
 
                     return;
                 }
