@@ -19,18 +19,18 @@ namespace Obtato.Seikyu.BizLogic.Data.DataSource.DaoImpl.Linq
 
 		public static DataContext CreateDataContext(SQLiteConnection con, SQLiteTransaction tran)
 		{
-			DataContext result = null, con2 = null;
+			DataContext result = null, context = null;
 			try
 			{
-				con2 = new DataContext(con, _mapping);
-				con2.Transaction = tran;
-				con2.ObjectTrackingEnabled = false;
-				result = con2;
-				con2 = null;
+				context = new DataContext(con, _mapping);
+				context.Transaction = tran;
+				context.ObjectTrackingEnabled = false;
+				result = context;
+				context = null;
 			}
 			finally
 			{
-				con2?.Dispose();
+				context?.Dispose();
 			}
 			return result;
 		}
