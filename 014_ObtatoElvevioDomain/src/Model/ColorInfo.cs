@@ -117,10 +117,10 @@ namespace Obtato.Elvevio.Domain.Model
 		public override int GetHashCode()
 		{
 			return
-				(byte)(this.A) ^
-				(byte)(this.R) ^
-				(byte)(this.G) ^
-				(byte)(this.B);
+				this.A ^
+				this.R ^
+				this.G ^
+				this.B;
 		}
 	}
 
