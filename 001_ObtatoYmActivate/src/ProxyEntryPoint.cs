@@ -279,7 +279,7 @@ namespace Obtato.YmActivate
             }
             catch (Exception ex)
             {
-                new Logger().Error(new MaintenanceCode(19001, (short)1), "バージョン情報ダイアログでエラーが発生しました。", ex);
+                new Logger().Error(new MaintenanceCode(19001, 1), "バージョン情報ダイアログでエラーが発生しました。", ex);
                 return -1;
             }
             return 0;
@@ -299,7 +299,7 @@ namespace Obtato.YmActivate
             }
             catch (Exception ex)
             {
-                logger.Error(new MaintenanceCode(19021, (short)1), "ユーザー登録画面表示でエラーが発生しました。", ex);
+                logger.Error(new MaintenanceCode(19021, 1), "ユーザー登録画面表示でエラーが発生しました。", ex);
                 return -1;
             }
             return 0;
@@ -319,7 +319,7 @@ namespace Obtato.YmActivate
             }
             catch (Exception ex)
             {
-                new Logger().Error(new MaintenanceCode(19011, (short)1), "ネットワーク設定ダイアログでエラーが発生しました。", ex);
+                new Logger().Error(new MaintenanceCode(19011, 1), "ネットワーク設定ダイアログでエラーが発生しました。", ex);
                 return -1;
             }
             return 0;
@@ -1024,7 +1024,7 @@ namespace Obtato.YmActivate
             string urgencyMessage;
             if (this.IsExistsUrgencyUpdate(out urgencyMessage))
             {
-                logger.Warn(new MaintenanceCode(10051, (short)1), "緊急の更新プログラムが提供されている旨の通知を行います。");
+                logger.Warn(new MaintenanceCode(10051, 1), "緊急の更新プログラムが提供されている旨の通知を行います。");
 
                 // A server-supplied message gets standard instructions appended; without one,
                 // resource M024 is shown instead.
@@ -1049,7 +1049,7 @@ namespace Obtato.YmActivate
             }
             else if (this.IsExistsSelfUpdate())
             {
-                logger.Warn(new MaintenanceCode(10051, (short)2), "オンラインアップデートの更新プログラムが提供されている旨の通知を行います。");
+                logger.Warn(new MaintenanceCode(10051, 2), "オンラインアップデートの更新プログラムが提供されている旨の通知を行います。");
                 return MessageBox.Show(Properties.Resources.M025, Resources.ActivateCaption, MessageBoxButton.YesNo, MessageBoxImage.Exclamation) == MessageBoxResult.Yes;
             }
             return false;
