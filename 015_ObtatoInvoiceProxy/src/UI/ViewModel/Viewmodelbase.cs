@@ -30,7 +30,7 @@ namespace Obtato.Invoice.Proxy.UI.ViewModel
 
         protected void NotifyPropertyChanged<TProperty>(Expression<Func<TProperty>> property)
         {
-            LambdaExpression lambda = (LambdaExpression)property;
+            LambdaExpression lambda = property;
             MemberExpression memberExpression;
 
             // Value-type properties boxed to object arrive wrapped in a Convert node. Unwrapping
