@@ -38,9 +38,7 @@ namespace Obtato.YmActivateProxy
         /// </summary>
         public void SetProductType(uint productType)
         {
-            uint? productType2;
-            productType2 = productType;
-            SetProductTypeDelegate(productType2, 0);
+            SetProductTypeDelegate(productType, 0);
             AttachProxyManagerFunctionsDelegate(null, null, null);
         }
 
