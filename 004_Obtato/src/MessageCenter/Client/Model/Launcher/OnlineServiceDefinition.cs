@@ -245,32 +245,28 @@ namespace Obtato.MessageCenter.Client.Model.Launcher
             this.Table = new Dictionary<OnlineServiceKey, OnlineServiceInfo>();
             this.TableServiceId = new Dictionary<string, OnlineServiceInfo>();
 
-            // The first argument is the related product id, and it is not a key. These literals
-            // are not tied to the RelatedProductId_ constants, so changing a constant does not
-            // change these entries.
-            AddTable(new OnlineServiceInfo(2, "kaikei", "entry", urlsingleton.KaikeiOLURL, new ProductInfoItem(ProductId_KaikeiOL, ObtatoGeneration.Online, "KaikeiOL", "弥生会計 オンライン", "12100", null)));
-            AddTable(new OnlineServiceInfo(3, "shinkoku", "blue", urlsingleton.AoiroOLURL, new ProductInfoItem(ProductId_AoiroOL, ObtatoGeneration.Online, "AoiroOL", "やよいの青色申告 オンライン", "10000", null)));
-            AddTable(new OnlineServiceInfo(4, "shinkoku", "white", urlsingleton.ShiroiroOLURL, new ProductInfoItem(ProductId_ShiroiroOL, ObtatoGeneration.Online, "ShiroiroOL", "やよいの白色申告 オンライン", "11000", null)));
-            AddTable(new OnlineServiceInfo(5, "payroll", "kyuyo", urlsingleton.PayrollOLURL, new ProductInfoItem(ProductId_PayrollOL, ObtatoGeneration.Online, "PayrollOL", "やよいの給与明細 オンライン", "22000", null)));
-            AddTable(new OnlineServiceInfo(7, "misoca", "invoice", urlsingleton.MisocaURL, new ProductInfoItem(ProductId_Misoca, ObtatoGeneration.Online, "Misoca", "Misoca", "24000", null)));
+            // The first argument is the related product id, and it is not a key.
+            AddTable(new OnlineServiceInfo(RelatedProductId_KaikeiOL, "kaikei", "entry", urlsingleton.KaikeiOLURL, new ProductInfoItem(ProductId_KaikeiOL, ObtatoGeneration.Online, "KaikeiOL", "弥生会計 オンライン", "12100", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_AoiroOL, "shinkoku", "blue", urlsingleton.AoiroOLURL, new ProductInfoItem(ProductId_AoiroOL, ObtatoGeneration.Online, "AoiroOL", "やよいの青色申告 オンライン", "10000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_ShiroiroOL, "shinkoku", "white", urlsingleton.ShiroiroOLURL, new ProductInfoItem(ProductId_ShiroiroOL, ObtatoGeneration.Online, "ShiroiroOL", "やよいの白色申告 オンライン", "11000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_PayrollOL, "payroll", "kyuyo", urlsingleton.PayrollOLURL, new ProductInfoItem(ProductId_PayrollOL, ObtatoGeneration.Online, "PayrollOL", "やよいの給与明細 オンライン", "22000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_Misoca, "misoca", "invoice", urlsingleton.MisocaURL, new ProductInfoItem(ProductId_Misoca, ObtatoGeneration.Online, "Misoca", "Misoca", "24000", null)));
             // Related id 20 is used here and again for "nxkaikei", and the constants also give 5
             // to two products. A related id therefore cannot identify a single service.
-            AddTable(new OnlineServiceInfo(20, "employee", "jugyoin", urlsingleton.EmployeeOLURL, new ProductInfoItem(ProductId_EmployeeOL, ObtatoGeneration.Online, "EmployeeOL", "やよいの従業員 オンライン", "25000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_EmployeeOL, "employee", "jugyoin", urlsingleton.EmployeeOLURL, new ProductInfoItem(ProductId_EmployeeOL, ObtatoGeneration.Online, "EmployeeOL", "やよいの従業員 オンライン", "25000", null)));
 
             // An empty menu id puts this entry in the service-id table. Each service id there must
             // be unique, or Dictionary.Add throws and the whole definition fails to construct.
-            AddTable(new OnlineServiceInfo(20, "nxkaikei", string.Empty, urlsingleton.NxKaikeiOLURL, new ProductInfoItem(ProductId_NxKaikei, ObtatoGeneration.Online, "NxKaikei", "弥生会計 Next", "32000", null)));
-            AddTable(new OnlineServiceInfo(21, "nxcommerce", string.Empty, urlsingleton.NxCommerceOLURL, new ProductInfoItem(ProductId_NxCommerce, ObtatoGeneration.Online, "NxCommerce", "弥生請求 Next", "33000", null)));
-            AddTable(new OnlineServiceInfo(22, "nxexpense", string.Empty, urlsingleton.NxExpenseOLURL, new ProductInfoItem(ProductId_NxExpense, ObtatoGeneration.Online, "NxExpense", "弥生経費 Next", "35000", null)));
-            AddTable(new OnlineServiceInfo(26, "nxexpmid", string.Empty, urlsingleton.NxExpMidOLURL, new ProductInfoItem(ProductId_NxExpMid, ObtatoGeneration.Online, "Nxexpmid", "弥生経費 Next エキスパート", "35000", null)));
-            AddTable(new OnlineServiceInfo(23, "nxvouchers", string.Empty, urlsingleton.NxVouchersOLURL, new ProductInfoItem(ProductId_NxVouchers, ObtatoGeneration.Online, "NxVouchers", "弥生証憑 Next", "34000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxKaikei, "nxkaikei", string.Empty, urlsingleton.NxKaikeiOLURL, new ProductInfoItem(ProductId_NxKaikei, ObtatoGeneration.Online, "NxKaikei", "弥生会計 Next", "32000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxCommerce, "nxcommerce", string.Empty, urlsingleton.NxCommerceOLURL, new ProductInfoItem(ProductId_NxCommerce, ObtatoGeneration.Online, "NxCommerce", "弥生請求 Next", "33000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxExpense, "nxexpense", string.Empty, urlsingleton.NxExpenseOLURL, new ProductInfoItem(ProductId_NxExpense, ObtatoGeneration.Online, "NxExpense", "弥生経費 Next", "35000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxExpMid, "nxexpmid", string.Empty, urlsingleton.NxExpMidOLURL, new ProductInfoItem(ProductId_NxExpMid, ObtatoGeneration.Online, "Nxexpmid", "弥生経費 Next エキスパート", "35000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxVouchers, "nxvouchers", string.Empty, urlsingleton.NxVouchersOLURL, new ProductInfoItem(ProductId_NxVouchers, ObtatoGeneration.Online, "NxVouchers", "弥生証憑 Next", "34000", null)));
 
-            AddTable(new OnlineServiceInfo(8, "nxpayroll", string.Empty, urlsingleton.NxPayrollOLURL, new ProductInfoItem(ProductId_NxPayrollStandard, ObtatoGeneration.Online, "NxPayroll", "弥生給与 Next", "31000", null)));
-            AddTable(new OnlineServiceInfo(24, "nxattend", string.Empty, urlsingleton.NxAttendexOLURL, new ProductInfoItem(ProductId_NxAttendex, ObtatoGeneration.Online, "NxAttend", "弥生勤怠 Next", "36000", null)));
-            AddTable(new OnlineServiceInfo(25, "nxhris", string.Empty, urlsingleton.NxHrisOLURL, new ProductInfoItem(ProductId_NxHris, ObtatoGeneration.Online, "NxHris", "弥生労務 Next", "37000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxPayrollStandard, "nxpayroll", string.Empty, urlsingleton.NxPayrollOLURL, new ProductInfoItem(ProductId_NxPayrollStandard, ObtatoGeneration.Online, "NxPayroll", "弥生給与 Next", "31000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxAttendex, "nxattend", string.Empty, urlsingleton.NxAttendexOLURL, new ProductInfoItem(ProductId_NxAttendex, ObtatoGeneration.Online, "NxAttend", "弥生勤怠 Next", "36000", null)));
+            AddTable(new OnlineServiceInfo(RelatedProductId_NxHris, "nxhris", string.Empty, urlsingleton.NxHrisOLURL, new ProductInfoItem(ProductId_NxHris, ObtatoGeneration.Online, "NxHris", "弥生労務 Next", "37000", null)));
 
-            // These entries take their related ids from the constants, unlike the literal values
-            // used above.
             AddTable(new OnlineServiceInfo(RelatedProductId_ZEXT, "zext", string.Empty, urlsingleton.ZEXTOLURL, new ProductInfoItem(ProductId_ZEXT, ObtatoGeneration.Online, "ZEXT", "ZEXT", string.Empty, null)));
             AddTable(new OnlineServiceInfo(RelatedProductId_Hrasst, "hrasst", string.Empty, urlsingleton.HrasstOLURL, new ProductInfoItem(ProductId_Hrasst, ObtatoGeneration.Online, "Hrasst", "弥生のいつでも労務相談AI", "20003", null)));
 
