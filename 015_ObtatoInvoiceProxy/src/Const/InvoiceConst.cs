@@ -758,7 +758,7 @@ namespace Obtato.Invoice.Proxy.Const
             public const string COMMUNICATE = "2";
 
             /// <summary>
-            /// 弥生1email（Redmine#30353にて変更されたAPI）
+            /// 弥生1email（変更後のAPI）
             /// </summary>
             public const string USERINFO_API = "3";
 
