@@ -24,7 +24,7 @@ namespace AppParts.Print.PdfPrintController
         /// "プリンター機能を有しない.pdf出力ポート"などから出力する際は、
         /// "System.Windows.Forms.SystemInformation.TerminalServerDpi"が0になる可能性があるため、定数設定する。
         /// </summary>
-        private const int _DefaultPrinterDpi = 400; // 設計書No.82-1_PDFプリントコントローラ.xls設計書7以降
+        private const int _DefaultPrinterDpi = 400;
 
         /// <summary>
         /// 印刷時のイメージ解像度最大値
