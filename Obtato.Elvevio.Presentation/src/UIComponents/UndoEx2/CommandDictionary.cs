@@ -92,7 +92,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
                     this.undoElementList.Add(elem);
                     // A nested list or dictionary value gets its own command, and any other value is
                     // followed as an object. Objects already on the parent chain are skipped.
-                    object value = elem.GetType().GetProperty("Value").GetValue(elem, null);
+                    object value = GetEntryValue(elem);
                     if (value != null && !Inspection(value)) {
                         if (IsIListType(value.GetType())) {
                             IList elementList = value as IList;
@@ -309,9 +309,13 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2 {
             return entry.GetType().GetProperty("Key").GetValue(entry, null);
         }
 
+        private static object GetEntryValue(object entry) {
+            return entry.GetType().GetProperty("Value").GetValue(entry, null);
+        }
+
         private static bool ContainsEntry(IDictionary dictionary, object entry) {
             object key = GetEntryKey(entry);
-            return dictionary.Contains(key) && object.Equals(dictionary[key], entry.GetType().GetProperty("Value").GetValue(entry, null));
+            return dictionary.Contains(key) && object.Equals(dictionary[key], GetEntryValue(entry));
         }
 
         #region IDisposable メンバ
