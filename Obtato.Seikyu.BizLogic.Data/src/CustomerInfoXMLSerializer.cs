@@ -15,17 +15,17 @@ namespace Obtato.Seikyu.BizLogic.Data
             XmlSerializer s = new XmlSerializer(set.GetType());
             try
             {
-                using (StreamWriter sw = new StreamWriter(filePath))
+                using (MemoryStream ms = new MemoryStream())
                 {
-                    using (MemoryStream ms = new MemoryStream())
+                    // The XML is written to memory first and then copied, so the file is only
+                    // opened, and the earlier file replaced, after serialization has finished.
+                    s.Serialize(ms, set);
+                    // The stream has to be rewound to the start, or ReadToEnd returns an empty
+                    // string.
+                    ms.Seek(0, SeekOrigin.Begin);
+                    using (StreamReader reader = new StreamReader(ms))
                     {
-                        // The XML is written to memory first and then copied, so the file is only
-                        // written after serialization has finished.
-                        s.Serialize(ms, set);
-                        // The stream has to be rewound to the start, or ReadToEnd returns an empty
-                        // string.
-                        ms.Seek(0, SeekOrigin.Begin);
-                        using (StreamReader reader = new StreamReader(ms))
+                        using (StreamWriter sw = new StreamWriter(filePath))
                         {
                             string content = reader.ReadToEnd();
                             sw.Write(content);

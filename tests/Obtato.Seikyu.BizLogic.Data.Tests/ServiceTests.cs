@@ -92,6 +92,34 @@ namespace Obtato.Seikyu.BizLogic.Data.Tests
         }
 
         [Fact]
+        public void AddressBookWriteThatFailsKeepsTheEarlierFile()
+        {
+            var file = Path.Combine(TempDir(), "jyusyoroku.xml");
+            CustomerInfoXMLSerializer.Write(new AddressBook { Data = new[] { new Person { Name = "山田" } } }, file);
+            var saved = File.ReadAllText(file);
+
+            // Half of a surrogate pair cannot be written as UTF-8 XML, so serialization throws.
+            Assert.ThrowsAny<Exception>(() =>
+                CustomerInfoXMLSerializer.Write(new AddressBook { Data = new[] { new Person { Name = "山\uD800田" } } }, file));
+            Assert.Equal(saved, File.ReadAllText(file));
+        }
+
+        [Fact]
+        public void ZipSearchGivesNoAddressForAnEmptyCode()
+        {
+            var dictionary = Path.Combine(TempDir(), "zip.txt");
+            File.WriteAllText(dictionary, "1000001\t東京都\t千代田区\t千代田\n");
+            var wrapper = new ZipSearchControllerClassWrapper();
+            wrapper.Initialize(dictionary);
+            var zip = new ZipService { ZipSearchControllerClassWrapper = wrapper };
+
+            Assert.True(zip.TryGetAddress("100-0001", out var address));
+            Assert.Equal("東京都千代田区千代田", address);
+            Assert.False(zip.TryGetAddress(string.Empty, out address));
+            Assert.Equal(string.Empty, address);
+        }
+
+        [Fact]
         public void RecentFileHistoryIsReadAndFilteredByExtension()
         {
             // Built without its drive service: Mono cannot load DBSService (a WPF Window in a

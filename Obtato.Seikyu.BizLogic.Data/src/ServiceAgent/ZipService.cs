@@ -57,6 +57,13 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
         /// <returns></returns>
         public bool TryGetAddress(string zipCode, out string address)
         {
+            // The wrapper skips an empty code and keeps the previous results, so none are read.
+            if (string.IsNullOrEmpty(zipCode))
+            {
+                address = string.Empty;
+                return false;
+            }
+
             try
             {
                 // Errors from the search become a false result with an empty address, so the
