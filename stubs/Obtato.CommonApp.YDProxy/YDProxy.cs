@@ -9,6 +9,7 @@ namespace Obtato.CommonApp.YDProxy
     public enum ProductKind
     {
         PayrollKanzen,
+        Seikyu,
     }
 
     public class YDProxy

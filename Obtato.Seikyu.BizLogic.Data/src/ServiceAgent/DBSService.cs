@@ -35,8 +35,8 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
         /// <param name="fileName">送信するファイル名(フルパス)</param>
         public void SendBackupFile(string fileName)
         {
-            // Backups are always sent under the same product kind, whatever the file.
-            new YDProxy().SendBackupFile(ProductKind.PayrollKanzen, fileName);
+            // Backups are sent under this invoicing product's kind, whatever the file.
+            new YDProxy().SendBackupFile(ProductKind.Seikyu, fileName);
         }
 
         /// <summary>
@@ -46,7 +46,7 @@ namespace Obtato.Seikyu.BizLogic.Data.ServiceAgent
         public void SendAutoBackupFile(string fileName)
         {
             // Uses the same product kind as the manual send; only the proxy entry point differs.
-            new YDProxy().SendAutoBackupFile(ProductKind.PayrollKanzen, fileName);
+            new YDProxy().SendAutoBackupFile(ProductKind.Seikyu, fileName);
         }
 
         /// <summary>
