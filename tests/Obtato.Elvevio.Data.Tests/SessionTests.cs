@@ -28,6 +28,10 @@ namespace Obtato.Elvevio.Data.Tests
             {
                 var sdk = host.Container.Resolve<IHanbaiSDKManager>();
                 Assert.Throws<SdkException>(() => sdk.Initialize(Host.User, "wrong"));
+
+                // A later call with the right password opens the data.
+                sdk.Initialize(Host.User, Host.Password);
+                Assert.Equal(HanbaiGrade.Professional, sdk.SDKGetGrade());
             }
         }
     }

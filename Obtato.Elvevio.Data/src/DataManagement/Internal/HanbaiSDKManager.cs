@@ -67,10 +67,13 @@ namespace Obtato.Elvevio.Data.DataManagement.Internal
         /// <param name="password">ログインパスワード</param> 
         public void Initialize(string userName, string password)
         {
-            // A second call after a successful Initialize does nothing, and it does not check
-            // whether the same user or password was given.
+            // A later call only retries the database open, which does nothing once it is open,
+            // and it does not check whether the same user or password was given.
             if (this.IsSDKInitialize)
+            {
+                SDKOpenDataBase(userName, password);
                 return;
+            }
             try
             {
                 // If the database fails to open after this, IsSDKInitialize remains true, so
