@@ -93,6 +93,8 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 						if (button != null)
 						{
 							SolidColorBrush buttonBrush = button.Background as SolidColorBrush;
+							// A cleared selection set the thickness to zero; it is restored here.
+							button.ClearValue(Control.BorderThicknessProperty);
 							// Swatches are matched on their A, R, G and B bytes, not on the brush
 							// instance. A new brush with the same colour still marks the swatch
 							// red.
@@ -430,8 +432,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 				IsMouseOver == false)
 			{
 				// The search goes up through logical parents, so the control must sit inside a
-				// Popup for this to reach one.
-				UIComponents.ColorPicker.GetParentPopup(this).IsOpen = false;
+				// Popup for this to reach one; outside a Popup there is nothing to close.
+				Popup popup = UIComponents.ColorPicker.GetParentPopup(this);
+				if (popup != null) { popup.IsOpen = false; }
 			}
 		}
 		/// <summary>
@@ -481,8 +484,15 @@ namespace Obtato.Elvevio.Presentation.UIComponents
 			if (string.IsNullOrEmpty(this.ColorText.Text) == false)
 			{
 				// ColorConverter accepts "#AARRGGBB", "#RRGGBB", the short hex forms and named
-				// colours, and every form turns into a new brush.
-				this.SelectedBrush = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.ColorText.Text));
+				// colours, and every form turns into a new brush. Text that is not a colour yet,
+				// such as "#F" while typing, leaves the selection as it is.
+				try
+				{
+					this.SelectedBrush = new SolidColorBrush((Color)System.Windows.Media.ColorConverter.ConvertFromString(this.ColorText.Text));
+				}
+				catch (FormatException)
+				{
+				}
 			}
 			else
 			{
