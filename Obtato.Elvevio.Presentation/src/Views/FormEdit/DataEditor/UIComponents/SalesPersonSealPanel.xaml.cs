@@ -1064,15 +1064,15 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.DataEditor.UIComponents
             /// </summary>
             private void RemoveDisplayStamp()
             {
-                // SelectedItem is cleared first. The first setter below that actually changes a
-                // value then recreates SelectedItem in its callback from the values set so far,
-                // once the control is loaded.
-                SelectedItem = null;
+                // All values are cleared before SelectedItem is set to null. A callback fired by
+                // one of the setters may recreate SelectedItem from the values set so far, and the
+                // final null assignment replaces it.
                 CustomTextBox.Text = null;
                 SealString = string.Empty;
                 SealIconUri = null;
                 IsImage = false;
                 ImageId = null;
+                SelectedItem = null;
 
                 // Both SelectedValue and SelectedIndex are cleared. SelectionChanged ignores index
                 // -1, so this does not restore the values.
