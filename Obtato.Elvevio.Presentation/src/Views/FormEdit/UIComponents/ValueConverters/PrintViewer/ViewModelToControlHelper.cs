@@ -264,6 +264,10 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.ValueConverter
                 case Arguments.LayoutControlType.DetailQuotePrice:
                     return getRowData().DetailQuotePrice;
 
+                // ClmA 明細特カテゴリ
+                case Arguments.LayoutControlType.DetailCategoryOnlyReturnedOrDiscount:
+                    return getRowData().DetailCategoryOnlyReturnedOrDiscount;
+
                 // ラベル
                 // 左寄せパネル
                 case Arguments.LayoutControlType.Label:
