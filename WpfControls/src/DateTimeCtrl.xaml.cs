@@ -81,8 +81,8 @@ namespace WpfControls
 
 
         /// <summary>
-        /// This is the raw text, which can differ from Hour or Minute before LostFocus pads it or a
-        /// step commits it.
+        /// This is the raw text, which can differ from Hour or Minute before LostFocus or a step
+        /// commits it.
         /// </summary>
         public string TextHour => this.txtHour.Text;
         public string TextMinute => this.txtMinute.Text;
@@ -462,8 +462,16 @@ namespace WpfControls
         {
             TextBoxEx text = (TextBoxEx)sender;
             // Normalises the text to two digits, for example "5" becomes "05" and an empty box
-            // becomes "00". Only the text changes; Hour and Minute are not updated.
+            // becomes "00", then commits it to Hour or Minute.
             text.Text = (text.Text != "") ? System.Convert.ToInt32(text.Text).ToString("00") : "00";
+            if (text == this.txtHour)
+            {
+                this.Hour = System.Convert.ToInt32(text.Text);
+            }
+            else
+            {
+                this.Minute = System.Convert.ToInt32(text.Text);
+            }
         }
     }
 }
