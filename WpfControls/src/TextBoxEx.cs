@@ -8,7 +8,7 @@ namespace WpfControls
 {
     /// <summary>
     /// Accepts only the digits 0-9 from typing, and from pasting only text that parses as a whole
-    /// number. When RangeCheck is set, typed text must also fall within Minimum..Maximum.
+    /// number. When RangeCheck is set, typed or pasted text must also fall within Minimum..Maximum.
     /// </summary>
     public   class TextBoxEx : System.Windows.Controls.TextBox
     {
@@ -50,16 +50,19 @@ namespace WpfControls
         /// <param name="e">Event argument of executed command</param>
         private static void TextBoxPastiongEventHandler(object sender, DataObjectPastingEventArgs e)
         {
-            TextBox textBox = sender as TextBox;
+            TextBoxEx textBox = sender as TextBoxEx;
             // Non-string clipboard data yields null, which ValidateValue turns into an empty
             // string, so the paste is dropped.
             string text = e.DataObject.GetData(typeof(string)) as string;
             text = ValidateValue(text);
-            if (!String.IsNullOrEmpty( text)) 
+            // The pasted text becomes the whole text, so it is held to MaxLength and, when
+            // RangeCheck is set, to Minimum..Maximum, in the same way as typed text.
+            int number;
+            if (!String.IsNullOrEmpty( text) && (textBox.MaxLength == 0 || text.Length <= textBox.MaxLength) &&
+                ((textBox.RangeCheck == false) || (int.TryParse(text, out number) && (number >= textBox.Minimum) && (number <= textBox.Maximum))))
             {
                 // Valid pasted text replaces the whole text instead of being inserted at the
-                // caret. MaxLength and RangeCheck are not applied, and a minus sign may get
-                // through.
+                // caret. Without RangeCheck a minus sign may get through.
                 textBox.Text = text;
             }
 
