@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Media;
 
+using Obtato.Elvevio.Presentation.UIComponents.Temp.RichBorder;
 using Obtato.Elvevio.Presentation.ViewModels.FormEdit.Common.UIComponents;
 using Obtato.Elvevio.Presentation.Utility;
 
@@ -745,7 +746,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
             this.CustomRichBorder.Height = rowHeight;
 
             // Without full layout every edge and corner is set to None and both backgrounds are
-            // cleared, so only the rows themselves show.
+            // cleared, so only the rows themselves show. In full layout they are set back to the
+            // border's own values.
             if (!IsFullLayout) {
                 CustomRichBorder.TopLeftCornerStyle = Domain.Model.LineType.None;
                 CustomRichBorder.TopLineStyle = Domain.Model.LineType.None;
@@ -757,6 +759,17 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.DetailsTable {
                 CustomRichBorder.BottomRightCornerStyle = Domain.Model.LineType.None;
                 CustomRichBorder.Innerground = null;
                 CustomRichBorder.Background = null;
+            } else {
+                CustomRichBorder.ClearValue(RichBorder.TopLeftCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.TopLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.TopRightCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.LeftLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.RightLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.BottomLeftCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.BottomLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.BottomRightCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.InnergroundProperty);
+                CustomRichBorder.ClearValue(BackgroundProperty);
             }
         }
 

@@ -165,8 +165,8 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
 
             CustomRichBorder.Width = TableInfo.TableColumns.Sum(col => col.ColumnWidth);
             CustomRichBorder.Height = fHeight;
-            // In a partial layout the outer lines, corners and fills are cleared. Nothing here
-            // sets them back when IsFullLayout returns to true.
+            // In a partial layout the outer lines, corners and fills are cleared. When IsFullLayout
+            // returns to true they are set back to the border's own values.
             if (!IsFullLayout) {
                 CustomRichBorder.TopLeftCornerStyle = Elvevio.Domain.Model.LineType.None;
                 CustomRichBorder.TopLineStyle = Elvevio.Domain.Model.LineType.None;
@@ -178,6 +178,18 @@ namespace Obtato.Elvevio.Presentation.Views.FormEdit.UIComponents.PrintTable
                 CustomRichBorder.BottomRightCornerStyle = Elvevio.Domain.Model.LineType.None;
                 CustomRichBorder.Innerground = null;
                 CustomRichBorder.Background = null;
+            }
+            else {
+                CustomRichBorder.ClearValue(RichBorder.TopLeftCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.TopLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.TopRightCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.LeftLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.RightLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.BottomLeftCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.BottomLineStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.BottomRightCornerStyleProperty);
+                CustomRichBorder.ClearValue(RichBorder.InnergroundProperty);
+                CustomRichBorder.ClearValue(BackgroundProperty);
             }
         }
 
