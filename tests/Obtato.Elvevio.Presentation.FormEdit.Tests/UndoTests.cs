@@ -35,6 +35,17 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
         public double? Right => X + 10;
     }
 
+    // A row with lists of names and widths, one kept in order, and an array of cells.
+    [Hierarchy(StatusType = TargetType.Advance)]
+    public class Row
+    {
+        public List<string> Tags { get; } = new List<string>();
+        public List<int> Widths { get; } = new List<int>();
+        [Hierarchy(StatusType = TargetType.Advance, IsListOrder = true)]
+        public List<int> Order { get; } = new List<int>();
+        public Control[] Cells { get; set; }
+    }
+
     public class UndoTests
     {
         private static CommandManager Manager(Page page) => new CommandManager(page) { MaxCount = 50 };
@@ -187,6 +198,28 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             Assert.Equal(5d, box.X);
             manager.Redo();
             Assert.Equal(15d, box.X);
+        }
+
+        [Fact]
+        public void ArrayCellChangeIsUndoneAndRedone()
+        {
+            var a = new Control { X = 1 };
+            var b = new Control();
+            var c = new Control();
+            var row = new Row { Cells = new[] { a, b } };
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            row.Cells[1] = c;
+            a.X = 5;
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(new[] { a, b }, row.Cells);
+            Assert.Equal(1d, a.X);
+            manager.Redo();
+            Assert.Equal(new[] { a, c }, row.Cells);
+            Assert.Equal(5d, a.X);
         }
     }
 }

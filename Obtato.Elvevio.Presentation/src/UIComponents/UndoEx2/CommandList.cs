@@ -241,11 +241,22 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                     }
                 }
 
-                // When isDeleted is null, the list is rebuilt from the snapshot.
+                // When isDeleted is null, the list is rebuilt from the snapshot. An array cannot
+                // grow, so its elements are set in place instead.
                 if (undoElementList != null && isDeleted == null)
                 {
-                    parentList.Clear();
-                    undoElementList.ForEach(elem => { parentList.Add(elem); });
+                    if (parentList.IsFixedSize)
+                    {
+                        for (var i = 0; i < undoElementList.Count; i++)
+                        {
+                            parentList[i] = undoElementList[i];
+                        }
+                    }
+                    else
+                    {
+                        parentList.Clear();
+                        undoElementList.ForEach(elem => { parentList.Add(elem); });
+                    }
                 }
 
                 if (innerCommand != null)
@@ -285,8 +296,18 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                 // new contents.
                 if (redoElementList != null && isDeleted == null)
                 {
-                    parentList.Clear();
-                    redoElementList.ForEach(elem => { parentList.Add(elem); });
+                    if (parentList.IsFixedSize)
+                    {
+                        for (var i = 0; i < redoElementList.Count; i++)
+                        {
+                            parentList[i] = redoElementList[i];
+                        }
+                    }
+                    else
+                    {
+                        parentList.Clear();
+                        redoElementList.ForEach(elem => { parentList.Add(elem); });
+                    }
                 }
 
 
