@@ -221,5 +221,28 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             Assert.Equal(new[] { a, c }, row.Cells);
             Assert.Equal(5d, a.X);
         }
+
+        [Fact]
+        public void EqualItemRemovedOrAddedIsUndone()
+        {
+            var row = new Row();
+            row.Widths.AddRange(new[] { 10, 10 });
+            row.Tags.Add("a");
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            row.Widths.Remove(10);
+            manager.End();
+            manager.Begin();
+            row.Tags.Add("a");
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(new[] { "a" }, row.Tags);
+            manager.Undo();
+            Assert.Equal(new[] { 10, 10 }, row.Widths);
+            manager.Redo();
+            Assert.Equal(new[] { 10 }, row.Widths);
+        }
     }
 }

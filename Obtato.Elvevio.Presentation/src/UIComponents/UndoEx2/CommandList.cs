@@ -122,17 +122,19 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                     if (undoElementList.Count > parentList.Count)
                     {
                         isDeleted = true;
-                        // Contains uses each element's equality, so duplicate or equal-valued
-                        // items can be missed or matched together.
-                        redoElementList = undoElementList.FindAll(elem => { return !parentList.Contains(elem); }).ToList();
+                        // Each element still in the list matches off one recorded element, so of
+                        // duplicate or equal-valued items only as many as were removed are kept.
+                        var remaining = parentList.Cast<object>().ToList();
+                        redoElementList = undoElementList.FindAll(elem => { return !remaining.Remove(elem); }).ToList();
                     }
                     else if (undoElementList.Count < parentList.Count)
                     {
                         isDeleted = false;
                         redoElementList = new List<object>();
+                        var recorded = new List<object>(undoElementList);
                         foreach (var item in parentList)
                         {
-                            if (!undoElementList.Contains(item))
+                            if (!recorded.Remove(item))
                             {
                                 redoElementList.Add(item);
                             }
