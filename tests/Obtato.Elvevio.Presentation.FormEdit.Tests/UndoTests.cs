@@ -244,5 +244,20 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             manager.Redo();
             Assert.Equal(new[] { 10 }, row.Widths);
         }
+
+        [Fact]
+        public void ListWithEmptyEntryIsRecorded()
+        {
+            var row = new Row();
+            row.Tags.Add(null);
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            row.Tags.Add("b");
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(new string[] { null }, row.Tags);
+        }
     }
 }

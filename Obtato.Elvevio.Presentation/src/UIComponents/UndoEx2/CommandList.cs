@@ -72,9 +72,10 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                 foreach (var element in parentList)
                 {
                     undoElementList.Add(element);
-                    // Skips elements that are already tracked higher up the chain, which stops
-                    // cycles from recursing forever.
-                    if (Inspection(element))
+                    // Skips null entries, which have nothing to track, and elements that are
+                    // already tracked higher up the chain, which stops cycles from recursing
+                    // forever.
+                    if (element == null || Inspection(element))
                     {
                         continue;
                     }
