@@ -259,5 +259,18 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             manager.Undo();
             Assert.Equal(new string[] { null }, row.Tags);
         }
+
+        [Fact]
+        public void UntouchedNumberListsLeaveNoStep()
+        {
+            var row = new Row();
+            row.Widths.Add(10);
+            row.Order.Add(20);
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            manager.End();
+            Assert.False(manager.CanUndo);
+        }
     }
 }

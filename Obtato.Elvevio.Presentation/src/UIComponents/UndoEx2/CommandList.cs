@@ -148,9 +148,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                         var flg = true;
                         for (var i = 0; i < parentList.Count; i++)
                         {
-                            // This is a reference comparison on object. Boxed value types never
-                            // compare equal, so a list of them always counts as reordered.
-                            if (undoElementList[i] != parentList[i])
+                            // Equals compares boxed value types by value, so an untouched list of
+                            // them does not count as reordered.
+                            if (!object.Equals(undoElementList[i], parentList[i]))
                             {
                                 flg = false;
                                 break;
@@ -190,7 +190,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                         var flg = false;
                         for (var i = 0; i < parentList.Count; i++)
                         {
-                            if (undoElementList[i] != parentList[i])
+                            if (!object.Equals(undoElementList[i], parentList[i]))
                             {
                                 flg = true;
                                 break;
