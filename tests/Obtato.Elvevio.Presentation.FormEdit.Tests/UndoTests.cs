@@ -35,6 +35,17 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
         public double? Right => X + 10;
     }
 
+    // A row with lists of names and widths, one kept in order, and an array of cells.
+    [Hierarchy(StatusType = TargetType.Advance)]
+    public class Row
+    {
+        public List<string> Tags { get; } = new List<string>();
+        public List<int> Widths { get; } = new List<int>();
+        [Hierarchy(StatusType = TargetType.Advance, IsListOrder = true)]
+        public List<int> Order { get; } = new List<int>();
+        public Control[] Cells { get; set; }
+    }
+
     public class UndoTests
     {
         private static CommandManager Manager(Page page) => new CommandManager(page) { MaxCount = 50 };
@@ -187,6 +198,79 @@ namespace Obtato.Elvevio.Presentation.FormEdit.Tests
             Assert.Equal(5d, box.X);
             manager.Redo();
             Assert.Equal(15d, box.X);
+        }
+
+        [Fact]
+        public void ArrayCellChangeIsUndoneAndRedone()
+        {
+            var a = new Control { X = 1 };
+            var b = new Control();
+            var c = new Control();
+            var row = new Row { Cells = new[] { a, b } };
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            row.Cells[1] = c;
+            a.X = 5;
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(new[] { a, b }, row.Cells);
+            Assert.Equal(1d, a.X);
+            manager.Redo();
+            Assert.Equal(new[] { a, c }, row.Cells);
+            Assert.Equal(5d, a.X);
+        }
+
+        [Fact]
+        public void EqualItemRemovedOrAddedIsUndone()
+        {
+            var row = new Row();
+            row.Widths.AddRange(new[] { 10, 10 });
+            row.Tags.Add("a");
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            row.Widths.Remove(10);
+            manager.End();
+            manager.Begin();
+            row.Tags.Add("a");
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(new[] { "a" }, row.Tags);
+            manager.Undo();
+            Assert.Equal(new[] { 10, 10 }, row.Widths);
+            manager.Redo();
+            Assert.Equal(new[] { 10 }, row.Widths);
+        }
+
+        [Fact]
+        public void ListWithEmptyEntryIsRecorded()
+        {
+            var row = new Row();
+            row.Tags.Add(null);
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            row.Tags.Add("b");
+            manager.End();
+
+            manager.Undo();
+            Assert.Equal(new string[] { null }, row.Tags);
+        }
+
+        [Fact]
+        public void UntouchedNumberListsLeaveNoStep()
+        {
+            var row = new Row();
+            row.Widths.Add(10);
+            row.Order.Add(20);
+            var manager = new CommandManager(row) { MaxCount = 50 };
+
+            manager.Begin();
+            manager.End();
+            Assert.False(manager.CanUndo);
         }
     }
 }

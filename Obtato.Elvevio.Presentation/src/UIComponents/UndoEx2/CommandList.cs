@@ -72,9 +72,10 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                 foreach (var element in parentList)
                 {
                     undoElementList.Add(element);
-                    // Skips elements that are already tracked higher up the chain, which stops
-                    // cycles from recursing forever.
-                    if (Inspection(element))
+                    // Skips null entries, which have nothing to track, and elements that are
+                    // already tracked higher up the chain, which stops cycles from recursing
+                    // forever.
+                    if (element == null || Inspection(element))
                     {
                         continue;
                     }
@@ -122,17 +123,19 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                     if (undoElementList.Count > parentList.Count)
                     {
                         isDeleted = true;
-                        // Contains uses each element's equality, so duplicate or equal-valued
-                        // items can be missed or matched together.
-                        redoElementList = undoElementList.FindAll(elem => { return !parentList.Contains(elem); }).ToList();
+                        // Each element still in the list matches off one recorded element, so of
+                        // duplicate or equal-valued items only as many as were removed are kept.
+                        var remaining = parentList.Cast<object>().ToList();
+                        redoElementList = undoElementList.FindAll(elem => { return !remaining.Remove(elem); }).ToList();
                     }
                     else if (undoElementList.Count < parentList.Count)
                     {
                         isDeleted = false;
                         redoElementList = new List<object>();
+                        var recorded = new List<object>(undoElementList);
                         foreach (var item in parentList)
                         {
-                            if (!undoElementList.Contains(item))
+                            if (!recorded.Remove(item))
                             {
                                 redoElementList.Add(item);
                             }
@@ -145,9 +148,9 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                         var flg = true;
                         for (var i = 0; i < parentList.Count; i++)
                         {
-                            // This is a reference comparison on object. Boxed value types never
-                            // compare equal, so a list of them always counts as reordered.
-                            if (undoElementList[i] != parentList[i])
+                            // Equals compares boxed value types by value, so an untouched list of
+                            // them does not count as reordered.
+                            if (!object.Equals(undoElementList[i], parentList[i]))
                             {
                                 flg = false;
                                 break;
@@ -187,7 +190,7 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                         var flg = false;
                         for (var i = 0; i < parentList.Count; i++)
                         {
-                            if (undoElementList[i] != parentList[i])
+                            if (!object.Equals(undoElementList[i], parentList[i]))
                             {
                                 flg = true;
                                 break;
@@ -241,11 +244,22 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                     }
                 }
 
-                // When isDeleted is null, the list is rebuilt from the snapshot.
+                // When isDeleted is null, the list is rebuilt from the snapshot. An array cannot
+                // grow, so its elements are set in place instead.
                 if (undoElementList != null && isDeleted == null)
                 {
-                    parentList.Clear();
-                    undoElementList.ForEach(elem => { parentList.Add(elem); });
+                    if (parentList.IsFixedSize)
+                    {
+                        for (var i = 0; i < undoElementList.Count; i++)
+                        {
+                            parentList[i] = undoElementList[i];
+                        }
+                    }
+                    else
+                    {
+                        parentList.Clear();
+                        undoElementList.ForEach(elem => { parentList.Add(elem); });
+                    }
                 }
 
                 if (innerCommand != null)
@@ -285,8 +299,18 @@ namespace Obtato.Elvevio.Presentation.UIComponents.UndoEx2
                 // new contents.
                 if (redoElementList != null && isDeleted == null)
                 {
-                    parentList.Clear();
-                    redoElementList.ForEach(elem => { parentList.Add(elem); });
+                    if (parentList.IsFixedSize)
+                    {
+                        for (var i = 0; i < redoElementList.Count; i++)
+                        {
+                            parentList[i] = redoElementList[i];
+                        }
+                    }
+                    else
+                    {
+                        parentList.Clear();
+                        redoElementList.ForEach(elem => { parentList.Add(elem); });
+                    }
                 }
 
 
